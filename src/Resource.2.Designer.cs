@@ -1973,6 +1973,1188 @@ namespace SecureCalcAndroid
 			// aapt resource value: 0x7f0e0036
 			public const int wrap_content = 2131623990;
 			
+			// aapt resource value: 0x7f0e028f
+			public const int BottomAdViewLl = 2131624591;
+			
+			// aapt resource value: 0x7f0e0290
+			public const int Build_BackUp_Restore = 2131624592;
+			
+			// aapt resource value: 0x7f0e0291
+			public const int Build_ClipBoard = 2131624593;
+			
+			// aapt resource value: 0x7f0e0292
+			public const int Build_DuressPin = 2131624594;
+			
+			// aapt resource value: 0x7f0e0293
+			public const int Build_FaceVerification = 2131624595;
+			
+			// aapt resource value: 0x7f0e0294
+			public const int Build_HiddenFile = 2131624596;
+			
+			// aapt resource value: 0x7f0e0295
+			public const int Build_InvalidPin = 2131624597;
+			
+			// aapt resource value: 0x7f0e0296
+			public const int Build_MicAccess = 2131624598;
+			
+			// aapt resource value: 0x7f0e0297
+			public const int Build_PickUpCount = 2131624599;
+			
+			// aapt resource value: 0x7f0e0298
+			public const int Build_PremierApps = 2131624600;
+			
+			// aapt resource value: 0x7f0e0299
+			public const int Build_RateUs = 2131624601;
+			
+			// aapt resource value: 0x7f0e029a
+			public const int Build_TimingPermission = 2131624602;
+			
+			// aapt resource value: 0x7f0e029b
+			public const int Button_Cancel = 2131624603;
+			
+			// aapt resource value: 0x7f0e029c
+			public const int Button_Confirm = 2131624604;
+			
+			// aapt resource value: 0x7f0e029d
+			public const int CellImage = 2131624605;
+			
+			// aapt resource value: 0x7f0e029e
+			public const int ImageDate = 2131624606;
+			
+			// aapt resource value: 0x7f0e029f
+			public const int ImgAddFolder = 2131624607;
+			
+			// aapt resource value: 0x7f0e02a0
+			public const int ImgAlbumNote = 2131624608;
+			
+			// aapt resource value: 0x7f0e02a1
+			public const int ImgAlbumSelectNote = 2131624609;
+			
+			// aapt resource value: 0x7f0e02a2
+			public const int ImgBackground = 2131624610;
+			
+			// aapt resource value: 0x7f0e02a3
+			public const int ImgItemArrow = 2131624611;
+			
+			// aapt resource value: 0x7f0e02a4
+			public const int ImgQueue = 2131624612;
+			
+			// aapt resource value: 0x7f0e02a5
+			public const int ImgSelected = 2131624613;
+			
+			// aapt resource value: 0x7f0e02a6
+			public const int ImgThread = 2131624614;
+			
+			// aapt resource value: 0x7f0e02a7
+			public const int ImgVidBackground = 2131624615;
+			
+			// aapt resource value: 0x7f0e02a8
+			public const int Layout1 = 2131624616;
+			
+			// aapt resource value: 0x7f0e02a9
+			public const int Layout2 = 2131624617;
+			
+			// aapt resource value: 0x7f0e02aa
+			public const int Layout3 = 2131624618;
+			
+			// aapt resource value: 0x7f0e02ab
+			public const int Layout4 = 2131624619;
+			
+			// aapt resource value: 0x7f0e02ac
+			public const int Layout5 = 2131624620;
+			
+			// aapt resource value: 0x7f0e02ad
+			public const int ListItemImageView = 2131624621;
+			
+			// aapt resource value: 0x7f0e02ae
+			public const int Rel_ChangeStorage = 2131624622;
+			
+			// aapt resource value: 0x7f0e02af
+			public const int Rel_InAppBackground = 2131624623;
+			
+			// aapt resource value: 0x7f0e02b0
+			public const int Rel_PremierApps = 2131624624;
+			
+			// aapt resource value: 0x7f0e02b1
+			public const int Rel_RateUs = 2131624625;
+			
+			// aapt resource value: 0x7f0e02b2
+			public const int Rel_RemoveAds = 2131624626;
+			
+			// aapt resource value: 0x7f0e02b3
+			public const int Rel_RemovePin = 2131624627;
+			
+			// aapt resource value: 0x7f0e02b4
+			public const int Rel_RestoreInApp = 2131624628;
+			
+			// aapt resource value: 0x7f0e02b5
+			public const int Rel_Security = 2131624629;
+			
+			// aapt resource value: 0x7f0e02b6
+			public const int Rel_Share = 2131624630;
+			
+			// aapt resource value: 0x7f0e02b7
+			public const int Rel_Slideshow = 2131624631;
+			
+			// aapt resource value: 0x7f0e02b8
+			public const int RunningProcess = 2131624632;
+			
+			// aapt resource value: 0x7f0e02b9
+			public const int TxtAlbumImageCountNote = 2131624633;
+			
+			// aapt resource value: 0x7f0e02ba
+			public const int TxtAlbumImageDateNote = 2131624634;
+			
+			// aapt resource value: 0x7f0e02bb
+			public const int TxtGroupCount = 2131624635;
+			
+			// aapt resource value: 0x7f0e02bc
+			public const int TxtGroupName = 2131624636;
+			
+			// aapt resource value: 0x7f0e02bd
+			public const int TxtTitleAlbumNote = 2131624637;
+			
+			// aapt resource value: 0x7f0e02be
+			public const int VidBackground = 2131624638;
+			
+			// aapt resource value: 0x7f0e02bf
+			public const int VidDuration = 2131624639;
+			
+			// aapt resource value: 0x7f0e02c0
+			public const int VideoDuration = 2131624640;
+			
+			// aapt resource value: 0x7f0e02c1
+			public const int action_done = 2131624641;
+			
+			// aapt resource value: 0x7f0e02c2
+			public const int albumImage = 2131624642;
+			
+			// aapt resource value: 0x7f0e02c3
+			public const int alert_Cancel = 2131624643;
+			
+			// aapt resource value: 0x7f0e02c4
+			public const int alert_Done = 2131624644;
+			
+			// aapt resource value: 0x7f0e02c5
+			public const int alert_createFolder = 2131624645;
+			
+			// aapt resource value: 0x7f0e02c6
+			public const int alert_edit_folder_name = 2131624646;
+			
+			// aapt resource value: 0x7f0e02c7
+			public const int alert_pen = 2131624647;
+			
+			// aapt resource value: 0x7f0e02c8
+			public const int bottom_bar = 2131624648;
+			
+			// aapt resource value: 0x7f0e02c9
+			public const int bottom_barAddFolder = 2131624649;
+			
+			// aapt resource value: 0x7f0e02ca
+			public const int bottom_barEdit = 2131624650;
+			
+			// aapt resource value: 0x7f0e02cb
+			public const int bottom_barEditVideos = 2131624651;
+			
+			// aapt resource value: 0x7f0e02cc
+			public const int bottombar = 2131624652;
+			
+			// aapt resource value: 0x7f0e02cd
+			public const int bottombar_outer = 2131624653;
+			
+			// aapt resource value: 0x7f0e02ce
+			public const int brandImageHome = 2131624654;
+			
+			// aapt resource value: 0x7f0e02cf
+			public const int btnAllow = 2131624655;
+			
+			// aapt resource value: 0x7f0e02d0
+			public const int btnCancelChild = 2131624656;
+			
+			// aapt resource value: 0x7f0e02d1
+			public const int btnClose = 2131624657;
+			
+			// aapt resource value: 0x7f0e02d2
+			public const int btnConfirm = 2131624658;
+			
+			// aapt resource value: 0x7f0e02d3
+			public const int btnFeedback = 2131624659;
+			
+			// aapt resource value: 0x7f0e02d4
+			public const int btnNotnow = 2131624660;
+			
+			// aapt resource value: 0x7f0e02d5
+			public const int btnOK = 2131624661;
+			
+			// aapt resource value: 0x7f0e02d6
+			public const int btnOkChild = 2131624662;
+			
+			// aapt resource value: 0x7f0e02d7
+			public const int btnProceed = 2131624663;
+			
+			// aapt resource value: 0x7f0e02d8
+			public const int btnRateUs = 2131624664;
+			
+			// aapt resource value: 0x7f0e02d9
+			public const int btnUpgradeNow = 2131624665;
+			
+			// aapt resource value: 0x7f0e02da
+			public const int btnUpgradePro = 2131624666;
+			
+			// aapt resource value: 0x7f0e02db
+			public const int btn_Cancel = 2131624667;
+			
+			// aapt resource value: 0x7f0e02dc
+			public const int btn_CancelPopUp = 2131624668;
+			
+			// aapt resource value: 0x7f0e02dd
+			public const int btn_ZipPasswordOk = 2131624669;
+			
+			// aapt resource value: 0x7f0e02de
+			public const int btn_cancel = 2131624670;
+			
+			// aapt resource value: 0x7f0e02df
+			public const int btn_imCancelImporting = 2131624671;
+			
+			// aapt resource value: 0x7f0e02e0
+			public const int btn_ok = 2131624672;
+			
+			// aapt resource value: 0x7f0e02e1
+			public const int btn_saBuyNow = 2131624673;
+			
+			// aapt resource value: 0x7f0e02e2
+			public const int btn_saCancel = 2131624674;
+			
+			// aapt resource value: 0x7f0e02e3
+			public const int btn_saYesDelete = 2131624675;
+			
+			// aapt resource value: 0x7f0e02e4
+			public const int btngrantpermission = 2131624676;
+			
+			// aapt resource value: 0x7f0e02e5
+			public const int btnok = 2131624677;
+			
+			// aapt resource value: 0x7f0e02e6
+			public const int btnstopImporting = 2131624678;
+			
+			// aapt resource value: 0x7f0e02e7
+			public const int button1 = 2131624679;
+			
+			// aapt resource value: 0x7f0e02e8
+			public const int buttonUpgradeNow = 2131624680;
+			
+			// aapt resource value: 0x7f0e02e9
+			public const int cancel = 2131624681;
+			
+			// aapt resource value: 0x7f0e02ea
+			public const int changestorage_space_top = 2131624682;
+			
+			// aapt resource value: 0x7f0e02eb
+			public const int colorSelected = 2131624683;
+			
+			// aapt resource value: 0x7f0e02ec
+			public const int containerLayout = 2131624684;
+			
+			// aapt resource value: 0x7f0e02ed
+			public const int container_frame = 2131624685;
+			
+			// aapt resource value: 0x7f0e02ee
+			public const int content_frame = 2131624686;
+			
+			// aapt resource value: 0x7f0e02ef
+			public const int copyOpt = 2131624687;
+			
+			// aapt resource value: 0x7f0e02f0
+			public const int copyText = 2131624688;
+			
+			// aapt resource value: 0x7f0e02f1
+			public const int copyicon = 2131624689;
+			
+			// aapt resource value: 0x7f0e02f2
+			public const int copytext = 2131624690;
+			
+			// aapt resource value: 0x7f0e02f3
+			public const int deleteOpts = 2131624691;
+			
+			// aapt resource value: 0x7f0e02f4
+			public const int deleteText = 2131624692;
+			
+			// aapt resource value: 0x7f0e02f5
+			public const int delete_img = 2131624693;
+			
+			// aapt resource value: 0x7f0e02f6
+			public const int delete_txt = 2131624694;
+			
+			// aapt resource value: 0x7f0e02f7
+			public const int deleteicon = 2131624695;
+			
+			// aapt resource value: 0x7f0e02f8
+			public const int deletetext = 2131624696;
+			
+			// aapt resource value: 0x7f0e02f9
+			public const int drawerList = 2131624697;
+			
+			// aapt resource value: 0x7f0e02fa
+			public const int durationtriangle = 2131624698;
+			
+			// aapt resource value: 0x7f0e02fb
+			public const int edit_search = 2131624699;
+			
+			// aapt resource value: 0x7f0e02fc
+			public const int edtFileName = 2131624700;
+			
+			// aapt resource value: 0x7f0e02fd
+			public const int edtFolderName = 2131624701;
+			
+			// aapt resource value: 0x7f0e02fe
+			public const int edtSeach = 2131624702;
+			
+			// aapt resource value: 0x7f0e02ff
+			public const int empty_indicatorIcon = 2131624703;
+			
+			// aapt resource value: 0x7f0e0300
+			public const int etFolderName = 2131624704;
+			
+			// aapt resource value: 0x7f0e0301
+			public const int etInputNo = 2131624705;
+			
+			// aapt resource value: 0x7f0e0302
+			public const int et_DelPass = 2131624706;
+			
+			// aapt resource value: 0x7f0e0303
+			public const int exportOpt = 2131624707;
+			
+			// aapt resource value: 0x7f0e0304
+			public const int exportText = 2131624708;
+			
+			// aapt resource value: 0x7f0e0305
+			public const int exporticon = 2131624709;
+			
+			// aapt resource value: 0x7f0e0306
+			public const int exporttext = 2131624710;
+			
+			// aapt resource value: 0x7f0e0307
+			public const int feedback_popup_close = 2131624711;
+			
+			// aapt resource value: 0x7f0e0308
+			public const int fl_commanLayoutContainer = 2131624712;
+			
+			// aapt resource value: 0x7f0e0309
+			public const int fragmentTwo = 2131624713;
+			
+			// aapt resource value: 0x7f0e030a
+			public const int fragment_container = 2131624714;
+			
+			// aapt resource value: 0x7f0e030b
+			public const int fragment_place = 2131624715;
+			
+			// aapt resource value: 0x7f0e030c
+			public const int frame_container = 2131624716;
+			
+			// aapt resource value: 0x7f0e030d
+			public const int gridNotesAlbum = 2131624717;
+			
+			// aapt resource value: 0x7f0e030e
+			public const int grid_VideoAlbum = 2131624718;
+			
+			// aapt resource value: 0x7f0e030f
+			public const int gvGallery = 2131624719;
+			
+			// aapt resource value: 0x7f0e0310
+			public const int homecontainer = 2131624720;
+			
+			// aapt resource value: 0x7f0e0311
+			public const int image1 = 2131624721;
+			
+			// aapt resource value: 0x7f0e0312
+			public const int image2 = 2131624722;
+			
+			// aapt resource value: 0x7f0e0313
+			public const int image3 = 2131624723;
+			
+			// aapt resource value: 0x7f0e0314
+			public const int imageAdd = 2131624724;
+			
+			// aapt resource value: 0x7f0e0315
+			public const int imageAlbum = 2131624725;
+			
+			// aapt resource value: 0x7f0e0316
+			public const int imageAlbumStyle = 2131624726;
+			
+			// aapt resource value: 0x7f0e0317
+			public const int imageAlbumgal = 2131624727;
+			
+			// aapt resource value: 0x7f0e0318
+			public const int image_add_folder = 2131624728;
+			
+			// aapt resource value: 0x7f0e0319
+			public const int image_add_photo = 2131624729;
+			
+			// aapt resource value: 0x7f0e031a
+			public const int image_copy = 2131624730;
+			
+			// aapt resource value: 0x7f0e031b
+			public const int image_delete = 2131624731;
+			
+			// aapt resource value: 0x7f0e031c
+			public const int image_export = 2131624732;
+			
+			// aapt resource value: 0x7f0e031d
+			public const int image_move = 2131624733;
+			
+			// aapt resource value: 0x7f0e031e
+			public const int image_style = 2131624734;
+			
+			// aapt resource value: 0x7f0e031f
+			public const int imgAddVideosInEmpty = 2131624735;
+			
+			// aapt resource value: 0x7f0e0320
+			public const int imgAlbum = 2131624736;
+			
+			// aapt resource value: 0x7f0e0321
+			public const int imgAlbumSelect = 2131624737;
+			
+			// aapt resource value: 0x7f0e0322
+			public const int imgAlbumSelected = 2131624738;
+			
+			// aapt resource value: 0x7f0e0323
+			public const int imgBack = 2131624739;
+			
+			// aapt resource value: 0x7f0e0324
+			public const int imgBackAddFolder = 2131624740;
+			
+			// aapt resource value: 0x7f0e0325
+			public const int imgBackNote = 2131624741;
+			
+			// aapt resource value: 0x7f0e0326
+			public const int imgChangeStyle = 2131624742;
+			
+			// aapt resource value: 0x7f0e0327
+			public const int imgDialog = 2131624743;
+			
+			// aapt resource value: 0x7f0e0328
+			public const int imgDlgMessage = 2131624744;
+			
+			// aapt resource value: 0x7f0e0329
+			public const int imgEdit = 2131624745;
+			
+			// aapt resource value: 0x7f0e032a
+			public const int imgEmpty = 2131624746;
+			
+			// aapt resource value: 0x7f0e032b
+			public const int imgExternal = 2131624747;
+			
+			// aapt resource value: 0x7f0e032c
+			public const int imgHouse = 2131624748;
+			
+			// aapt resource value: 0x7f0e032d
+			public const int imgInternal = 2131624749;
+			
+			// aapt resource value: 0x7f0e032e
+			public const int imgIntruderLog = 2131624750;
+			
+			// aapt resource value: 0x7f0e032f
+			public const int imgListViewItemImage = 2131624751;
+			
+			// aapt resource value: 0x7f0e0330
+			public const int imgMenuIcon = 2131624752;
+			
+			// aapt resource value: 0x7f0e0331
+			public const int imgOptionsIcon = 2131624753;
+			
+			// aapt resource value: 0x7f0e0332
+			public const int imgPickMusic = 2131624754;
+			
+			// aapt resource value: 0x7f0e0333
+			public const int imgQue = 2131624755;
+			
+			// aapt resource value: 0x7f0e0334
+			public const int imgSelectImageAlbum = 2131624756;
+			
+			// aapt resource value: 0x7f0e0335
+			public const int imgSound = 2131624757;
+			
+			// aapt resource value: 0x7f0e0336
+			public const int imgSuccess = 2131624758;
+			
+			// aapt resource value: 0x7f0e0337
+			public const int imgView_VideoAlbum = 2131624759;
+			
+			// aapt resource value: 0x7f0e0338
+			public const int img_closeDel = 2131624760;
+			
+			// aapt resource value: 0x7f0e0339
+			public const int img_del = 2131624761;
+			
+			// aapt resource value: 0x7f0e033a
+			public const int img_setting = 2131624762;
+			
+			// aapt resource value: 0x7f0e033b
+			public const int imgalertcamera = 2131624763;
+			
+			// aapt resource value: 0x7f0e033c
+			public const int imgalertstorage = 2131624764;
+			
+			// aapt resource value: 0x7f0e033d
+			public const int imgbackpermission = 2131624765;
+			
+			// aapt resource value: 0x7f0e033e
+			public const int imgclose = 2131624766;
+			
+			// aapt resource value: 0x7f0e033f
+			public const int imgde = 2131624767;
+			
+			// aapt resource value: 0x7f0e0340
+			public const int imgdetext = 2131624768;
+			
+			// aapt resource value: 0x7f0e0341
+			public const int imgmedia = 2131624769;
+			
+			// aapt resource value: 0x7f0e0342
+			public const int imgre = 2131624770;
+			
+			// aapt resource value: 0x7f0e0343
+			public const int imgretext = 2131624771;
+			
+			// aapt resource value: 0x7f0e0344
+			public const int imgstorage = 2131624772;
+			
+			// aapt resource value: 0x7f0e0345
+			public const int import_complete = 2131624773;
+			
+			// aapt resource value: 0x7f0e0346
+			public const int include_bottom_bar_Outer = 2131624774;
+			
+			// aapt resource value: 0x7f0e0347
+			public const int include_main_note_bottom_bar = 2131624775;
+			
+			// aapt resource value: 0x7f0e0348
+			public const int include_note_bottom_bar_edit = 2131624776;
+			
+			// aapt resource value: 0x7f0e0349
+			public const int itemImageView = 2131624777;
+			
+			// aapt resource value: 0x7f0e034a
+			public const int ivAddFolder = 2131624778;
+			
+			// aapt resource value: 0x7f0e034b
+			public const int ivAddPhotosVideos = 2131624779;
+			
+			// aapt resource value: 0x7f0e034c
+			public const int ivCopy = 2131624780;
+			
+			// aapt resource value: 0x7f0e034d
+			public const int ivDelAfterImport = 2131624781;
+			
+			// aapt resource value: 0x7f0e034e
+			public const int ivDelAfterImportDelNow = 2131624782;
+			
+			// aapt resource value: 0x7f0e034f
+			public const int ivDelete = 2131624783;
+			
+			// aapt resource value: 0x7f0e0350
+			public const int ivExport = 2131624784;
+			
+			// aapt resource value: 0x7f0e0351
+			public const int ivImportcomplete = 2131624785;
+			
+			// aapt resource value: 0x7f0e0352
+			public const int ivMoveCategories = 2131624786;
+			
+			// aapt resource value: 0x7f0e0353
+			public const int ivPhotoVideoStyle = 2131624787;
+			
+			// aapt resource value: 0x7f0e0354
+			public const int ivVideoMode = 2131624788;
+			
+			// aapt resource value: 0x7f0e0355
+			public const int iv_coseDeleteDialog = 2131624789;
+			
+			// aapt resource value: 0x7f0e0356
+			public const int iv_music = 2131624790;
+			
+			// aapt resource value: 0x7f0e0357
+			public const int ivcreatealbum = 2131624791;
+			
+			// aapt resource value: 0x7f0e0358
+			public const int lefticonssettings = 2131624792;
+			
+			// aapt resource value: 0x7f0e0359
+			public const int line_bot_changestorage = 2131624793;
+			
+			// aapt resource value: 0x7f0e035a
+			public const int line_top_changestorage = 2131624794;
+			
+			// aapt resource value: 0x7f0e035b
+			public const int linearLayout = 2131624795;
+			
+			// aapt resource value: 0x7f0e035c
+			public const int listImageAlbumForMoveForListview = 2131624796;
+			
+			// aapt resource value: 0x7f0e035d
+			public const int listImagesAlbumForMoveForListView = 2131624797;
+			
+			// aapt resource value: 0x7f0e035e
+			public const int listImagesAlbumForMoveForListview_list = 2131624798;
+			
+			// aapt resource value: 0x7f0e035f
+			public const int list_icon = 2131624799;
+			
+			// aapt resource value: 0x7f0e0360
+			public const int llExternalLayout = 2131624800;
+			
+			// aapt resource value: 0x7f0e0361
+			public const int llImage = 2131624801;
+			
+			// aapt resource value: 0x7f0e0362
+			public const int llImportPhoto = 2131624802;
+			
+			// aapt resource value: 0x7f0e0363
+			public const int llInternalLayout = 2131624803;
+			
+			// aapt resource value: 0x7f0e0364
+			public const int llpermissionOptions = 2131624804;
+			
+			// aapt resource value: 0x7f0e0365
+			public const int lnDuration = 2131624805;
+			
+			// aapt resource value: 0x7f0e0366
+			public const int lnFoldersNoPhotos = 2131624806;
+			
+			// aapt resource value: 0x7f0e0367
+			public const int lnGroup = 2131624807;
+			
+			// aapt resource value: 0x7f0e0368
+			public const int lnMainLayout = 2131624808;
+			
+			// aapt resource value: 0x7f0e0369
+			public const int lnMusic = 2131624809;
+			
+			// aapt resource value: 0x7f0e036a
+			public const int lnNoImages = 2131624810;
+			
+			// aapt resource value: 0x7f0e036b
+			public const int lnPickMusic = 2131624811;
+			
+			// aapt resource value: 0x7f0e036c
+			public const int lnPlay = 2131624812;
+			
+			// aapt resource value: 0x7f0e036d
+			public const int lnSSsettings = 2131624813;
+			
+			// aapt resource value: 0x7f0e036e
+			public const int lnShowSeconds = 2131624814;
+			
+			// aapt resource value: 0x7f0e036f
+			public const int lnTimePicker = 2131624815;
+			
+			// aapt resource value: 0x7f0e0370
+			public const int ln_Duration = 2131624816;
+			
+			// aapt resource value: 0x7f0e0371
+			public const int ln_music = 2131624817;
+			
+			// aapt resource value: 0x7f0e0372
+			public const int ln_pickMusic = 2131624818;
+			
+			// aapt resource value: 0x7f0e0373
+			public const int ln_play = 2131624819;
+			
+			// aapt resource value: 0x7f0e0374
+			public const int ln_showSeconds = 2131624820;
+			
+			// aapt resource value: 0x7f0e0375
+			public const int lnchangepasscode = 2131624821;
+			
+			// aapt resource value: 0x7f0e0376
+			public const int lnlstseconds = 2131624822;
+			
+			// aapt resource value: 0x7f0e0377
+			public const int lnsecuritylog = 2131624823;
+			
+			// aapt resource value: 0x7f0e0378
+			public const int lstseconds = 2131624824;
+			
+			// aapt resource value: 0x7f0e0379
+			public const int lyHeader = 2131624825;
+			
+			// aapt resource value: 0x7f0e037a
+			public const int menu_edit = 2131624826;
+			
+			// aapt resource value: 0x7f0e037b
+			public const int menu_search = 2131624827;
+			
+			// aapt resource value: 0x7f0e037c
+			public const int moveOpts = 2131624828;
+			
+			// aapt resource value: 0x7f0e037d
+			public const int moveText = 2131624829;
+			
+			// aapt resource value: 0x7f0e037e
+			public const int moveicon = 2131624830;
+			
+			// aapt resource value: 0x7f0e037f
+			public const int movetext = 2131624831;
+			
+			// aapt resource value: 0x7f0e0380
+			public const int music_trianlge = 2131624832;
+			
+			// aapt resource value: 0x7f0e0381
+			public const int musictriangle = 2131624833;
+			
+			// aapt resource value: 0x7f0e0382
+			public const int my_toolbarVideo = 2131624834;
+			
+			// aapt resource value: 0x7f0e0383
+			public const int noImagesText = 2131624835;
+			
+			// aapt resource value: 0x7f0e0384
+			public const int noteStyle = 2131624836;
+			
+			// aapt resource value: 0x7f0e0385
+			public const int notesAlbumRecyclerView = 2131624837;
+			
+			// aapt resource value: 0x7f0e0386
+			public const int notesStyle = 2131624838;
+			
+			// aapt resource value: 0x7f0e0387
+			public const int ok = 2131624839;
+			
+			// aapt resource value: 0x7f0e0388
+			public const int output = 2131624840;
+			
+			// aapt resource value: 0x7f0e0389
+			public const int ovalaudio = 2131624841;
+			
+			// aapt resource value: 0x7f0e038a
+			public const int ovalcamera = 2131624842;
+			
+			// aapt resource value: 0x7f0e038b
+			public const int ovalstorage = 2131624843;
+			
+			// aapt resource value: 0x7f0e038c
+			public const int rate_us_popup_close = 2131624844;
+			
+			// aapt resource value: 0x7f0e038d
+			public const int recyclerview_fragment_images = 2131624845;
+			
+			// aapt resource value: 0x7f0e038e
+			public const int recyclerview_fragment_images_albumsList = 2131624846;
+			
+			// aapt resource value: 0x7f0e038f
+			public const int recyclerview_list_fragment_images = 2131624847;
+			
+			// aapt resource value: 0x7f0e0390
+			public const int recyclerview_listview_fragment_images_albumsList = 2131624848;
+			
+			// aapt resource value: 0x7f0e0391
+			public const int relCancel = 2131624849;
+			
+			// aapt resource value: 0x7f0e0392
+			public const int relContainer = 2131624850;
+			
+			// aapt resource value: 0x7f0e0393
+			public const int rel_Copy = 2131624851;
+			
+			// aapt resource value: 0x7f0e0394
+			public const int rel_Delete = 2131624852;
+			
+			// aapt resource value: 0x7f0e0395
+			public const int rel_DelteAfterImport = 2131624853;
+			
+			// aapt resource value: 0x7f0e0396
+			public const int rel_Export = 2131624854;
+			
+			// aapt resource value: 0x7f0e0397
+			public const int rel_Move = 2131624855;
+			
+			// aapt resource value: 0x7f0e0398
+			public const int rel_Rename = 2131624856;
+			
+			// aapt resource value: 0x7f0e0399
+			public const int rel_close = 2131624857;
+			
+			// aapt resource value: 0x7f0e039a
+			public const int rel_copy = 2131624858;
+			
+			// aapt resource value: 0x7f0e039b
+			public const int rel_delete = 2131624859;
+			
+			// aapt resource value: 0x7f0e039c
+			public const int rel_duration = 2131624860;
+			
+			// aapt resource value: 0x7f0e039d
+			public const int rel_export = 2131624861;
+			
+			// aapt resource value: 0x7f0e039e
+			public const int rel_move = 2131624862;
+			
+			// aapt resource value: 0x7f0e039f
+			public const int rel_music = 2131624863;
+			
+			// aapt resource value: 0x7f0e03a0
+			public const int rel_noAlbumFound = 2131624864;
+			
+			// aapt resource value: 0x7f0e03a1
+			public const int rel_noImage = 2131624865;
+			
+			// aapt resource value: 0x7f0e03a2
+			public const int rel_rename = 2131624866;
+			
+			// aapt resource value: 0x7f0e03a3
+			public const int rel_setting = 2131624867;
+			
+			// aapt resource value: 0x7f0e03a4
+			public const int rel_ss = 2131624868;
+			
+			// aapt resource value: 0x7f0e03a5
+			public const int rel_viewpager = 2131624869;
+			
+			// aapt resource value: 0x7f0e03a6
+			public const int rel_welcomeLayout = 2131624870;
+			
+			// aapt resource value: 0x7f0e03a7
+			public const int rename_imap = 2131624871;
+			
+			// aapt resource value: 0x7f0e03a8
+			public const int rename_txt = 2131624872;
+			
+			// aapt resource value: 0x7f0e03a9
+			public const int rlDelete = 2131624873;
+			
+			// aapt resource value: 0x7f0e03aa
+			public const int rlEdit = 2131624874;
+			
+			// aapt resource value: 0x7f0e03ab
+			public const int rlEditMain = 2131624875;
+			
+			// aapt resource value: 0x7f0e03ac
+			public const int rlRename = 2131624876;
+			
+			// aapt resource value: 0x7f0e03ad
+			public const int rlaudio = 2131624877;
+			
+			// aapt resource value: 0x7f0e03ae
+			public const int rlcamera = 2131624878;
+			
+			// aapt resource value: 0x7f0e03af
+			public const int rlstorage = 2131624879;
+			
+			// aapt resource value: 0x7f0e03b0
+			public const int rlvFolders = 2131624880;
+			
+			// aapt resource value: 0x7f0e03b1
+			public const int rlvFoldersList = 2131624881;
+			
+			// aapt resource value: 0x7f0e03b2
+			public const int rvNotes = 2131624882;
+			
+			// aapt resource value: 0x7f0e03b3
+			public const int rvNotesWithList = 2131624883;
+			
+			// aapt resource value: 0x7f0e03b4
+			public const int rv_VideoAlbum = 2131624884;
+			
+			// aapt resource value: 0x7f0e03b5
+			public const int save = 2131624885;
+			
+			// aapt resource value: 0x7f0e03b6
+			public const int shareBack = 2131624886;
+			
+			// aapt resource value: 0x7f0e03b7
+			public const int shareData = 2131624887;
+			
+			// aapt resource value: 0x7f0e03b8
+			public const int showvideo1 = 2131624888;
+			
+			// aapt resource value: 0x7f0e03b9
+			public const int switchClearClipboard = 2131624889;
+			
+			// aapt resource value: 0x7f0e03ba
+			public const int switchDelAfterImport = 2131624890;
+			
+			// aapt resource value: 0x7f0e03bb
+			public const int tabBar = 2131624891;
+			
+			// aapt resource value: 0x7f0e03bc
+			public const int tabNotes = 2131624892;
+			
+			// aapt resource value: 0x7f0e03bd
+			public const int tabPhotos = 2131624893;
+			
+			// aapt resource value: 0x7f0e03be
+			public const int tabVideos = 2131624894;
+			
+			// aapt resource value: 0x7f0e03bf
+			public const int textCancel = 2131624895;
+			
+			// aapt resource value: 0x7f0e03c0
+			public const int textMessage = 2131624896;
+			
+			// aapt resource value: 0x7f0e03c1
+			public const int textProcess = 2131624897;
+			
+			// aapt resource value: 0x7f0e03c2
+			public const int textSelectFromLibrary = 2131624898;
+			
+			// aapt resource value: 0x7f0e03c3
+			public const int textTakeAPhoto = 2131624899;
+			
+			// aapt resource value: 0x7f0e03c4
+			public const int textViewDelete = 2131624900;
+			
+			// aapt resource value: 0x7f0e03c5
+			public const int textViewRename = 2131624901;
+			
+			// aapt resource value: 0x7f0e03c6
+			public const int textView_VideoAlbum = 2131624902;
+			
+			// aapt resource value: 0x7f0e03c7
+			public const int textView_VideoAlbum_three = 2131624903;
+			
+			// aapt resource value: 0x7f0e03c8
+			public const int textimport = 2131624904;
+			
+			// aapt resource value: 0x7f0e03c9
+			public const int toolbar_maintitlevideo = 2131624905;
+			
+			// aapt resource value: 0x7f0e03ca
+			public const int transfercompletedpopup_close = 2131624906;
+			
+			// aapt resource value: 0x7f0e03cb
+			public const int trianlge = 2131624907;
+			
+			// aapt resource value: 0x7f0e03cc
+			public const int tvBack = 2131624908;
+			
+			// aapt resource value: 0x7f0e03cd
+			public const int tvCancel = 2131624909;
+			
+			// aapt resource value: 0x7f0e03ce
+			public const int tvCaptureFromCamera = 2131624910;
+			
+			// aapt resource value: 0x7f0e03cf
+			public const int tvMaybeLater = 2131624911;
+			
+			// aapt resource value: 0x7f0e03d0
+			public const int tvMessage = 2131624912;
+			
+			// aapt resource value: 0x7f0e03d1
+			public const int tvNoImgesHere = 2131624913;
+			
+			// aapt resource value: 0x7f0e03d2
+			public const int tvPhotoGallery = 2131624914;
+			
+			// aapt resource value: 0x7f0e03d3
+			public const int tvSearchCriteria = 2131624915;
+			
+			// aapt resource value: 0x7f0e03d4
+			public const int tvTitle = 2131624916;
+			
+			// aapt resource value: 0x7f0e03d5
+			public const int tv_message = 2131624917;
+			
+			// aapt resource value: 0x7f0e03d6
+			public const int tvovalStorage = 2131624918;
+			
+			// aapt resource value: 0x7f0e03d7
+			public const int tvpermissionrationale = 2131624919;
+			
+			// aapt resource value: 0x7f0e03d8
+			public const int txt1 = 2131624920;
+			
+			// aapt resource value: 0x7f0e03d9
+			public const int txt2 = 2131624921;
+			
+			// aapt resource value: 0x7f0e03da
+			public const int txtAlbum = 2131624922;
+			
+			// aapt resource value: 0x7f0e03db
+			public const int txtAlbumImageDate = 2131624923;
+			
+			// aapt resource value: 0x7f0e03dc
+			public const int txtAlbumImagesCount = 2131624924;
+			
+			// aapt resource value: 0x7f0e03dd
+			public const int txtAppGuideText1 = 2131624925;
+			
+			// aapt resource value: 0x7f0e03de
+			public const int txtCalcMessage = 2131624926;
+			
+			// aapt resource value: 0x7f0e03df
+			public const int txtCopy = 2131624927;
+			
+			// aapt resource value: 0x7f0e03e0
+			public const int txtCreationDate = 2131624928;
+			
+			// aapt resource value: 0x7f0e03e1
+			public const int txtDelAfterImport = 2131624929;
+			
+			// aapt resource value: 0x7f0e03e2
+			public const int txtDelete = 2131624930;
+			
+			// aapt resource value: 0x7f0e03e3
+			public const int txtEmptyNoteType = 2131624931;
+			
+			// aapt resource value: 0x7f0e03e4
+			public const int txtExport = 2131624932;
+			
+			// aapt resource value: 0x7f0e03e5
+			public const int txtImageCount = 2131624933;
+			
+			// aapt resource value: 0x7f0e03e6
+			public const int txtImageName = 2131624934;
+			
+			// aapt resource value: 0x7f0e03e7
+			public const int txtImages = 2131624935;
+			
+			// aapt resource value: 0x7f0e03e8
+			public const int txtIntruderLogDate = 2131624936;
+			
+			// aapt resource value: 0x7f0e03e9
+			public const int txtIntruderLogType = 2131624937;
+			
+			// aapt resource value: 0x7f0e03ea
+			public const int txtMaybeLater = 2131624938;
+			
+			// aapt resource value: 0x7f0e03eb
+			public const int txtMenuTitle = 2131624939;
+			
+			// aapt resource value: 0x7f0e03ec
+			public const int txtMoveCategories = 2131624940;
+			
+			// aapt resource value: 0x7f0e03ed
+			public const int txtMusicName = 2131624941;
+			
+			// aapt resource value: 0x7f0e03ee
+			public const int txtNofImagesSelected = 2131624942;
+			
+			// aapt resource value: 0x7f0e03ef
+			public const int txtNotes = 2131624943;
+			
+			// aapt resource value: 0x7f0e03f0
+			public const int txtNotesAlbumContent = 2131624944;
+			
+			// aapt resource value: 0x7f0e03f1
+			public const int txtNotesAlbumTitle = 2131624945;
+			
+			// aapt resource value: 0x7f0e03f2
+			public const int txtNotesInitials = 2131624946;
+			
+			// aapt resource value: 0x7f0e03f3
+			public const int txtOptionsMenu = 2131624947;
+			
+			// aapt resource value: 0x7f0e03f4
+			public const int txtProgress = 2131624948;
+			
+			// aapt resource value: 0x7f0e03f5
+			public const int txtQueueName = 2131624949;
+			
+			// aapt resource value: 0x7f0e03f6
+			public const int txtSearch = 2131624950;
+			
+			// aapt resource value: 0x7f0e03f7
+			public const int txtSec = 2131624951;
+			
+			// aapt resource value: 0x7f0e03f8
+			public const int txtTitleAlbum = 2131624952;
+			
+			// aapt resource value: 0x7f0e03f9
+			public const int txtUpgradeText = 2131624953;
+			
+			// aapt resource value: 0x7f0e03fa
+			public const int txtUpgradeinApp = 2131624954;
+			
+			// aapt resource value: 0x7f0e03fb
+			public const int txtVersion = 2131624955;
+			
+			// aapt resource value: 0x7f0e03fc
+			public const int txtVideos = 2131624956;
+			
+			// aapt resource value: 0x7f0e03fd
+			public const int txt_10sec = 2131624957;
+			
+			// aapt resource value: 0x7f0e03fe
+			public const int txt_15sec = 2131624958;
+			
+			// aapt resource value: 0x7f0e03ff
+			public const int txt_2sec = 2131624959;
+			
+			// aapt resource value: 0x7f0e0400
+			public const int txt_30sec = 2131624960;
+			
+			// aapt resource value: 0x7f0e0401
+			public const int txt_5sec = 2131624961;
+			
+			// aapt resource value: 0x7f0e0402
+			public const int txt_MsgTitle = 2131624962;
+			
+			// aapt resource value: 0x7f0e0403
+			public const int txt_ZipPassword = 2131624963;
+			
+			// aapt resource value: 0x7f0e0404
+			public const int txt_del_after_import = 2131624964;
+			
+			// aapt resource value: 0x7f0e0405
+			public const int txt_done = 2131624965;
+			
+			// aapt resource value: 0x7f0e0406
+			public const int txt_filename = 2131624966;
+			
+			// aapt resource value: 0x7f0e0407
+			public const int txt_filepath = 2131624967;
+			
+			// aapt resource value: 0x7f0e0408
+			public const int txt_imData = 2131624968;
+			
+			// aapt resource value: 0x7f0e0409
+			public const int txt_imRunningProcess = 2131624969;
+			
+			// aapt resource value: 0x7f0e040a
+			public const int txt_noOfSec = 2131624970;
+			
+			// aapt resource value: 0x7f0e040b
+			public const int txt_saCancel = 2131624971;
+			
+			// aapt resource value: 0x7f0e040c
+			public const int txt_sec = 2131624972;
+			
+			// aapt resource value: 0x7f0e040d
+			public const int txt_stAlertMessage = 2131624973;
+			
+			// aapt resource value: 0x7f0e040e
+			public const int txt_title = 2131624974;
+			
+			// aapt resource value: 0x7f0e040f
+			public const int txtback = 2131624975;
+			
+			// aapt resource value: 0x7f0e0410
+			public const int txtfldName = 2131624976;
+			
+			// aapt resource value: 0x7f0e0411
+			public const int txtheader = 2131624977;
+			
+			// aapt resource value: 0x7f0e0412
+			public const int txtnoathftthanks = 2131624978;
+			
+			// aapt resource value: 0x7f0e0413
+			public const int txtrunning = 2131624979;
+			
+			// aapt resource value: 0x7f0e0414
+			public const int txtseconds = 2131624980;
+			
+			// aapt resource value: 0x7f0e0415
+			public const int videoView1 = 2131624981;
+			
+			// aapt resource value: 0x7f0e0416
+			public const int view_pager = 2131624982;
+			
+			// aapt resource value: 0x7f0e0417
+			public const int yesnoText = 2131624983;
+			
+			// aapt resource value: 0x7f0e0418
+			public const int zipProgressBar = 2131624984;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -2021,6 +3203,9 @@ namespace SecureCalcAndroid
 			
 			// aapt resource value: 0x7f0a000b
 			public const int column_count = 2131361803;
+			
+			// aapt resource value: 0x7f0a000c
+			public const int photo_grid_records = 2131361804;
 			
 			static Integer()
 			{

@@ -413,6 +413,252 @@ namespace SecureCalcAndroid
             // aapt resource value: 0x7f040086
             public const int welcomeonboarding = 2131034246;
 
+            // aapt resource value: 0x7f050087
+            public const int ActivityImagesGridCellWithList = 2131034247;
+
+            // aapt resource value: 0x7f050088
+            public const int ChooseStorageFragment = 2131034248;
+
+            // aapt resource value: 0x7f050089
+            public const int CustomAlbumListItemNote = 2131034249;
+
+            // aapt resource value: 0x7f05008a
+            public const int CustomDialog = 2131034250;
+
+            // aapt resource value: 0x7f05008b
+            public const int CustomNoteListItem = 2131034251;
+
+            // aapt resource value: 0x7f05008c
+            public const int CustomPopupLayout = 2131034252;
+
+            // aapt resource value: 0x7f05008d
+            public const int CustomSpinnerSeondsMenuItem = 2131034253;
+
+            // aapt resource value: 0x7f05008e
+            public const int GalleyViewItemCard = 2131034254;
+
+            // aapt resource value: 0x7f05008f
+            public const int ImagesViewPagerFragment = 2131034255;
+
+            // aapt resource value: 0x7f050090
+            public const int InputPopLayout = 2131034256;
+
+            // aapt resource value: 0x7f050091
+            public const int NotesWithGridLayout = 2131034257;
+
+            // aapt resource value: 0x7f050092
+            public const int PopupDialogGuideSdCard = 2131034258;
+
+            // aapt resource value: 0x7f050093
+            public const int RationaleLayout = 2131034259;
+
+            // aapt resource value: 0x7f050094
+            public const int Settings = 2131034260;
+
+            // aapt resource value: 0x7f050095
+            public const int SlideShowPopUpLayout = 2131034261;
+
+            // aapt resource value: 0x7f050096
+            public const int SlideshowSetting = 2131034262;
+
+            // aapt resource value: 0x7f050097
+            public const int activityDragSelectGrid = 2131034263;
+
+            // aapt resource value: 0x7f050098
+            public const int activity_albums = 2131034264;
+
+            // aapt resource value: 0x7f050099
+            public const int activity_albums_blank = 2131034265;
+
+            // aapt resource value: 0x7f05009a
+            public const int activity_albums_list = 2131034266;
+
+            // aapt resource value: 0x7f05009b
+            public const int activity_app_empty = 2131034267;
+
+            // aapt resource value: 0x7f05009c
+            public const int activity_bottombar = 2131034268;
+
+            // aapt resource value: 0x7f05009d
+            public const int activity_show_video = 2131034269;
+
+            // aapt resource value: 0x7f05009e
+            public const int activity_splash = 2131034270;
+
+            // aapt resource value: 0x7f05009f
+            public const int addfolder = 2131034271;
+
+            // aapt resource value: 0x7f0500a0
+            public const int addfolder_popup = 2131034272;
+
+            // aapt resource value: 0x7f0500a1
+            public const int albumListRow = 2131034273;
+
+            // aapt resource value: 0x7f0500a2
+            public const int album_second_search_layout = 2131034274;
+
+            // aapt resource value: 0x7f0500a3
+            public const int android_securesettings = 2131034275;
+
+            // aapt resource value: 0x7f0500a4
+            public const int buyProAlertView = 2131034276;
+
+            // aapt resource value: 0x7f0500a5
+            public const int create_album_dialogue = 2131034277;
+
+            // aapt resource value: 0x7f0500a6
+            public const int customGridLayoutAlbum = 2131034278;
+
+            // aapt resource value: 0x7f0500a7
+            public const int custom_actionbar_search_layout = 2131034279;
+
+            // aapt resource value: 0x7f0500a8
+            public const int custom_dialog = 2131034280;
+
+            // aapt resource value: 0x7f0500a9
+            public const int customlayout_containing_edittext = 2131034281;
+
+            // aapt resource value: 0x7f0500aa
+            public const int dailog_upgrade_to_pro = 2131034282;
+
+            // aapt resource value: 0x7f0500ab
+            public const int dataTransferCompletedPopup = 2131034283;
+
+            // aapt resource value: 0x7f0500ac
+            public const int dialog_add_new_folder = 2131034284;
+
+            // aapt resource value: 0x7f0500ad
+            public const int dialog_did_you_know = 2131034285;
+
+            // aapt resource value: 0x7f0500ae
+            public const int dialog_free_upgrade = 2131034286;
+
+            // aapt resource value: 0x7f0500af
+            public const int dialog_import = 2131034287;
+
+            // aapt resource value: 0x7f0500b0
+            public const int dialog_import_completed = 2131034288;
+
+            // aapt resource value: 0x7f0500b1
+            public const int dialog_patten = 2131034289;
+
+            // aapt resource value: 0x7f0500b2
+            public const int feedbackpopup = 2131034290;
+
+            // aapt resource value: 0x7f0500b3
+            public const int fragment_change_passcode = 2131034291;
+
+            // aapt resource value: 0x7f0500b4
+            public const int fragment_images = 2131034292;
+
+            // aapt resource value: 0x7f0500b5
+            public const int fragment_images_list = 2131034293;
+
+            // aapt resource value: 0x7f0500b6
+            public const int fragment_notes = 2131034294;
+
+            // aapt resource value: 0x7f0500b7
+            public const int fragment_notes_album = 2131034295;
+
+            // aapt resource value: 0x7f0500b8
+            public const int fragment_notes_list = 2131034296;
+
+            // aapt resource value: 0x7f0500b9
+            public const int fragment_videols = 2131034297;
+
+            // aapt resource value: 0x7f0500ba
+            public const int fragment_videos = 2131034298;
+
+            // aapt resource value: 0x7f0500bb
+            public const int gallery_image_album_item = 2131034299;
+
+            // aapt resource value: 0x7f0500bc
+            public const int grid_video_album = 2131034300;
+
+            // aapt resource value: 0x7f0500bd
+            public const int imagealbum_grid_item = 2131034301;
+
+            // aapt resource value: 0x7f0500be
+            public const int import = 2131034302;
+
+            // aapt resource value: 0x7f0500bf
+            public const int inapp_purchase = 2131034303;
+
+            // aapt resource value: 0x7f0500c0
+            public const int layout_search_custom = 2131034304;
+
+            // aapt resource value: 0x7f0500c1
+            public const int listRow = 2131034305;
+
+            // aapt resource value: 0x7f0500c2
+            public const int list_row_withoutgroup = 2131034306;
+
+            // aapt resource value: 0x7f0500c3
+            public const int navigation_list_item = 2131034307;
+
+            // aapt resource value: 0x7f0500c4
+            public const int newImportEye = 2131034308;
+
+            // aapt resource value: 0x7f0500c5
+            public const int noStorage = 2131034309;
+
+            // aapt resource value: 0x7f0500c6
+            public const int popup = 2131034310;
+
+            // aapt resource value: 0x7f0500c7
+            public const int popup_importing_exporting_deleting = 2131034311;
+
+            // aapt resource value: 0x7f0500c8
+            public const int popup_nostorage = 2131034312;
+
+            // aapt resource value: 0x7f0500c9
+            public const int popup_slideshow = 2131034313;
+
+            // aapt resource value: 0x7f0500ca
+            public const int popup_upgradeimagescount = 2131034314;
+
+            // aapt resource value: 0x7f0500cb
+            public const int quetimefirstgridselect = 2131034315;
+
+            // aapt resource value: 0x7f0500cc
+            public const int ratingpopup = 2131034316;
+
+            // aapt resource value: 0x7f0500cd
+            public const int searchactionbar = 2131034317;
+
+            // aapt resource value: 0x7f0500ce
+            public const int searchbar = 2131034318;
+
+            // aapt resource value: 0x7f0500cf
+            public const int searchview = 2131034319;
+
+            // aapt resource value: 0x7f0500d0
+            public const int showvideo_fragment = 2131034320;
+
+            // aapt resource value: 0x7f0500d1
+            public const int single_view_images = 2131034321;
+
+            // aapt resource value: 0x7f0500d2
+            public const int startfrombiginning_fragment = 2131034322;
+
+            // aapt resource value: 0x7f0500d3
+            public const int upgradetoproui = 2131034323;
+
+            // aapt resource value: 0x7f0500d4
+            public const int video_album = 2131034324;
+
+            // aapt resource value: 0x7f0500d5
+            public const int videoalbum_folder_layout = 2131034325;
+
+            // aapt resource value: 0x7f0500d6
+            public const int view_album_grid_items = 2131034326;
+
+            // aapt resource value: 0x7f0500d7
+            public const int zip_password_dialog = 2131034327;
+
+            // aapt resource value: 0x7f0500d8
+            public const int zip_progress_dialog = 2131034328;
+
             static Layout()
             {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -432,6 +678,27 @@ namespace SecureCalcAndroid
             // aapt resource value: 0x7f0d0001
             public const int bottom_menu = 2131755009;
 
+            // aapt resource value: 0x7f100002
+            public const int SecondActivity = 2131755010;
+
+            // aapt resource value: 0x7f100003
+            public const int album_menu = 2131755011;
+
+            // aapt resource value: 0x7f100004
+            public const int album_photo_tab_menu = 2131755012;
+
+            // aapt resource value: 0x7f100005
+            public const int menu_file_folder = 2131755013;
+
+            // aapt resource value: 0x7f100006
+            public const int menu_search = 2131755014;
+
+            // aapt resource value: 0x7f100007
+            public const int my_action_bar_imageAlbum = 2131755015;
+
+            // aapt resource value: 0x7f100008
+            public const int opacity_menu = 2131755016;
+
             static Menu()
             {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -447,6 +714,9 @@ namespace SecureCalcAndroid
 
             // aapt resource value: 0x7f010000
             public const int icon = 2130903040;
+
+            // aapt resource value: 0x7f030001
+            public const int placeholder = 2130903041;
 
             static Mipmap()
             {
@@ -1063,6 +1333,198 @@ namespace SecureCalcAndroid
 
             // aapt resource value: 0x7f08007c
             public const int watch_video_content = 2131296380;
+
+            // aapt resource value: 0x7f0900c9
+            public const int AlreadyOwned = 2131296457;
+
+            // aapt resource value: 0x7f0900ca
+            public const int AppStoreUnavailable = 2131296458;
+
+            // aapt resource value: 0x7f0900cb
+            public const int BackupFailed = 2131296459;
+
+            // aapt resource value: 0x7f0900cc
+            public const int BillingUnavailable = 2131296460;
+
+            // aapt resource value: 0x7f0900cd
+            public const int GeneralError = 2131296461;
+
+            // aapt resource value: 0x7f0900ce
+            public const int IntInsufficientStorage = 2131296462;
+
+            // aapt resource value: 0x7f0900cf
+            public const int IntInvalidPassword = 2131296463;
+
+            // aapt resource value: 0x7f0900d0
+            public const int IntRestoreFail = 2131296464;
+
+            // aapt resource value: 0x7f0900d1
+            public const int IntRestoreInvalidFile = 2131296465;
+
+            // aapt resource value: 0x7f0900d2
+            public const int IntRestoreSuccessfull = 2131296466;
+
+            // aapt resource value: 0x7f0900d3
+            public const int InvalidPaymentMethod = 2131296467;
+
+            // aapt resource value: 0x7f0900d4
+            public const int InvalidProduct = 2131296468;
+
+            // aapt resource value: 0x7f0900d5
+            public const int ItemUnavailable = 2131296469;
+
+            // aapt resource value: 0x7f0900d6
+            public const int RemoveAdsProductPurchased = 2131296470;
+
+            // aapt resource value: 0x7f0900d7
+            public const int RestoreAlertAlreadyRestored = 2131296471;
+
+            // aapt resource value: 0x7f0900d8
+            public const int RestoreAlertNotRestored = 2131296472;
+
+            // aapt resource value: 0x7f0900d9
+            public const int RestoreSuceessfulMsg = 2131296473;
+
+            // aapt resource value: 0x7f0900da
+            public const int ShareMsgContent = 2131296474;
+
+            // aapt resource value: 0x7f0900db
+            public const int albumname = 2131296475;
+
+            // aapt resource value: 0x7f0900dc
+            public const int app_id = 2131296476;
+
+            // aapt resource value: 0x7f0900dd
+            public const int app_id_test = 2131296477;
+
+            // aapt resource value: 0x7f0900de
+            public const int banner_ad_unit_id = 2131296478;
+
+            // aapt resource value: 0x7f0900df
+            public const int diaPleaseWait = 2131296479;
+
+            // aapt resource value: 0x7f0900e0
+            public const int field_text = 2131296480;
+
+            // aapt resource value: 0x7f0900e1
+            public const int field_text2 = 2131296481;
+
+            // aapt resource value: 0x7f0900e2
+            public const int foldererrormessageonnull = 2131296482;
+
+            // aapt resource value: 0x7f0900e3
+            public const int intCreatingBackup = 2131296483;
+
+            // aapt resource value: 0x7f0900e4
+            public const int intCreatingExtraction = 2131296484;
+
+            // aapt resource value: 0x7f0900e5
+            public const int internetProblem = 2131296485;
+
+            // aapt resource value: 0x7f0900e6
+            public const int interstitial_ad_unit_id = 2131296486;
+
+            // aapt resource value: 0x7f0900e7
+            public const int lowstorage = 2131296487;
+
+            // aapt resource value: 0x7f0900e8
+            public const int lowstoragemessage = 2131296488;
+
+            // aapt resource value: 0x7f0900e9
+            public const int lowstoragespacetoast = 2131296489;
+
+            // aapt resource value: 0x7f0900ea
+            public const int msgFreeUpSpace = 2131296490;
+
+            // aapt resource value: 0x7f0900eb
+            public const int noSpaceToPerform = 2131296491;
+
+            // aapt resource value: 0x7f0900ec
+            public const int no_internet_connection = 2131296492;
+
+            // aapt resource value: 0x7f0900ed
+            public const int nocnctn = 2131296493;
+
+            // aapt resource value: 0x7f0900ee
+            public const int notspacetocreatefolder = 2131296494;
+
+            // aapt resource value: 0x7f0900ef
+            public const int permission_camera = 2131296495;
+
+            // aapt resource value: 0x7f0900f0
+            public const int photo_vault_gallery = 2131296496;
+
+            // aapt resource value: 0x7f0900f1
+            public const int send_mail = 2131296497;
+
+            // aapt resource value: 0x7f0900f2
+            public const int strAppName = 2131296498;
+
+            // aapt resource value: 0x7f0900f3
+            public const int strNoFileForExport = 2131296499;
+
+            // aapt resource value: 0x7f0900f4
+            public const int strNoInternet = 2131296500;
+
+            // aapt resource value: 0x7f0900f5
+            public const int strProductPurchased = 2131296501;
+
+            // aapt resource value: 0x7f0900f6
+            public const int strRemoveAds = 2131296502;
+
+            // aapt resource value: 0x7f0900f7
+            public const int strSettings = 2131296503;
+
+            // aapt resource value: 0x7f0900f8
+            public const int strShareVia = 2131296504;
+
+            // aapt resource value: 0x7f0900f9
+            public const int strVersion = 2131296505;
+
+            // aapt resource value: 0x7f0900fa
+            public const int strWaitPlaceInQueue = 2131296506;
+
+            // aapt resource value: 0x7f0900fb
+            public const int txtHelpLongpress = 2131296507;
+
+            // aapt resource value: 0x7f0900fc
+            public const int txtHelpLongpress_video = 2131296508;
+
+            // aapt resource value: 0x7f0900fd
+            public const int txtImage = 2131296509;
+
+            // aapt resource value: 0x7f0900fe
+            public const int txtImages = 2131296510;
+
+            // aapt resource value: 0x7f0900ff
+            public const int txt_checkInternetConnection = 2131296511;
+
+            // aapt resource value: 0x7f090100
+            public const int txt_fileSizeLimitalretMessage = 2131296512;
+
+            // aapt resource value: 0x7f090101
+            public const int txt_fileSizeLimitalretMessage1 = 2131296513;
+
+            // aapt resource value: 0x7f090102
+            public const int txt_not_enough_storage = 2131296514;
+
+            // aapt resource value: 0x7f090103
+            public const int txt_upgrade_to_pro_message = 2131296515;
+
+            // aapt resource value: 0x7f090104
+            public const int txt_upgrade_to_pro_message_2 = 2131296516;
+
+            // aapt resource value: 0x7f090105
+            public const int upgrade_pro_pop_up_content_message_upgrade = 2131296517;
+
+            // aapt resource value: 0x7f090106
+            public const int upgrade_pro_pop_up_content_message_upgrade_ads_alert = 2131296518;
+
+            // aapt resource value: 0x7f090107
+            public const int video_ad_unit_id = 2131296519;
+
+            // aapt resource value: 0x7f090108
+            public const int app_name = 2131296520;
 
             static String()
             {

@@ -3508,6 +3508,244 @@ namespace SecureCalcAndroid
             public const int tooltip_y_offset_non_touch = 2131558498;
             
             public const int tooltip_y_offset_touch = 2131558499;
+            
+            public const int BannerAdSize = 2131560148;
+            
+            public const int admob_banner_height = 2131560149;
+            
+            public const int bottom_tab_height = 2131560150;
+            
+            public const int dim_bottom_bar_height = 2131560151;
+            
+            public const int triangleHeight = 2131560152;
+            
+            public const int triangle_size = 2131560153;
+        }
+        
+        public partial class Drawable
+        {
+            
+            public const int ImageLoader = 2130837504;
+            
+            public const int Picture_Error = 2130837505;
+            
+            public const int RadioButton = 2130837506;
+            
+            public const int RadioButtonChecked = 2130837507;
+            
+            public const int VideoLoader = 2130837508;
+            
+            public const int action_delete_ico = 2130837509;
+            
+            public const int actionsearch = 2130837510;
+            
+            public const int add_album_notes_button = 2130837511;
+            
+            public const int add_folder = 2130837512;
+            
+            public const int add_image_btn = 2130837513;
+            
+            public const int addnewfolder = 2130837514;
+            
+            public const int back_ico = 2130837515;
+            
+            public const int box_image = 2130837516;
+            
+            public const int check_purple = 2130837517;
+            
+            public const int checkbox_checked = 2130837518;
+            
+            public const int checkbox_unchecked = 2130837519;
+            
+            public const int closesearch = 2130837520;
+            
+            public const int create_button_ico = 2130837521;
+            
+            public const int create_note = 2130837522;
+            
+            public const int delete_box_icon = 2130837523;
+            
+            public const int edit_box_selected = 2130837524;
+            
+            public const int emptyimage = 2130837525;
+            
+            public const int emptyvideo = 2130837526;
+            
+            public const int folder_big = 2130837527;
+            
+            public const int gray_circle = 2130837528;
+            
+            public const int grd_new_note = 2130837529;
+            
+            public const int grd_new_note_empty = 2130837530;
+            
+            public const int green_cirle = 2130837531;
+            
+            public const int grid = 2130837532;
+            
+            public const int grid_icon = 2130837533;
+            
+            public const int grid_image = 2130837534;
+            
+            public const int gridicon = 2130837535;
+            
+            public const int gridlines = 2130837536;
+            
+            public const int help_page_one = 2130837537;
+            
+            public const int help_page_three = 2130837538;
+            
+            public const int help_page_two = 2130837539;
+            
+            public const int ic_Info = 2130837540;
+            
+            public const int ic_action_search = 2130837541;
+            
+            public const int ic_add_note = 2130837542;
+            
+            public const int ic_add_vault = 2130837543;
+            
+            public const int ic_albumphoto = 2130837544;
+            
+            public const int ic_close_curtain = 2130837545;
+            
+            public const int ic_close_gray = 2130837546;
+            
+            public const int ic_close_search_bar = 2130837547;
+            
+            public const int ic_cross = 2130837548;
+            
+            public const int ic_delete_img = 2130837549;
+            
+            public const int ic_delete_vector = 2130837550;
+            
+            public const int ic_donate = 2130837551;
+            
+            public const int ic_folder_overlay_for_delete = 2130837552;
+            
+            public const int ic_folderfromlist = 2130837553;
+            
+            public const int ic_inapp = 2130837554;
+            
+            public const int ic_library_import = 2130837555;
+            
+            public const int ic_list_24dp_dim = 2130837556;
+            
+            public const int ic_new_album = 2130837557;
+            
+            public const int ic_out_of_disk_space_vector = 2130837558;
+            
+            public const int ic_permission_camera = 2130837559;
+            
+            public const int ic_photomode = 2130837560;
+            
+            public const int ic_rateus_icon = 2130837561;
+            
+            public const int ic_search = 2130837562;
+            
+            public const int ic_search_24dp_dim = 2130837563;
+            
+            public const int ic_search_blue = 2130837564;
+            
+            public const int ic_search_top = 2130837565;
+            
+            public const int ic_sound_off = 2130837566;
+            
+            public const int ic_sound_on = 2130837567;
+            
+            public const int image_placeholder_viewer = 2130837568;
+            
+            public const int img_photo_empty = 2130837569;
+            
+            public const int img_preview = 2130837570;
+            
+            public const int list = 2130837571;
+            
+            public const int list_icon = 2130837572;
+            
+            public const int list_icon_blue = 2130837573;
+            
+            public const int list_image = 2130837574;
+            
+            public const int listicon = 2130837575;
+            
+            public const int newfolderpopup = 2130837576;
+            
+            public const int noImage = 2130837577;
+            
+            public const int note_empty = 2130837578;
+            
+            public const int notes = 2130837579;
+            
+            public const int notes_vault = 2130837580;
+            
+            public const int off = 2130837581;
+            
+            public const int on = 2130837582;
+            
+            public const int pencil = 2130837583;
+            
+            public const int photo_check_normal = 2130837584;
+            
+            public const int photo_check_selected = 2130837585;
+            
+            public const int photobeforerenamethumbnail = 2130837586;
+            
+            public const int placeholder = 2130837587;
+            
+            public const int preview_tick_select = 2130837588;
+            
+            public const int preview_tickmark_unselect = 2130837589;
+            
+            public const int progress = 2130837590;
+            
+            public const int round_close_button = 2130837591;
+            
+            public const int rounded_checkbox = 2130837592;
+            
+            public const int rounded_checkbox_checked = 2130837593;
+            
+            public const int selected_pic = 2130837594;
+            
+            public const int tick = 2130837595;
+            
+            public const int tickPlaceholder = 2130837596;
+            
+            public const int trash = 2130837597;
+            
+            public const int uncheck_gray = 2130837598;
+            
+            public const int unselected_pic = 2130837599;
+            
+            public const int vault_protect_main = 2130837600;
+            
+            public const int video_placeholder = 2130837601;
+            
+            public const int yellow_folder_create = 2130837602;
+        }
+        
+        public partial class Style
+        {
+            
+            public const int Dialog4 = 2131427328;
+            
+            public const int DialogSlideAnim = 2131427329;
+            
+            public const int DialogTheme = 2131427330;
+            
+            public const int MyAlertDialogBackground = 2131427331;
+            
+            public const int MyAlertDialogTheme = 2131427332;
+            
+            public const int RoundCornerDialog = 2131427333;
+            
+            public const int MyTheme = 2131427334;
+        }
+        
+        public partial class Xml
+        {
+            
+            public const int remote_config_defaults = 2131099648;
         }
     }
 }

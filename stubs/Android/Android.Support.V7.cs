@@ -1,0 +1,190 @@
+// Stand-in of Android Support v7 appcompat and v4 widget parts (Xamarin.Android.Support bindings):
+// AppCompatActivity with a support action bar, Toolbar, the v7 AlertDialog, DrawerLayout and
+// ActionBarDrawerToggle. Colours, elevation and animations are plain state.
+using System;
+using Android.Content;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+using StandIn;
+
+namespace Android.Support.V7.App
+{
+    public class AppCompatActivity : Android.Support.V4.App.FragmentActivity
+    {
+        ActionBar actionBar;
+        public ActionBar SupportActionBar => actionBar;
+        public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) { actionBar = new ActionBar(toolbar); }
+        public bool SupportRequestWindowFeature(int feature) => true;
+        public virtual bool OnSupportNavigateUp() => false;
+        public AppCompatDelegate Delegate { get; } = new AppCompatDelegate();
+        internal override bool PerformUp(IMenuItem home) => PerformOptionsItemSelected(home) || OnSupportNavigateUp();
+    }
+
+    public class AppCompatDelegate : Java.Lang.Object
+    {
+        public static bool CompatVectorFromResourcesEnabled { get; set; }
+    }
+
+    public class ActionBar : Java.Lang.Object
+    {
+        internal readonly Android.Support.V7.Widget.Toolbar toolbar;
+        internal ActionBar(Android.Support.V7.Widget.Toolbar toolbar) { this.toolbar = toolbar; }
+        public string Title { get => toolbar?.Title; set { if (toolbar != null) toolbar.Title = value; } }
+        public string Subtitle { get; set; }
+        public bool IsShowing { get; private set; } = true;
+        public bool HomeAsUp { get; private set; }
+        public View CustomView { get; private set; }
+        public float Elevation { get; set; }
+        public int Height => 168;
+        public void SetDisplayHomeAsUpEnabled(bool up) => HomeAsUp = up;
+        public void SetHomeButtonEnabled(bool enabled) { }
+        public void SetDisplayShowHomeEnabled(bool show) { }
+        public void SetDisplayShowTitleEnabled(bool show) { }
+        public void SetDisplayShowCustomEnabled(bool show) { }
+        public void SetDisplayUseLogoEnabled(bool b) { }
+        public void SetHomeAsUpIndicator(int resId) { }
+        public void SetHomeAsUpIndicator(Android.Graphics.Drawables.Drawable d) { }
+        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { }
+        public void SetIcon(int resId) { }
+        public void SetLogo(int resId) { }
+        public void SetCustomView(View view) { CustomView = view; }
+        public void SetCustomView(int layout) { CustomView = new LayoutInflater(toolbar?.Context).Inflate(layout, null); }
+        public void SetTitle(int resId) => Title = toolbar?.Context.GetString(resId);
+        public void Hide() { IsShowing = false; if (toolbar != null) toolbar.Visibility = ViewStates.Gone; }
+        public void Show() { IsShowing = true; if (toolbar != null) toolbar.Visibility = ViewStates.Visible; }
+    }
+
+    public class AlertDialog : Android.App.AlertDialog
+    {
+        public AlertDialog(Context context) : base(context) { }
+        public new class Builder : Java.Lang.Object
+        {
+            readonly AlertDialog dialog;
+            public Builder(Context context) { dialog = new AlertDialog(context); }
+            public Builder(Context context, int theme) : this(context) { }
+            public Builder SetTitle(string title) { dialog.Title = title; return this; }
+            public Builder SetTitle(int resId) { dialog.Title = dialog.Context.GetString(resId); return this; }
+            public Builder SetMessage(string message) { dialog.message = message; return this; }
+            public Builder SetMessage(int resId) { dialog.message = dialog.Context.GetString(resId); return this; }
+            public Builder SetView(View view) { dialog.customView = view; return this; }
+            public Builder SetView(int layoutResId) { dialog.customView = new LayoutInflater(dialog.Context).Inflate(layoutResId, null); return this; }
+            public Builder SetCancelable(bool c) { dialog.SetCancelable(c); return this; }
+            public Builder SetIcon(int resId) => this;
+            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-1] = (text, h); return this; }
+            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-2] = (text, h); return this; }
+            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-3] = (text, h); return this; }
+            public Builder SetPositiveButton(int resId, EventHandler<DialogClickEventArgs> h) => SetPositiveButton(dialog.Context.GetString(resId), h);
+            public Builder SetNegativeButton(int resId, EventHandler<DialogClickEventArgs> h) => SetNegativeButton(dialog.Context.GetString(resId), h);
+            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> h) { dialog.items = items; dialog.itemHandler = h; return this; }
+            public AlertDialog Create() => dialog;
+            public AlertDialog Show() { dialog.Show(); return dialog; }
+        }
+    }
+
+    /// <summary>Opens and closes the drawer from the action bar's home button.</summary>
+    public class ActionBarDrawerToggle : Java.Lang.Object, Android.Support.V4.Widget.DrawerLayout.IDrawerListener
+    {
+        readonly Android.Support.V4.Widget.DrawerLayout drawer;
+        public ActionBarDrawerToggle(Android.App.Activity activity, Android.Support.V4.Widget.DrawerLayout drawer, int open, int close) { this.drawer = drawer; }
+        public ActionBarDrawerToggle(Android.App.Activity activity, Android.Support.V4.Widget.DrawerLayout drawer, Android.Support.V7.Widget.Toolbar toolbar, int open, int close) { this.drawer = drawer; }
+        public bool DrawerIndicatorEnabled { get; set; } = true;
+        public bool DrawerSlideAnimationEnabled { get; set; } = true;
+        public void SyncState() { }
+        public void SetHomeAsUpIndicator(int resId) { }
+        public void SetHomeAsUpIndicator(Android.Graphics.Drawables.Drawable d) { }
+        public Android.Support.V7.Graphics.Drawable.DrawerArrowDrawable DrawerArrowDrawable { get; } = new Android.Support.V7.Graphics.Drawable.DrawerArrowDrawable(null);
+        public View.IOnClickListener ToolbarNavigationClickListener { get; set; }
+        public event EventHandler ToolbarNavigationClick;
+        public virtual bool OnOptionsItemSelected(IMenuItem item)
+        {
+            if (item != null && item.ItemId == Android.Resource.Id.Home && DrawerIndicatorEnabled)
+            {
+                if (drawer.IsDrawerOpen((int)GravityFlags.Start)) drawer.CloseDrawers(); else drawer.OpenDrawer((int)GravityFlags.Start);
+                return true;
+            }
+            return false;
+        }
+        public void OnConfigurationChanged(Android.Content.Res.Configuration c) { }
+        public virtual void OnDrawerOpened(View drawerView) { }
+        public virtual void OnDrawerClosed(View drawerView) { }
+        public virtual void OnDrawerSlide(View drawerView, float slideOffset) { }
+        public virtual void OnDrawerStateChanged(int newState) { }
+    }
+}
+
+namespace Android.Support.V7.Graphics.Drawable
+{
+    public class DrawerArrowDrawable : Android.Graphics.Drawables.Drawable
+    {
+        public DrawerArrowDrawable(Context c) { }
+        public Android.Graphics.Color Color { get; set; }
+    }
+}
+
+namespace Android.Support.V7.Widget
+{
+    public class Toolbar : ViewGroup
+    {
+        public Toolbar(Context context) : base(context) { }
+        public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public string Title { get; set; }
+        public string Subtitle { get; set; }
+        public void SetTitleTextColor(Android.Graphics.Color c) { }
+        public void SetNavigationIcon(int resId) { }
+        public void SetNavigationOnClickListener(View.IOnClickListener l) { }
+        public event EventHandler<NavigationClickEventArgs> NavigationClick;
+        public void SetContentInsetsAbsolute(int l, int r) { }
+        public class NavigationClickEventArgs : EventArgs { }
+    }
+}
+
+namespace Android.Support.V4.Widget
+{
+    /// <summary>A drawer layout: its first child is the content, the others drawers that open and close.</summary>
+    public class DrawerLayout : ViewGroup
+    {
+        public const int LockModeUnlocked = 0, LockModeLockedClosed = 1, LockModeLockedOpen = 2;
+        bool open;
+        public DrawerLayout(Context context) : base(context) { }
+        public DrawerLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        readonly System.Collections.Generic.List<IDrawerListener> listeners = new System.Collections.Generic.List<IDrawerListener>();
+        public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
+        public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
+        public event EventHandler<DrawerSlideEventArgs> DrawerSlide;
+        public event EventHandler<DrawerStateChangedEventArgs> DrawerStateChanged;
+        View Drawer => ChildCount > 1 ? GetChildAt(1) : null;
+        internal override System.Collections.Generic.IEnumerable<View> ShownChildren { get { var all = children.ToArray(); return open ? all : System.Linq.Enumerable.Take(all, 1); } }
+
+        public void AddDrawerListener(IDrawerListener l) => listeners.Add(l);
+        public void SetDrawerListener(IDrawerListener l) { listeners.Clear(); listeners.Add(l); }
+        public void RemoveDrawerListener(IDrawerListener l) => listeners.Remove(l);
+        public void SetDrawerLockMode(int mode) { }
+        public void SetDrawerShadow(int res, int gravity) { }
+        public void SetScrimColor(Android.Graphics.Color c) { }
+        public bool IsDrawerOpen(int gravity) => open;
+        public bool IsDrawerOpen(View drawer) => open;
+        public bool IsDrawerVisible(int gravity) => open;
+        public bool IsDrawerVisible(View drawer) => open;
+        public void OpenDrawer(int gravity) => SetOpen(true);
+        public void OpenDrawer(View drawer) => SetOpen(true);
+        public void CloseDrawer(int gravity) => SetOpen(false);
+        public void CloseDrawer(View drawer) => SetOpen(false);
+        public void CloseDrawers() => SetOpen(false);
+        void SetOpen(bool value)
+        {
+            if (open == value) return;
+            open = value;
+            View d = Drawer;
+            foreach (var l in listeners.ToArray()) { if (value) l.OnDrawerOpened(d); else l.OnDrawerClosed(d); }
+            if (value) DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs(d)); else DrawerClosed?.Invoke(this, new DrawerClosedEventArgs(d));
+        }
+
+        public interface IDrawerListener { void OnDrawerClosed(View drawerView); void OnDrawerOpened(View drawerView); void OnDrawerSlide(View drawerView, float slideOffset); void OnDrawerStateChanged(int newState); }
+        public class DrawerOpenedEventArgs : EventArgs { public DrawerOpenedEventArgs(View v) { DrawerView = v; } public View DrawerView { get; } }
+        public class DrawerClosedEventArgs : EventArgs { public DrawerClosedEventArgs(View v) { DrawerView = v; } public View DrawerView { get; } }
+        public class DrawerSlideEventArgs : EventArgs { public View DrawerView { get; set; } public float SlideOffset { get; set; } }
+        public class DrawerStateChangedEventArgs : EventArgs { public int NewState { get; set; } }
+        public new class LayoutParams : ViewGroup.MarginLayoutParams { public LayoutParams(int w, int h) : base(w, h) { } }
+    }
+}

@@ -1,0 +1,84 @@
+// Stand-in of Android.Text (Mono.Android): text-change event arguments, editables, watchers,
+// input types and TextUtils.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Android.Text
+{
+    [Flags] public enum InputTypes { Null = 0, ClassText = 1, ClassNumber = 2, ClassPhone = 3, NumberVariationPassword = 16, TextVariationPassword = 128, TextVariationVisiblePassword = 144, TextFlagNoSuggestions = 524288, TextFlagCapSentences = 16384, TextFlagMultiLine = 131072, NumberFlagDecimal = 8192, NumberFlagSigned = 4096 }
+
+    public interface IEditable : Java.Lang.ICharSequence { void Clear(); }
+    public class Editable : Java.Lang.Object, IEditable
+    {
+        readonly string text;
+        public Editable(string text) { this.text = text ?? ""; }
+        public int Length() => text.Length;
+        public char CharAt(int i) => text[i];
+        public void Clear() { }
+        public IEnumerator<char> GetEnumerator() => text.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => text.GetEnumerator();
+        public override string ToString() => text;
+    }
+
+    public interface ITextWatcher
+    {
+        void AfterTextChanged(IEditable s);
+        void BeforeTextChanged(Java.Lang.ICharSequence s, int start, int count, int after);
+        void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count);
+    }
+
+    public interface IInputFilter { }
+    public class InputFilterLengthFilter : Java.Lang.Object, IInputFilter { public InputFilterLengthFilter(int max) { } }
+
+    public class TextChangedEventArgs : EventArgs
+    {
+        public TextChangedEventArgs(Java.Lang.ICharSequence text, int start, int before, int after) { Text = text; Start = start; BeforeCount = before; AfterCount = after; }
+        public IEnumerable<char> Text { get; }
+        public int Start { get; }
+        public int BeforeCount { get; }
+        public int AfterCount { get; }
+    }
+
+    public class AfterTextChangedEventArgs : EventArgs
+    {
+        public AfterTextChangedEventArgs(IEditable editable) { Editable = editable; }
+        public IEditable Editable { get; }
+    }
+
+    public class TextPaint : Android.Graphics.Paint
+    {
+    }
+
+    public static class TextUtils
+    {
+        public static bool IsEmpty(string s) => string.IsNullOrEmpty(s);
+        public static bool IsEmpty(Java.Lang.ICharSequence s) => s == null || s.Length() == 0;
+        public enum TruncateAt { End, Middle, Start, Marquee }
+    }
+
+    public static class Html
+    {
+        public static Java.Lang.ICharSequence FromHtml(string source) => new Java.Lang.String(System.Text.RegularExpressions.Regex.Replace(source ?? "", "<[^>]+>", ""));
+        public static Java.Lang.ICharSequence FromHtml(string source, FromHtmlOptions flags) => FromHtml(source);
+    }
+    public enum FromHtmlOptions { ModeLegacy = 0, ModeCompact = 63 }
+}
+
+namespace Android.Text.Method
+{
+    public interface IMovementMethod { }
+    public interface ITransformationMethod { }
+    public class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod { }
+    public class LinkMovementMethod : Java.Lang.Object, IMovementMethod { public static IMovementMethod Instance { get; } = new LinkMovementMethod(); }
+    public class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod { public static PasswordTransformationMethod Instance { get; } = new PasswordTransformationMethod(); }
+    public class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod { public static HideReturnsTransformationMethod Instance { get; } = new HideReturnsTransformationMethod(); }
+}
+
+namespace Android.Content.Res
+{
+    public class ColorStateList : Java.Lang.Object
+    {
+        public static ColorStateList ValueOf(Android.Graphics.Color c) => new ColorStateList();
+    }
+}
