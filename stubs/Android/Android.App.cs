@@ -18,7 +18,7 @@ namespace Android.App
     public enum ProgressDialogStyle { Spinner = 0, Horizontal = 1 }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ActivityAttribute : Attribute
+    public sealed partial class ActivityAttribute : Attribute
     {
         public string Label { get; set; }
         public string Theme { get; set; }
@@ -39,7 +39,7 @@ namespace Android.App
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ServiceAttribute : Attribute
+    public sealed partial class ServiceAttribute : Attribute
     {
         public string Name { get; set; }
         public bool Exported { get; set; }
@@ -48,7 +48,7 @@ namespace Android.App
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ApplicationAttribute : Attribute
+    public sealed partial class ApplicationAttribute : Attribute
     {
         public string Label { get; set; }
         public string Icon { get; set; }
@@ -56,19 +56,19 @@ namespace Android.App
     }
 
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public sealed class UsesPermissionAttribute : Attribute
+    public sealed partial class UsesPermissionAttribute : Attribute
     {
         public UsesPermissionAttribute(string name) { }
     }
 
-    public class Application : ContextWrapper
+    public partial class Application : ContextWrapper
     {
         public static Context Context { get; } = new Application();
         public override Context ApplicationContext => this;
         public virtual void OnCreate() { }
     }
 
-    public class Activity : ContextThemeWrapper
+    public partial class Activity : ContextThemeWrapper
     {
         internal readonly StandIn.Window window;
         internal Activity caller;
@@ -166,9 +166,9 @@ namespace Android.App
 
     public enum TrimMemory { Complete = 80, Moderate = 60, Background = 40, UiHidden = 20, RunningCritical = 15, RunningLow = 10, RunningModerate = 5 }
 
-    public class FragmentManager : Java.Lang.Object { }
+    public partial class FragmentManager : Java.Lang.Object { }
 
-    public abstract class Service : ContextWrapper
+    public abstract partial class Service : ContextWrapper
     {
         public virtual void OnCreate() { }
         public abstract IBinder OnBind(Intent intent);
@@ -180,9 +180,9 @@ namespace Android.App
         public void StopForeground(bool remove) { }
     }
 
-    public class Notification : Java.Lang.Object { }
+    public partial class Notification : Java.Lang.Object { }
 
-    public class Dialog : Java.Lang.Object, IDialogInterface
+    public partial class Dialog : Java.Lang.Object, IDialogInterface
     {
         internal readonly StandIn.Window window;
         protected readonly Context ContextField;
@@ -246,7 +246,7 @@ namespace Android.App
         public void Hide() { if (IsShowing) { IsShowing = false; Windows.Hide(window); } }
     }
 
-    public class DialogKeyEventArgs : EventArgs
+    public partial class DialogKeyEventArgs : EventArgs
     {
         public bool Handled { get; set; }
         public Keycode KeyCode { get; set; }
@@ -255,7 +255,7 @@ namespace Android.App
 
     /// <summary>The framework's AlertDialog: title, message, an optional view and up to three buttons
     /// (ids android:id/button1..3 as Android gives them).</summary>
-    public class AlertDialog : Dialog
+    public partial class AlertDialog : Dialog
     {
         public const int ButtonPositiveId = 16908313, ButtonNegativeId = 16908314, ButtonNeutralId = 16908315;
         internal string message;
@@ -295,7 +295,7 @@ namespace Android.App
             window.SetContent(root);
         }
 
-        public class Builder : Java.Lang.Object
+        public partial class Builder : Java.Lang.Object
         {
             readonly AlertDialog dialog;
             public Builder(Context context) { dialog = new AlertDialog(context); }
@@ -320,7 +320,7 @@ namespace Android.App
         }
     }
 
-    public class ProgressDialog : AlertDialog
+    public partial class ProgressDialog : AlertDialog
     {
         public ProgressDialog(Context context) : base(context) { }
         public bool Indeterminate { get; set; }
@@ -336,9 +336,9 @@ namespace Android.App
         public static ProgressDialog Show(Context context, string title, string message) { var d = new ProgressDialog(context) { Title = title }; d.SetMessage(message); d.Show(); return d; }
     }
 
-    public class ActivityManager : Java.Lang.Object
+    public partial class ActivityManager : Java.Lang.Object
     {
-        public class MemoryInfo : Java.Lang.Object { public long AvailMem = 1L << 30; public long TotalMem = 4L << 30; public bool LowMemory; }
+        public partial class MemoryInfo : Java.Lang.Object { public long AvailMem = 1L << 30; public long TotalMem = 4L << 30; public bool LowMemory; }
         public void GetMemoryInfo(MemoryInfo info) { }
     }
 }

@@ -9,7 +9,7 @@ using StandIn;
 
 namespace Android.Content.Res
 {
-    public class Resources : Java.Lang.Object
+    public partial class Resources : Java.Lang.Object
     {
         public static Resources App { get; } = new Resources();
         public static Resources System => App;
@@ -58,18 +58,18 @@ namespace Android.Content.Res
             }
         }
 
-        public class NotFoundException : Exception
+        public partial class NotFoundException : Exception
         {
             public NotFoundException(string message) : base(message) { }
         }
 
-        public class Theme : Java.Lang.Object { }
+        public partial class Theme : Java.Lang.Object { }
     }
 
     public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2 }
     public enum ScreenLayout { SizeMask = 15, SizeLarge = 3, SizeXlarge = 4, SizeNormal = 2, SizeSmall = 1 }
 
-    public class Configuration : Java.Lang.Object
+    public partial class Configuration : Java.Lang.Object
     {
         public Orientation Orientation { get; set; } = Orientation.Portrait;
         public ScreenLayout ScreenLayout { get; set; } = ScreenLayout.SizeNormal;
@@ -78,7 +78,7 @@ namespace Android.Content.Res
         public int ScreenHeightDp { get; set; } = 731;
     }
 
-    public class AssetManager : Java.Lang.Object
+    public partial class AssetManager : Java.Lang.Object
     {
         public static AssetManager Instance { get; } = new AssetManager();
         public Stream Open(string name) => File.OpenRead(Path.Combine(Host.AppDir, "Assets", name));
@@ -94,13 +94,13 @@ namespace Android.Content.PM
     [Flags] public enum ConfigChanges { Orientation = 128, ScreenSize = 1024, KeyboardHidden = 32, Keyboard = 16, ScreenLayout = 256, Locale = 4, UiMode = 512, SmallestScreenSize = 2048 }
     public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
 
-    public class ApplicationInfo : Java.Lang.Object
+    public partial class ApplicationInfo : Java.Lang.Object
     {
         public string DataDir => Host.DataDir;
         public string PackageName => Host.PackageName;
     }
 
-    public class PackageInfo : Java.Lang.Object
+    public partial class PackageInfo : Java.Lang.Object
     {
         public string VersionName { get; internal set; }
         public int VersionCode { get; internal set; }
@@ -108,7 +108,7 @@ namespace Android.Content.PM
         public ApplicationInfo ApplicationInfo { get; } = new ApplicationInfo();
     }
 
-    public class PackageManager : Java.Lang.Object
+    public partial class PackageManager : Java.Lang.Object
     {
         public static PackageManager Instance { get; } = new PackageManager();
         public const string FeatureCameraFront = "android.hardware.camera.front";
@@ -137,7 +137,7 @@ namespace Android.Content.PM
             }
         }
 
-        public class NameNotFoundException : Java.Lang.Exception
+        public partial class NameNotFoundException : Java.Lang.Exception
         {
             public NameNotFoundException(string name) : base(name) { }
         }
@@ -146,7 +146,7 @@ namespace Android.Content.PM
 
 namespace Android.Net
 {
-    public class Uri : Java.Lang.Object, Android.OS.IParcelable
+    public partial class Uri : Java.Lang.Object, Android.OS.IParcelable
     {
         readonly string text;
         Uri(string text) { this.text = text; }
@@ -174,7 +174,7 @@ namespace Android.Net
         public static readonly Uri Empty = new Uri("");
     }
 
-    public class NetworkInfo : Java.Lang.Object
+    public partial class NetworkInfo : Java.Lang.Object
     {
         public bool IsConnected => true;
         public bool IsConnectedOrConnecting => true;
@@ -184,7 +184,7 @@ namespace Android.Net
 
     public enum ConnectivityType { Mobile = 0, Wifi = 1 }
 
-    public class ConnectivityManager : Java.Lang.Object
+    public partial class ConnectivityManager : Java.Lang.Object
     {
         public NetworkInfo ActiveNetworkInfo { get; } = new NetworkInfo();
         public NetworkInfo GetNetworkInfo(ConnectivityType type) => ActiveNetworkInfo;

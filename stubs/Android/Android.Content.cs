@@ -22,7 +22,7 @@ namespace Android.Content
         BroughtToFront = 0x00400000, ResetTaskIfNeeded = 0x00200000, MultipleTask = 0x08000000
     }
 
-    public abstract class Context : Java.Lang.Object
+    public abstract partial class Context : Java.Lang.Object
     {
         public const string LayoutInflaterService = "layout_inflater";
         public const string InputMethodService = "input_method";
@@ -66,7 +66,7 @@ namespace Android.Content
         public virtual void SetTheme(int resId) { }
     }
 
-    public class ContextWrapper : Context
+    public partial class ContextWrapper : Context
     {
         Context baseContext;
         public ContextWrapper() { }
@@ -75,13 +75,13 @@ namespace Android.Content
         protected virtual void AttachBaseContext(Context b) { baseContext = b; }
     }
 
-    public class ContextThemeWrapper : ContextWrapper
+    public partial class ContextThemeWrapper : ContextWrapper
     {
         public ContextThemeWrapper() { }
         public ContextThemeWrapper(Context b, int theme) : base(b) { }
     }
 
-    public class ComponentName : Java.Lang.Object
+    public partial class ComponentName : Java.Lang.Object
     {
         public ComponentName(Context context, Type type) { ClassName = type.FullName; Type = type; }
         public ComponentName(string package, string cls) { ClassName = cls; }
@@ -89,7 +89,7 @@ namespace Android.Content
         internal Type Type;
     }
 
-    public class Intent : Java.Lang.Object
+    public partial class Intent : Java.Lang.Object
     {
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionSend = "android.intent.action.SEND";
@@ -182,16 +182,16 @@ namespace Android.Content
         static string Show(object v) => v is string[] a ? "[" + string.Join(",", a) + "]" : v is IEnumerable<string> l ? "[" + string.Join(",", l) + "]" : v?.ToString();
     }
 
-    public class ClipData : Java.Lang.Object
+    public partial class ClipData : Java.Lang.Object
     {
         readonly List<Android.Net.Uri> items = new List<Android.Net.Uri>();
         public int ItemCount => items.Count;
         public Item GetItemAt(int i) => new Item(items[i]);
-        public class Item : Java.Lang.Object { public Item(Android.Net.Uri uri) { Uri = uri; } public Android.Net.Uri Uri { get; } }
+        public partial class Item : Java.Lang.Object { public Item(Android.Net.Uri uri) { Uri = uri; } public Android.Net.Uri Uri { get; } }
         public static ClipData NewPlainText(string label, string text) => new ClipData();
     }
 
-    public class ClipboardManager : Java.Lang.Object
+    public partial class ClipboardManager : Java.Lang.Object
     {
         public ClipData PrimaryClip { get; set; }
         public string Text { get; set; }
@@ -204,7 +204,7 @@ namespace Android.Content
         void Cancel();
     }
 
-    public class DialogClickEventArgs : EventArgs
+    public partial class DialogClickEventArgs : EventArgs
     {
         public DialogClickEventArgs(int which) { Which = which; }
         public int Which { get; }
@@ -242,12 +242,12 @@ namespace Android.Content
         ISharedPreferencesEditor Remove(string key);
     }
 
-    public class BroadcastReceiver : Java.Lang.Object
+    public partial class BroadcastReceiver : Java.Lang.Object
     {
         public virtual void OnReceive(Context context, Intent intent) { }
     }
 
-    public class IntentFilter : Java.Lang.Object
+    public partial class IntentFilter : Java.Lang.Object
     {
         public IntentFilter() { }
         public IntentFilter(string action) { Actions.Add(action); }
@@ -261,7 +261,7 @@ namespace StandIn
     using Android.Content;
 
     /// <summary>Shared preferences kept as an XML file under data/&lt;package&gt;/shared_prefs, written at once.</summary>
-    public sealed class SharedPreferences : ISharedPreferences
+    public sealed partial class SharedPreferences : ISharedPreferences
     {
         static readonly Dictionary<string, SharedPreferences> open = new Dictionary<string, SharedPreferences>();
         readonly string file;

@@ -8,7 +8,7 @@ using MetadataExtractor.Formats.Exif;
 
 namespace Android.Media
 {
-    public class ExifInterface : Java.Lang.Object
+    public partial class ExifInterface : Java.Lang.Object
     {
         public const string TagOrientation = "Orientation";
 

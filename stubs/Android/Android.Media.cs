@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Android.Media
 {
-    public class MediaMetadataRetriever : Java.Lang.Object
+    public partial class MediaMetadataRetriever : Java.Lang.Object
     {
         public static long DurationOf(string path)
         {
@@ -26,7 +26,7 @@ namespace Android.Media
 namespace StandIn
 {
     /// <summary>What plays now (a video or a rewarded ad): the device's finish-video ends it.</summary>
-    public static class Media
+    public static partial class Media
     {
         public static Action Playing;
         public static void FinishPlaying()

@@ -13,13 +13,13 @@ namespace Android.OS
         M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28, Q = 29, CurDevelopment = 10000,
     }
 
-    public static class Build
+    public static partial class Build
     {
         public static string Manufacturer => "StandIn";
         public static string Model => "Device";
         public static string Brand => "StandIn";
 
-        public static class VERSION
+        public static partial class VERSION
         {
             public static BuildVersionCodes SdkInt => BuildVersionCodes.P;
             public static string Release => "9";
@@ -27,7 +27,7 @@ namespace Android.OS
     }
 
     /// <summary>External storage is the device folder's sdcard/ (StandIn.Host.SdCard), always mounted.</summary>
-    public static class Environment
+    public static partial class Environment
     {
         public const string MediaMounted = "mounted";
         public static readonly string DirectoryPictures = "Pictures";
@@ -46,7 +46,7 @@ namespace Android.OS
     }
 
     /// <summary>Sizes of the file system that holds the path, as 4096-byte blocks (System.IO.DriveInfo).</summary>
-    public class StatFs : Java.Lang.Object
+    public partial class StatFs : Java.Lang.Object
     {
         const long Block = 4096;
         long total, free, available;

@@ -5,7 +5,7 @@ using StandIn;
 
 namespace Android.OS
 {
-    public class BaseBundle : Java.Lang.Object
+    public partial class BaseBundle : Java.Lang.Object
     {
         internal readonly Dictionary<string, object> Map = new Dictionary<string, object>();
         public bool ContainsKey(string key) => Map.ContainsKey(key);
@@ -38,7 +38,7 @@ namespace Android.OS
         internal void CopyFrom(BaseBundle other) { if (other != null) foreach (var kv in other.Map) Map[kv.Key] = kv.Value; }
     }
 
-    public class Bundle : BaseBundle
+    public partial class Bundle : BaseBundle
     {
         public Bundle() { }
         public Bundle(Bundle other) { CopyFrom(other); }
@@ -50,7 +50,7 @@ namespace Android.OS
         public void PutCharSequence(string key, string value) => Map[key] = value;
     }
 
-    public class Looper : Java.Lang.Object
+    public partial class Looper : Java.Lang.Object
     {
         public static Looper MainLooper { get; } = new Looper();
         public static Looper MyLooper() => Ui.IsUiThread ? MainLooper : null;
@@ -58,14 +58,14 @@ namespace Android.OS
         public Java.Lang.Thread Thread => null;
     }
 
-    public class Message : Java.Lang.Object
+    public partial class Message : Java.Lang.Object
     {
         public int What;
         public Java.Lang.Object Obj;
         public int Arg1, Arg2;
     }
 
-    public class Handler : Java.Lang.Object
+    public partial class Handler : Java.Lang.Object
     {
         readonly Action<Message> callback;
         public Handler() { }
@@ -87,17 +87,17 @@ namespace Android.OS
     }
 
     public interface IBinder { }
-    public class Binder : Java.Lang.Object, IBinder { }
+    public partial class Binder : Java.Lang.Object, IBinder { }
 
     public interface IParcelable { }
 
-    public static class Process
+    public static partial class Process
     {
         public static int MyPid() => System.Environment.ProcessId;
         public static void KillProcess(int pid) { StandIn.Host.Exit(0); }
     }
 
-    public class SystemClock
+    public partial class SystemClock
     {
         public static long ElapsedRealtime() => Ui.Now;
         public static long UptimeMillis() => Ui.Now;

@@ -31,7 +31,7 @@ namespace Android.Database
         void Close();
     }
 
-    public class MatrixCursor : Java.Lang.Object, ICursor
+    public partial class MatrixCursor : Java.Lang.Object, ICursor
     {
         readonly string[] columns;
         readonly List<object[]> rows = new List<object[]>();
@@ -61,7 +61,7 @@ namespace Android.Database
 
 namespace Android.Content
 {
-    public class ContentResolver : Java.Lang.Object
+    public partial class ContentResolver : Java.Lang.Object
     {
         public static ContentResolver Instance { get; } = new ContentResolver();
         public Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => StandIn.MediaStoreData.Query(uri, projection, selection, selectionArgs, sortOrder);
@@ -75,7 +75,7 @@ namespace Android.Content
 
 namespace Android.Provider
 {
-    public static class MediaStore
+    public static partial class MediaStore
     {
         public const string ActionImageCapture = "android.media.action.IMAGE_CAPTURE";
         public const string ActionVideoCapture = "android.media.action.VIDEO_CAPTURE";
@@ -84,53 +84,53 @@ namespace Android.Provider
         public const string ExtraDurationLimit = "android.intent.extra.durationLimit";
         public const string ExtraVideoQuality = "android.intent.extra.videoQuality";
 
-        public static class MediaColumns { public const string Data = "_data", Id = "_id", DateAdded = "date_added", DateModified = "date_modified", Size = "_size", MimeType = "mime_type", DisplayName = "_display_name", Title = "title"; }
-        public static class Images
+        public static partial class MediaColumns { public const string Data = "_data", Id = "_id", DateAdded = "date_added", DateModified = "date_modified", Size = "_size", MimeType = "mime_type", DisplayName = "_display_name", Title = "title"; }
+        public static partial class Images
         {
-            public static class ImageColumns { public const string Data = "_data", Id = "_id", DateAdded = "date_added", DateModified = "date_modified", DateTaken = "datetaken", BucketId = "bucket_id", BucketDisplayName = "bucket_display_name", Size = "_size", MimeType = "mime_type", Orientation = "orientation"; }
-            public static class Media
+            public static partial class ImageColumns { public const string Data = "_data", Id = "_id", DateAdded = "date_added", DateModified = "date_modified", DateTaken = "datetaken", BucketId = "bucket_id", BucketDisplayName = "bucket_display_name", Size = "_size", MimeType = "mime_type", Orientation = "orientation"; }
+            public static partial class Media
             {
                 public static Android.Net.Uri ExternalContentUri { get; } = Android.Net.Uri.Parse("content://media/external/images/media");
-                public static class InterfaceConsts { public const string Data = "_data", Id = "_id", DateAdded = "date_added", DateModified = "date_modified", DateTaken = "datetaken", BucketId = "bucket_id", BucketDisplayName = "bucket_display_name", Size = "_size", MimeType = "mime_type", DisplayName = "_display_name"; }
+                public static partial class InterfaceConsts { public const string Data = "_data", Id = "_id", DateAdded = "date_added", DateModified = "date_modified", DateTaken = "datetaken", BucketId = "bucket_id", BucketDisplayName = "bucket_display_name", Size = "_size", MimeType = "mime_type", DisplayName = "_display_name"; }
             }
-            public static class Thumbnails { public static Android.Net.Uri ExternalContentUri { get; } = Android.Net.Uri.Parse("content://media/external/images/thumbnails"); }
+            public static partial class Thumbnails { public static Android.Net.Uri ExternalContentUri { get; } = Android.Net.Uri.Parse("content://media/external/images/thumbnails"); }
         }
-        public static class Video
+        public static partial class Video
         {
-            public static class VideoColumns { public const string Data = "_data", Id = "_id", DateAdded = "date_added", DateModified = "date_modified", BucketId = "bucket_id", BucketDisplayName = "bucket_display_name", Size = "_size", Duration = "duration", MimeType = "mime_type"; }
-            public static class Media
+            public static partial class VideoColumns { public const string Data = "_data", Id = "_id", DateAdded = "date_added", DateModified = "date_modified", BucketId = "bucket_id", BucketDisplayName = "bucket_display_name", Size = "_size", Duration = "duration", MimeType = "mime_type"; }
+            public static partial class Media
             {
                 public static Android.Net.Uri ExternalContentUri { get; } = Android.Net.Uri.Parse("content://media/external/video/media");
-                public static class InterfaceConsts { public const string Data = "_data", Id = "_id", DateAdded = "date_added", DateModified = "date_modified", BucketId = "bucket_id", BucketDisplayName = "bucket_display_name", Size = "_size", Duration = "duration", MimeType = "mime_type", DisplayName = "_display_name"; }
+                public static partial class InterfaceConsts { public const string Data = "_data", Id = "_id", DateAdded = "date_added", DateModified = "date_modified", BucketId = "bucket_id", BucketDisplayName = "bucket_display_name", Size = "_size", Duration = "duration", MimeType = "mime_type", DisplayName = "_display_name"; }
             }
         }
-        public static class Audio
+        public static partial class Audio
         {
-            public static class Media
+            public static partial class Media
             {
                 public static Android.Net.Uri ExternalContentUri { get; } = Android.Net.Uri.Parse("content://media/external/audio/media");
-                public static class InterfaceConsts { public const string Data = "_data", Id = "_id", Title = "title", DisplayName = "_display_name", Duration = "duration"; }
+                public static partial class InterfaceConsts { public const string Data = "_data", Id = "_id", Title = "title", DisplayName = "_display_name", Duration = "duration"; }
             }
         }
-        public static class Files
+        public static partial class Files
         {
             public static Android.Net.Uri GetContentUri(string volumeName) => Android.Net.Uri.Parse("content://media/" + volumeName + "/file");
-            public static class FileColumns { public const string Data = "_data", Id = "_id", DateAdded = "date_added", DateModified = "date_modified", MediaType = "media_type", MimeType = "mime_type", Size = "_size", BucketId = "bucket_id"; public const int MediaTypeImage = 1, MediaTypeVideo = 3; }
+            public static partial class FileColumns { public const string Data = "_data", Id = "_id", DateAdded = "date_added", DateModified = "date_modified", MediaType = "media_type", MimeType = "mime_type", Size = "_size", BucketId = "bucket_id"; public const int MediaTypeImage = 1, MediaTypeVideo = 3; }
         }
     }
 
-    public static class Settings
+    public static partial class Settings
     {
         public const string ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS";
         public const string ActionSettings = "android.settings.SETTINGS";
-        public static class Secure { public const string AndroidId = "android_id"; public static string GetString(Android.Content.ContentResolver r, string name) => "standin0000000001"; }
+        public static partial class Secure { public const string AndroidId = "android_id"; public static string GetString(Android.Content.ContentResolver r, string name) => "standin0000000001"; }
     }
 }
 
 namespace StandIn
 {
     /// <summary>The media store's rows: the image and video files under sdcard/, read fresh on each query.</summary>
-    public static class MediaStoreData
+    public static partial class MediaStoreData
     {
         static readonly string[] imageExt = { ".jpg", ".jpeg", ".png", ".gif", ".webp", ".bmp" };
         static readonly string[] videoExt = { ".mp4", ".3gp", ".mkv", ".avi", ".mov", ".webm", ".mpg" };
@@ -250,7 +250,7 @@ namespace StandIn
 namespace Android.Hardware
 {
     /// <summary>The camera: a picture is a blank JPEG frame, since the device has no sensor.</summary>
-    public class Camera : Java.Lang.Object
+    public partial class Camera : Java.Lang.Object
     {
         public static int NumberOfCameras => 2;
         public static void GetCameraInfo(int id, CameraInfo info) => info.Facing = id == 1 ? CameraInfo.CameraFacingFront : CameraInfo.CameraFacingBack;
@@ -270,7 +270,7 @@ namespace Android.Hardware
                 Ui.Post(() => jpeg?.OnPictureTaken(data, this));
             }
         }
-        public class CameraInfo : Java.Lang.Object { public const int CameraFacingBack = 0, CameraFacingFront = 1; public int Facing; public int Orientation; }
+        public partial class CameraInfo : Java.Lang.Object { public const int CameraFacingBack = 0, CameraFacingFront = 1; public int Facing; public int Orientation; }
         public interface IPictureCallback { void OnPictureTaken(byte[] data, Camera camera); }
         public interface IShutterCallback { void OnShutter(); }
     }

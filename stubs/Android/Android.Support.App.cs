@@ -13,7 +13,7 @@ using StandIn;
 
 namespace Android.Support.V4.App
 {
-    public class Fragment : Java.Lang.Object
+    public partial class Fragment : Java.Lang.Object
     {
         internal FragmentManager manager;
         internal FragmentManager childManager;
@@ -84,7 +84,7 @@ namespace Android.Support.V4.App
         internal void PerformActivityResult(int requestCode, Android.App.Result result, Intent data) => OnActivityResult(requestCode, (int)result, data);
     }
 
-    public class DialogFragment : Fragment
+    public partial class DialogFragment : Fragment
     {
         public Dialog Dialog { get; private set; }
         public bool Cancelable { get; set; } = true;
@@ -103,7 +103,7 @@ namespace Android.Support.V4.App
         }
     }
 
-    public class FragmentManager : Java.Lang.Object
+    public partial class FragmentManager : Java.Lang.Object
     {
         public const int PopBackStackInclusive = 1;
         internal readonly FragmentActivity Activity;
@@ -263,7 +263,7 @@ namespace Android.Support.V4.App
         public interface IBackStackEntry { string Name { get; } int Id { get; } }
     }
 
-    public abstract class FragmentTransaction : Java.Lang.Object
+    public abstract partial class FragmentTransaction : Java.Lang.Object
     {
         public const int TransitFragmentOpen = 4097, TransitFragmentClose = 8194, TransitFragmentFade = 4099;
         public abstract FragmentTransaction Add(int containerViewId, Fragment fragment);
@@ -289,10 +289,10 @@ namespace Android.Support.V4.App
         public bool IsEmpty => false;
     }
 
-    internal sealed class BackStackRecord : FragmentTransaction, FragmentManager.IBackStackEntry
+    internal sealed partial class BackStackRecord : FragmentTransaction, FragmentManager.IBackStackEntry
     {
         internal enum Cmd { Add, Replace, Remove, Detach, Attach, Show, Hide }
-        internal sealed class Op { public Cmd cmd; public Fragment fragment; public int container; public string tag; public List<Fragment> removed = new List<Fragment>(); }
+        internal sealed partial class Op { public Cmd cmd; public Fragment fragment; public int container; public string tag; public List<Fragment> removed = new List<Fragment>(); }
         readonly FragmentManager fm;
         internal readonly List<Op> ops = new List<Op>();
         bool addToBackStack, committed;
@@ -389,7 +389,7 @@ namespace Android.Support.V4.App
         }
     }
 
-    public class FragmentActivity : Android.App.Activity
+    public partial class FragmentActivity : Android.App.Activity
     {
         readonly FragmentManager fragments;
         public FragmentActivity() { fragments = new FragmentManager(this, null); }
@@ -426,7 +426,7 @@ namespace Android.Support.V4.App
 
 namespace Android.Support.V4.Content
 {
-    public class ContextCompat : Java.Lang.Object
+    public partial class ContextCompat : Java.Lang.Object
     {
         public static Permission CheckSelfPermission(Context context, string permission) => Host.GrantedPermissions.Contains(permission) ? Permission.Granted : Permission.Denied;
         public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id) => new Android.Graphics.Drawables.Drawable();
@@ -434,7 +434,7 @@ namespace Android.Support.V4.Content
         public static Java.IO.File[] GetExternalFilesDirs(Context context, string type) => context.GetExternalFilesDirs(type);
     }
 
-    public class FileProvider : Java.Lang.Object
+    public partial class FileProvider : Java.Lang.Object
     {
         public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) => Android.Net.Uri.Parse("content://" + authority + "/files" + file.AbsolutePath);
     }
@@ -442,7 +442,7 @@ namespace Android.Support.V4.Content
 
 namespace Android.Support.V4.App
 {
-    public class ActivityCompat : Android.Support.V4.Content.ContextCompat
+    public partial class ActivityCompat : Android.Support.V4.Content.ContextCompat
     {
         public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode) => Activities.RequestPermissions(activity, null, permissions, requestCode);
         public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) => false;

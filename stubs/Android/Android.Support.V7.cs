@@ -10,7 +10,7 @@ using StandIn;
 
 namespace Android.Support.V7.App
 {
-    public class AppCompatActivity : Android.Support.V4.App.FragmentActivity
+    public partial class AppCompatActivity : Android.Support.V4.App.FragmentActivity
     {
         ActionBar actionBar;
         public ActionBar SupportActionBar => actionBar;
@@ -21,12 +21,12 @@ namespace Android.Support.V7.App
         internal override bool PerformUp(IMenuItem home) => PerformOptionsItemSelected(home) || OnSupportNavigateUp();
     }
 
-    public class AppCompatDelegate : Java.Lang.Object
+    public partial class AppCompatDelegate : Java.Lang.Object
     {
         public static bool CompatVectorFromResourcesEnabled { get; set; }
     }
 
-    public class ActionBar : Java.Lang.Object
+    public partial class ActionBar : Java.Lang.Object
     {
         internal readonly Android.Support.V7.Widget.Toolbar toolbar;
         internal ActionBar(Android.Support.V7.Widget.Toolbar toolbar) { this.toolbar = toolbar; }
@@ -55,7 +55,7 @@ namespace Android.Support.V7.App
         public void Show() { IsShowing = true; if (toolbar != null) toolbar.Visibility = ViewStates.Visible; }
     }
 
-    public class AlertDialog : Android.App.AlertDialog
+    public partial class AlertDialog : Android.App.AlertDialog
     {
         public AlertDialog(Context context) : base(context) { }
         public new class Builder : Java.Lang.Object
@@ -83,7 +83,7 @@ namespace Android.Support.V7.App
     }
 
     /// <summary>Opens and closes the drawer from the action bar's home button.</summary>
-    public class ActionBarDrawerToggle : Java.Lang.Object, Android.Support.V4.Widget.DrawerLayout.IDrawerListener
+    public partial class ActionBarDrawerToggle : Java.Lang.Object, Android.Support.V4.Widget.DrawerLayout.IDrawerListener
     {
         readonly Android.Support.V4.Widget.DrawerLayout drawer;
         public ActionBarDrawerToggle(Android.App.Activity activity, Android.Support.V4.Widget.DrawerLayout drawer, int open, int close) { this.drawer = drawer; }
@@ -115,7 +115,7 @@ namespace Android.Support.V7.App
 
 namespace Android.Support.V7.Graphics.Drawable
 {
-    public class DrawerArrowDrawable : Android.Graphics.Drawables.Drawable
+    public partial class DrawerArrowDrawable : Android.Graphics.Drawables.Drawable
     {
         public DrawerArrowDrawable(Context c) { }
         public Android.Graphics.Color Color { get; set; }
@@ -124,7 +124,7 @@ namespace Android.Support.V7.Graphics.Drawable
 
 namespace Android.Support.V7.Widget
 {
-    public class Toolbar : ViewGroup
+    public partial class Toolbar : ViewGroup
     {
         public Toolbar(Context context) : base(context) { }
         public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -135,14 +135,14 @@ namespace Android.Support.V7.Widget
         public void SetNavigationOnClickListener(View.IOnClickListener l) { }
         public event EventHandler<NavigationClickEventArgs> NavigationClick;
         public void SetContentInsetsAbsolute(int l, int r) { }
-        public class NavigationClickEventArgs : EventArgs { }
+        public partial class NavigationClickEventArgs : EventArgs { }
     }
 }
 
 namespace Android.Support.V4.Widget
 {
     /// <summary>A drawer layout: its first child is the content, the others drawers that open and close.</summary>
-    public class DrawerLayout : ViewGroup
+    public partial class DrawerLayout : ViewGroup
     {
         public const int LockModeUnlocked = 0, LockModeLockedClosed = 1, LockModeLockedOpen = 2;
         bool open;
@@ -181,10 +181,10 @@ namespace Android.Support.V4.Widget
         }
 
         public interface IDrawerListener { void OnDrawerClosed(View drawerView); void OnDrawerOpened(View drawerView); void OnDrawerSlide(View drawerView, float slideOffset); void OnDrawerStateChanged(int newState); }
-        public class DrawerOpenedEventArgs : EventArgs { public DrawerOpenedEventArgs(View v) { DrawerView = v; } public View DrawerView { get; } }
-        public class DrawerClosedEventArgs : EventArgs { public DrawerClosedEventArgs(View v) { DrawerView = v; } public View DrawerView { get; } }
-        public class DrawerSlideEventArgs : EventArgs { public View DrawerView { get; set; } public float SlideOffset { get; set; } }
-        public class DrawerStateChangedEventArgs : EventArgs { public int NewState { get; set; } }
+        public partial class DrawerOpenedEventArgs : EventArgs { public DrawerOpenedEventArgs(View v) { DrawerView = v; } public View DrawerView { get; } }
+        public partial class DrawerClosedEventArgs : EventArgs { public DrawerClosedEventArgs(View v) { DrawerView = v; } public View DrawerView { get; } }
+        public partial class DrawerSlideEventArgs : EventArgs { public View DrawerView { get; set; } public float SlideOffset { get; set; } }
+        public partial class DrawerStateChangedEventArgs : EventArgs { public int NewState { get; set; } }
         public new class LayoutParams : ViewGroup.MarginLayoutParams { public LayoutParams(int w, int h) : base(w, h) { } }
     }
 }

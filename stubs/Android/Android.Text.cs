@@ -9,7 +9,7 @@ namespace Android.Text
     [Flags] public enum InputTypes { Null = 0, ClassText = 1, ClassNumber = 2, ClassPhone = 3, NumberVariationPassword = 16, TextVariationPassword = 128, TextVariationVisiblePassword = 144, TextFlagNoSuggestions = 524288, TextFlagCapSentences = 16384, TextFlagMultiLine = 131072, NumberFlagDecimal = 8192, NumberFlagSigned = 4096 }
 
     public interface IEditable : Java.Lang.ICharSequence { void Clear(); }
-    public class Editable : Java.Lang.Object, IEditable
+    public partial class Editable : Java.Lang.Object, IEditable
     {
         readonly string text;
         public Editable(string text) { this.text = text ?? ""; }
@@ -29,9 +29,9 @@ namespace Android.Text
     }
 
     public interface IInputFilter { }
-    public class InputFilterLengthFilter : Java.Lang.Object, IInputFilter { public InputFilterLengthFilter(int max) { } }
+    public partial class InputFilterLengthFilter : Java.Lang.Object, IInputFilter { public InputFilterLengthFilter(int max) { } }
 
-    public class TextChangedEventArgs : EventArgs
+    public partial class TextChangedEventArgs : EventArgs
     {
         public TextChangedEventArgs(Java.Lang.ICharSequence text, int start, int before, int after) { Text = text; Start = start; BeforeCount = before; AfterCount = after; }
         public IEnumerable<char> Text { get; }
@@ -40,24 +40,24 @@ namespace Android.Text
         public int AfterCount { get; }
     }
 
-    public class AfterTextChangedEventArgs : EventArgs
+    public partial class AfterTextChangedEventArgs : EventArgs
     {
         public AfterTextChangedEventArgs(IEditable editable) { Editable = editable; }
         public IEditable Editable { get; }
     }
 
-    public class TextPaint : Android.Graphics.Paint
+    public partial class TextPaint : Android.Graphics.Paint
     {
     }
 
-    public static class TextUtils
+    public static partial class TextUtils
     {
         public static bool IsEmpty(string s) => string.IsNullOrEmpty(s);
         public static bool IsEmpty(Java.Lang.ICharSequence s) => s == null || s.Length() == 0;
         public enum TruncateAt { End, Middle, Start, Marquee }
     }
 
-    public static class Html
+    public static partial class Html
     {
         public static Java.Lang.ICharSequence FromHtml(string source) => new Java.Lang.String(System.Text.RegularExpressions.Regex.Replace(source ?? "", "<[^>]+>", ""));
         public static Java.Lang.ICharSequence FromHtml(string source, FromHtmlOptions flags) => FromHtml(source);
@@ -69,15 +69,15 @@ namespace Android.Text.Method
 {
     public interface IMovementMethod { }
     public interface ITransformationMethod { }
-    public class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod { }
-    public class LinkMovementMethod : Java.Lang.Object, IMovementMethod { public static IMovementMethod Instance { get; } = new LinkMovementMethod(); }
-    public class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod { public static PasswordTransformationMethod Instance { get; } = new PasswordTransformationMethod(); }
-    public class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod { public static HideReturnsTransformationMethod Instance { get; } = new HideReturnsTransformationMethod(); }
+    public partial class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod { }
+    public partial class LinkMovementMethod : Java.Lang.Object, IMovementMethod { public static IMovementMethod Instance { get; } = new LinkMovementMethod(); }
+    public partial class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod { public static PasswordTransformationMethod Instance { get; } = new PasswordTransformationMethod(); }
+    public partial class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod { public static HideReturnsTransformationMethod Instance { get; } = new HideReturnsTransformationMethod(); }
 }
 
 namespace Android.Content.Res
 {
-    public class ColorStateList : Java.Lang.Object
+    public partial class ColorStateList : Java.Lang.Object
     {
         public static ColorStateList ValueOf(Android.Graphics.Color c) => new ColorStateList();
     }

@@ -11,7 +11,7 @@ namespace Android.Util
     [Flags]
     public enum Base64Flags { Default = 0, NoPadding = 1, NoWrap = 2, Crlf = 4, UrlSafe = 8, NoClose = 16 }
 
-    public static class Base64
+    public static partial class Base64
     {
         /// <summary>Without NoWrap the text is cut into lines of 76 characters, each ended by a newline.</summary>
         public static string EncodeToString(byte[] input, Base64Flags flags)
@@ -43,7 +43,7 @@ namespace Android.Util
         }
     }
 
-    public static class Log
+    public static partial class Log
     {
         static readonly bool enabled = System.Environment.GetEnvironmentVariable("DEVICE_LOG") == "1";
 
@@ -71,7 +71,7 @@ namespace Android.Util
 
     public enum DisplayMetricsDensity { Low = 120, Medium = 160, Default = 160, Tv = 213, High = 240, D280 = 280, Xhigh = 320, D360 = 360, D400 = 400, D420 = 420, Xxhigh = 480, D560 = 560, Xxxhigh = 640 }
 
-    public class DisplayMetrics : Java.Lang.Object
+    public partial class DisplayMetrics : Java.Lang.Object
     {
         public int WidthPixels { get; set; } = 1080;
         public int HeightPixels { get; set; } = 1920;
@@ -84,7 +84,7 @@ namespace Android.Util
 
     public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5 }
 
-    public class TypedValue : Java.Lang.Object
+    public partial class TypedValue : Java.Lang.Object
     {
         public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics)
         {
@@ -105,7 +105,7 @@ namespace Android.Util
 namespace StandIn
 {
     /// <summary>The XML attributes of a layout element, by their written names ("android:id", "app:x", "style").</summary>
-    public class XmlAttributes : Android.Util.IAttributeSet
+    public partial class XmlAttributes : Android.Util.IAttributeSet
     {
         public readonly Dictionary<string, string> Values;
 

@@ -34,7 +34,7 @@ namespace Android.Views
 
     public interface IViewParent { IViewParent Parent { get; } void RequestDisallowInterceptTouchEvent(bool disallow); }
 
-    public class KeyEvent : Java.Lang.Object
+    public partial class KeyEvent : Java.Lang.Object
     {
         public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
         public KeyEventActions Action { get; }
@@ -42,7 +42,7 @@ namespace Android.Views
         public int RepeatCount => 0;
     }
 
-    public class MotionEvent : Java.Lang.Object
+    public partial class MotionEvent : Java.Lang.Object
     {
         public MotionEventActions Action { get; set; }
         public MotionEventActions ActionMasked => Action;
@@ -59,7 +59,7 @@ namespace Android.Views
         public void Recycle() { }
     }
 
-    public class View : Java.Lang.Object
+    public partial class View : Java.Lang.Object
     {
         public const int NoId = -1;
         readonly Dictionary<int, Java.Lang.Object> keyedTags = new Dictionary<int, Java.Lang.Object>();
@@ -258,7 +258,7 @@ namespace Android.Views
         public void SetOutlineProvider(ViewOutlineProvider p) { }
         public bool ClipToOutline { get; set; }
 
-        public static class MeasureSpec
+        public static partial class MeasureSpec
         {
             public static int GetSize(int spec) => spec & 0x3fffffff;
             public static MeasureSpecMode GetMode(int spec) => (MeasureSpecMode)(spec & unchecked((int)0xc0000000));
@@ -272,21 +272,21 @@ namespace Android.Views
         public interface IOnKeyListener { bool OnKey(View v, Keycode keyCode, KeyEvent e); }
         public interface IOnSystemUiVisibilityChangeListener { void OnSystemUiVisibilityChange(StatusBarVisibility visibility); }
 
-        public class LongClickEventArgs : EventArgs { public LongClickEventArgs(bool handled) { Handled = handled; } public bool Handled { get; set; } }
-        public class TouchEventArgs : EventArgs { public TouchEventArgs(bool handled, MotionEvent e) { Handled = handled; Event = e; } public bool Handled { get; set; } public MotionEvent Event { get; } }
-        public class FocusChangeEventArgs : EventArgs { public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; } public bool HasFocus { get; } }
-        public class KeyEventArgs : EventArgs { public bool Handled { get; set; } public Keycode KeyCode { get; set; } public KeyEvent Event { get; set; } }
-        public class LayoutChangeEventArgs : EventArgs { }
-        public class DragEventArgs : EventArgs { public bool Handled { get; set; } }
-        public class ScrollChangeEventArgs : EventArgs { }
-        public class SystemUiVisibilityChangeEventArgs : EventArgs { public StatusBarVisibility Visibility { get; set; } }
+        public partial class LongClickEventArgs : EventArgs { public LongClickEventArgs(bool handled) { Handled = handled; } public bool Handled { get; set; } }
+        public partial class TouchEventArgs : EventArgs { public TouchEventArgs(bool handled, MotionEvent e) { Handled = handled; Event = e; } public bool Handled { get; set; } public MotionEvent Event { get; } }
+        public partial class FocusChangeEventArgs : EventArgs { public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; } public bool HasFocus { get; } }
+        public partial class KeyEventArgs : EventArgs { public bool Handled { get; set; } public Keycode KeyCode { get; set; } public KeyEvent Event { get; set; } }
+        public partial class LayoutChangeEventArgs : EventArgs { }
+        public partial class DragEventArgs : EventArgs { public bool Handled { get; set; } }
+        public partial class ScrollChangeEventArgs : EventArgs { }
+        public partial class SystemUiVisibilityChangeEventArgs : EventArgs { public StatusBarVisibility Visibility { get; set; } }
     }
 
     public enum FeedbackConstants { LongPress = 0, VirtualKey = 1, KeyboardTap = 3, ContextClick = 6 }
 
-    public class ViewOutlineProvider : Java.Lang.Object { public static ViewOutlineProvider Background { get; } = new ViewOutlineProvider(); }
+    public partial class ViewOutlineProvider : Java.Lang.Object { public static ViewOutlineProvider Background { get; } = new ViewOutlineProvider(); }
 
-    public class ViewPropertyAnimator : Java.Lang.Object
+    public partial class ViewPropertyAnimator : Java.Lang.Object
     {
         readonly View view;
         internal ViewPropertyAnimator(View view) { this.view = view; }
@@ -308,7 +308,7 @@ namespace Android.Views
         public void Cancel() { }
     }
 
-    public class ViewTreeObserver : Java.Lang.Object
+    public partial class ViewTreeObserver : Java.Lang.Object
     {
         public event EventHandler GlobalLayout;
         public event EventHandler<PreDrawEventArgs> PreDraw;
@@ -318,10 +318,10 @@ namespace Android.Views
         public void RemoveGlobalOnLayoutListener(IOnGlobalLayoutListener l) { }
         internal void Fire() => GlobalLayout?.Invoke(this, EventArgs.Empty);
         public interface IOnGlobalLayoutListener { void OnGlobalLayout(); }
-        public class PreDrawEventArgs : EventArgs { public bool Handled { get; set; } = true; }
+        public partial class PreDrawEventArgs : EventArgs { public bool Handled { get; set; } = true; }
     }
 
-    public class ViewGroup : View, IViewParent
+    public partial class ViewGroup : View, IViewParent
     {
         internal readonly List<View> children = new List<View>();
         public ViewGroup(Context context) : base(context) { }
@@ -365,7 +365,7 @@ namespace Android.Views
         internal virtual IEnumerable<View> ShownChildren => children.ToList();
         IViewParent IViewParent.Parent => parent;
 
-        public class LayoutParams : Java.Lang.Object
+        public partial class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1, FillParent = -1, WrapContent = -2;
             public LayoutParams(int width, int height) { Width = width; Height = height; }
@@ -374,7 +374,7 @@ namespace Android.Views
             public int Height { get; set; }
         }
 
-        public class MarginLayoutParams : LayoutParams
+        public partial class MarginLayoutParams : LayoutParams
         {
             public MarginLayoutParams(int width, int height) : base(width, height) { }
             public MarginLayoutParams(LayoutParams source) : base(source) { }
@@ -388,7 +388,7 @@ namespace Android.Views
         }
     }
 
-    public class LayoutInflater : Java.Lang.Object
+    public partial class LayoutInflater : Java.Lang.Object
     {
         readonly Context context;
         public LayoutInflater(Context context) { this.context = context; }
@@ -403,7 +403,7 @@ namespace Android.Views
         }
     }
 
-    public class MenuInflater : Java.Lang.Object
+    public partial class MenuInflater : Java.Lang.Object
     {
         readonly Context context;
         public MenuInflater(Context context) { this.context = context; }
@@ -450,14 +450,14 @@ namespace Android.Views
         void RemoveView(View view);
     }
 
-    public class WindowManagerImpl : Java.Lang.Object, IWindowManager
+    public partial class WindowManagerImpl : Java.Lang.Object, IWindowManager
     {
         public Display DefaultDisplay { get; } = new Display();
         public void AddView(View view, ViewGroup.LayoutParams lp) { }
         public void RemoveView(View view) { }
     }
 
-    public class Display : Java.Lang.Object
+    public partial class Display : Java.Lang.Object
     {
         public void GetMetrics(DisplayMetrics m) { }
         public void GetRealMetrics(DisplayMetrics m) { }
@@ -469,7 +469,7 @@ namespace Android.Views
 
     public enum SurfaceOrientation { Rotation0 = 0, Rotation90 = 1, Rotation180 = 2, Rotation270 = 3 }
 
-    public class WindowManagerLayoutParams : ViewGroup.LayoutParams
+    public partial class WindowManagerLayoutParams : ViewGroup.LayoutParams
     {
         public WindowManagerLayoutParams() : base(-1, -1) { }
         public WindowManagerFlags Flags { get; set; }
@@ -484,7 +484,7 @@ namespace Android.Views
     }
 
     /// <summary>The window facade of an activity or dialog; flags and colours are plain state.</summary>
-    public class Window : Java.Lang.Object
+    public partial class Window : Java.Lang.Object
     {
         internal readonly StandIn.Window impl;
         internal Window(StandIn.Window impl) { this.impl = impl; }
@@ -518,7 +518,7 @@ namespace Android.Views.InputMethods
     [Flags] public enum ShowFlags { Implicit = 1, Forced = 2 }
     [Flags] public enum ImeAction { None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6, ImeNull = 0 }
 
-    public class InputMethodManager : Java.Lang.Object
+    public partial class InputMethodManager : Java.Lang.Object
     {
         public bool HideSoftInputFromWindow(IBinder token, HideSoftInputFlags flags) => true;
         public bool ShowSoftInput(View view, ShowFlags flags) => true;
@@ -530,7 +530,7 @@ namespace Android.Views.InputMethods
 
 namespace Android.Views.Animations
 {
-    public class Animation : Java.Lang.Object
+    public partial class Animation : Java.Lang.Object
     {
         public long Duration { get; set; }
         public long StartOffset { get; set; }
@@ -557,49 +557,49 @@ namespace Android.Views.Animations
             });
         }
         public interface IAnimationListener { void OnAnimationEnd(Animation a); void OnAnimationRepeat(Animation a); void OnAnimationStart(Animation a); }
-        public class AnimationEndEventArgs : EventArgs { public AnimationEndEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
-        public class AnimationStartEventArgs : EventArgs { public AnimationStartEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
-        public class AnimationRepeatEventArgs : EventArgs { public AnimationRepeatEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
+        public partial class AnimationEndEventArgs : EventArgs { public AnimationEndEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
+        public partial class AnimationStartEventArgs : EventArgs { public AnimationStartEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
+        public partial class AnimationRepeatEventArgs : EventArgs { public AnimationRepeatEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
     }
     public enum RepeatMode { Restart = 1, Reverse = 2 }
     public enum Dimension { Absolute = 0, RelativeToSelf = 1, RelativeToParent = 2 }
     public interface IInterpolator { }
-    public class AnimationUtils { public static Animation LoadAnimation(Context c, int id) => new Animation(); }
-    public class AlphaAnimation : Animation { public AlphaAnimation(float from, float to) { } }
-    public class TranslateAnimation : Animation
+    public partial class AnimationUtils { public static Animation LoadAnimation(Context c, int id) => new Animation(); }
+    public partial class AlphaAnimation : Animation { public AlphaAnimation(float from, float to) { } }
+    public partial class TranslateAnimation : Animation
     {
         public TranslateAnimation(float fx, float tx, float fy, float ty) { }
         public TranslateAnimation(Dimension a, float b, Dimension c, float d, Dimension e, float f, Dimension g, float h) { }
     }
-    public class ScaleAnimation : Animation
+    public partial class ScaleAnimation : Animation
     {
         public ScaleAnimation(float a, float b, float c, float d) { }
         public ScaleAnimation(float a, float b, float c, float d, Dimension e, float f, Dimension g, float h) { }
     }
-    public class RotateAnimation : Animation
+    public partial class RotateAnimation : Animation
     {
         public RotateAnimation(float from, float to) { }
         public RotateAnimation(float from, float to, Dimension a, float b, Dimension c, float d) { }
     }
-    public class AnimationSet : Animation { public AnimationSet(bool share) { } public void AddAnimation(Animation a) { } }
-    public class LinearInterpolator : Java.Lang.Object, IInterpolator { }
-    public class AccelerateInterpolator : Java.Lang.Object, IInterpolator { }
-    public class DecelerateInterpolator : Java.Lang.Object, IInterpolator { public DecelerateInterpolator() { } public DecelerateInterpolator(float f) { } }
-    public class AccelerateDecelerateInterpolator : Java.Lang.Object, IInterpolator { }
-    public class OvershootInterpolator : Java.Lang.Object, IInterpolator { }
+    public partial class AnimationSet : Animation { public AnimationSet(bool share) { } public void AddAnimation(Animation a) { } }
+    public partial class LinearInterpolator : Java.Lang.Object, IInterpolator { }
+    public partial class AccelerateInterpolator : Java.Lang.Object, IInterpolator { }
+    public partial class DecelerateInterpolator : Java.Lang.Object, IInterpolator { public DecelerateInterpolator() { } public DecelerateInterpolator(float f) { } }
+    public partial class AccelerateDecelerateInterpolator : Java.Lang.Object, IInterpolator { }
+    public partial class OvershootInterpolator : Java.Lang.Object, IInterpolator { }
 }
 
 namespace Android.Animation
 {
-    public class Animator : Java.Lang.Object
+    public partial class Animator : Java.Lang.Object
     {
         public interface IAnimatorListener { void OnAnimationCancel(Animator a); void OnAnimationEnd(Animator a); void OnAnimationRepeat(Animator a); void OnAnimationStart(Animator a); }
     }
-    public class StateListAnimator : Java.Lang.Object { }
-    public class LayoutTransition : Java.Lang.Object { }
+    public partial class StateListAnimator : Java.Lang.Object { }
+    public partial class LayoutTransition : Java.Lang.Object { }
 }
 
 namespace Android.Transitions
 {
-    public class Transition : Java.Lang.Object { }
+    public partial class Transition : Java.Lang.Object { }
 }

@@ -19,7 +19,7 @@ namespace Android.Widget
     public enum ChoiceMode { None = 0, Single = 1, Multiple = 2, MultipleModal = 3 }
     public enum StretchMode { NoStretch = 0, StretchSpacing = 1, StretchColumnWidth = 2 }
 
-    public class Toast : Java.Lang.Object
+    public partial class Toast : Java.Lang.Object
     {
         public string Text { get; private set; }
         public ToastLength Duration { get; set; }
@@ -33,7 +33,7 @@ namespace Android.Widget
         public void Cancel() { }
     }
 
-    public class TextView : View
+    public partial class TextView : View
     {
         string text = "";
         public TextView(Context context) : base(context) { }
@@ -103,7 +103,7 @@ namespace Android.Widget
         public event EventHandler<EditorActionEventArgs> EditorAction;
         internal void RaiseEditorAction(Android.Views.InputMethods.ImeAction a) => EditorAction?.Invoke(this, new EditorActionEventArgs(a));
 
-        public class EditorActionEventArgs : EventArgs
+        public partial class EditorActionEventArgs : EventArgs
         {
             public EditorActionEventArgs(Android.Views.InputMethods.ImeAction a) { ActionId = a; }
             public Android.Views.InputMethods.ImeAction ActionId { get; }
@@ -113,7 +113,7 @@ namespace Android.Widget
         public enum BufferType { Normal = 0, Spannable = 1, Editable = 2 }
     }
 
-    public class EditText : TextView
+    public partial class EditText : TextView
     {
         public EditText(Context context) : base(context) { }
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -125,20 +125,20 @@ namespace Android.Widget
         public IEditable EditableText => new Editable(Text);
     }
 
-    public class AutoCompleteTextView : EditText
+    public partial class AutoCompleteTextView : EditText
     {
         public AutoCompleteTextView(Context context) : base(context) { }
         public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
-    public class Button : TextView
+    public partial class Button : TextView
     {
         public Button(Context context) : base(context) { }
         public Button(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public Button(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
     }
 
-    public class CompoundButton : Button
+    public partial class CompoundButton : Button
     {
         bool isChecked;
         public CompoundButton(Context context) : base(context) { }
@@ -162,32 +162,32 @@ namespace Android.Widget
         public void SetButtonDrawable(int resId) { }
         public Android.Content.Res.ColorStateList ThumbTintList { get; set; }
         public Android.Content.Res.ColorStateList TrackTintList { get; set; }
-        public class CheckedChangeEventArgs : EventArgs { public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; } public bool IsChecked { get; } }
+        public partial class CheckedChangeEventArgs : EventArgs { public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; } public bool IsChecked { get; } }
         public interface IOnCheckedChangeListener { void OnCheckedChanged(CompoundButton buttonView, bool isChecked); }
     }
 
-    public class CheckBox : CompoundButton
+    public partial class CheckBox : CompoundButton
     {
         public CheckBox(Context context) : base(context) { }
         public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
-    public class RadioButton : CompoundButton
+    public partial class RadioButton : CompoundButton
     {
         public RadioButton(Context context) : base(context) { }
         public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
-    public class Switch : CompoundButton
+    public partial class Switch : CompoundButton
     {
         public Switch(Context context) : base(context) { }
         public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
-    public class ToggleButton : CompoundButton
+    public partial class ToggleButton : CompoundButton
     {
         public ToggleButton(Context context) : base(context) { }
         public ToggleButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
-    public class ImageView : View
+    public partial class ImageView : View
     {
         public ImageView(Context context) : base(context) { }
         public ImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -210,13 +210,13 @@ namespace Android.Widget
         public int ImageAlpha { get; set; }
     }
 
-    public class ImageButton : ImageView
+    public partial class ImageButton : ImageView
     {
         public ImageButton(Context context) : base(context) { }
         public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
-    public class FrameLayout : ViewGroup
+    public partial class FrameLayout : ViewGroup
     {
         public FrameLayout(Context context) : base(context) { }
         public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -230,7 +230,7 @@ namespace Android.Widget
         }
     }
 
-    public class LinearLayout : ViewGroup
+    public partial class LinearLayout : ViewGroup
     {
         public LinearLayout(Context context) : base(context) { }
         public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -248,7 +248,7 @@ namespace Android.Widget
         }
     }
 
-    public class RelativeLayout : ViewGroup
+    public partial class RelativeLayout : ViewGroup
     {
         public RelativeLayout(Context context) : base(context) { }
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -266,35 +266,35 @@ namespace Android.Widget
 
     public enum LayoutRules { AlignParentBottom = 12, AlignParentTop = 10, AlignParentLeft = 9, AlignParentRight = 11, CenterInParent = 13, CenterHorizontal = 14, CenterVertical = 15, Below = 3, Above = 2, RightOf = 1, LeftOf = 0, AlignParentEnd = 21, AlignParentStart = 20 }
 
-    public class ScrollView : FrameLayout
+    public partial class ScrollView : FrameLayout
     {
         public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public void FullScroll(FocusSearchDirection d) { }
         public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
     }
-    public class HorizontalScrollView : FrameLayout
+    public partial class HorizontalScrollView : FrameLayout
     {
         public HorizontalScrollView(Context context) : base(context) { }
         public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
-    public class TableLayout : LinearLayout
+    public partial class TableLayout : LinearLayout
     {
         public TableLayout(Context context) : base(context) { }
         public TableLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
-    public class TableRow : LinearLayout
+    public partial class TableRow : LinearLayout
     {
         public TableRow(Context context) : base(context) { }
         public TableRow(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
-    public class RadioGroup : LinearLayout
+    public partial class RadioGroup : LinearLayout
     {
         public RadioGroup(Context context) : base(context) { }
         public RadioGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
-    public class ProgressBar : View
+    public partial class ProgressBar : View
     {
         public ProgressBar(Context context) : base(context) { }
         public ProgressBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -307,13 +307,13 @@ namespace Android.Widget
         public void SetProgress(int p, bool animate) => Progress = p;
     }
 
-    public class AbsSeekBar : ProgressBar
+    public partial class AbsSeekBar : ProgressBar
     {
         public AbsSeekBar(Context context) : base(context) { }
         public AbsSeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
-    public class SeekBar : AbsSeekBar
+    public partial class SeekBar : AbsSeekBar
     {
         public SeekBar(Context context) : base(context) { }
         public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -321,13 +321,13 @@ namespace Android.Widget
         public event EventHandler<StartTrackingTouchEventArgs> StartTrackingTouch;
         public event EventHandler<StopTrackingTouchEventArgs> StopTrackingTouch;
         public void SetOnSeekBarChangeListener(IOnSeekBarChangeListener l) { }
-        public class ProgressChangedEventArgs : EventArgs { public SeekBar SeekBar { get; set; } public int Progress { get; set; } public bool FromUser { get; set; } }
-        public class StartTrackingTouchEventArgs : EventArgs { public SeekBar SeekBar { get; set; } }
-        public class StopTrackingTouchEventArgs : EventArgs { public SeekBar SeekBar { get; set; } }
+        public partial class ProgressChangedEventArgs : EventArgs { public SeekBar SeekBar { get; set; } public int Progress { get; set; } public bool FromUser { get; set; } }
+        public partial class StartTrackingTouchEventArgs : EventArgs { public SeekBar SeekBar { get; set; } }
+        public partial class StopTrackingTouchEventArgs : EventArgs { public SeekBar SeekBar { get; set; } }
         public interface IOnSeekBarChangeListener { void OnProgressChanged(SeekBar s, int p, bool u); void OnStartTrackingTouch(SeekBar s); void OnStopTrackingTouch(SeekBar s); }
     }
 
-    public class Space : View
+    public partial class Space : View
     {
         public Space(Context context) : base(context) { }
         public Space(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -343,7 +343,7 @@ namespace Android.Widget
     public interface IListAdapter : IAdapter { }
     public interface ISpinnerAdapter : IAdapter { }
 
-    public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
+    public abstract partial class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
     {
         internal event Action Changed;
         public abstract int Count { get; }
@@ -360,13 +360,13 @@ namespace Android.Widget
         public virtual void NotifyDataSetInvalidated() => Changed?.Invoke();
     }
 
-    public abstract class BaseAdapter<T> : BaseAdapter
+    public abstract partial class BaseAdapter<T> : BaseAdapter
     {
         public abstract T this[int position] { get; }
         public override Java.Lang.Object GetItem(int position) => this[position] as Java.Lang.Object;
     }
 
-    public class ArrayAdapter<T> : BaseAdapter<T>
+    public partial class ArrayAdapter<T> : BaseAdapter<T>
     {
         readonly List<T> items;
         readonly Context context;
@@ -384,7 +384,7 @@ namespace Android.Widget
         public void AddAll(ICollection<T> c) { items.AddRange(c); NotifyDataSetChanged(); }
     }
 
-    public abstract class AdapterView : ViewGroup, IItemsView
+    public abstract partial class AdapterView : ViewGroup, IItemsView
     {
         IReadOnlyList<View> IItemsView.ShownItems => Items;
         void IItemsView.ClickItem(int position, View item, bool hold)
@@ -455,25 +455,25 @@ namespace Android.Widget
         }
 
         public interface IOnItemClickListener { void OnItemClick(AdapterView parent, View view, int position, long id); }
-        public class ItemClickEventArgs : EventArgs
+        public partial class ItemClickEventArgs : EventArgs
         {
             public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
             public AdapterView Parent { get; } public View View { get; } public int Position { get; } public long Id { get; }
         }
-        public class ItemLongClickEventArgs : EventArgs
+        public partial class ItemLongClickEventArgs : EventArgs
         {
             public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id) { Handled = handled; Parent = parent; View = view; Position = position; Id = id; }
             public bool Handled { get; set; } public AdapterView Parent { get; } public View View { get; } public int Position { get; } public long Id { get; }
         }
-        public class ItemSelectedEventArgs : EventArgs
+        public partial class ItemSelectedEventArgs : EventArgs
         {
             public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
             public AdapterView Parent { get; } public View View { get; } public int Position { get; } public long Id { get; }
         }
-        public class NothingSelectedEventArgs : EventArgs { }
+        public partial class NothingSelectedEventArgs : EventArgs { }
     }
 
-    public abstract class AdapterView<T> : AdapterView where T : class, IAdapter
+    public abstract partial class AdapterView<T> : AdapterView where T : class, IAdapter
     {
         protected AdapterView(Context context) : base(context) { }
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -490,7 +490,7 @@ namespace Android.Widget
         }
     }
 
-    public class AbsListView : AdapterView<IListAdapter>
+    public partial class AbsListView : AdapterView<IListAdapter>
     {
         public AbsListView(Context context) : base(context) { }
         public AbsListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -503,12 +503,12 @@ namespace Android.Widget
         public void SetSelector(int res) { }
         public event EventHandler<ScrollEventArgs> Scroll;
         public event EventHandler<ScrollStateChangedEventArgs> ScrollStateChanged;
-        public class ScrollEventArgs : EventArgs { public int FirstVisibleItem { get; set; } public int VisibleItemCount { get; set; } public int TotalItemCount { get; set; } }
-        public class ScrollStateChangedEventArgs : EventArgs { public ScrollState ScrollState { get; set; } }
+        public partial class ScrollEventArgs : EventArgs { public int FirstVisibleItem { get; set; } public int VisibleItemCount { get; set; } public int TotalItemCount { get; set; } }
+        public partial class ScrollStateChangedEventArgs : EventArgs { public ScrollState ScrollState { get; set; } }
     }
     public enum ScrollState { Idle = 0, TouchScroll = 1, Fling = 2 }
 
-    public class ListView : AbsListView
+    public partial class ListView : AbsListView
     {
         public ListView(Context context) : base(context) { }
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -518,7 +518,7 @@ namespace Android.Widget
         public void AddFooterView(View v) { }
     }
 
-    public class GridView : AbsListView
+    public partial class GridView : AbsListView
     {
         public GridView(Context context) : base(context) { }
         public GridView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -530,7 +530,7 @@ namespace Android.Widget
         public void SetHorizontalSpacing(int s) { }
     }
 
-    public class Spinner : AdapterView<ISpinnerAdapter>
+    public partial class Spinner : AdapterView<ISpinnerAdapter>
     {
         public Spinner(Context context) : base(context) { }
         public Spinner(Context context, IAttributeSet attrs) : base(context, attrs) { }

@@ -5,7 +5,7 @@ using Android.Widget;
 
 namespace Com.Bumptech.Glide
 {
-    public class Glide : Java.Lang.Object
+    public partial class Glide : Java.Lang.Object
     {
         public static RequestManager With(Android.Content.Context context) => new RequestManager();
         public static RequestManager With(Android.App.Activity activity) => new RequestManager();
@@ -17,7 +17,7 @@ namespace Com.Bumptech.Glide
         public void ClearDiskCache() { }
     }
 
-    public class RequestManager : Java.Lang.Object
+    public partial class RequestManager : Java.Lang.Object
     {
         public RequestBuilder Load(string path) => new RequestBuilder(path, path != null && System.IO.File.Exists(path));
         public RequestBuilder Load(Java.IO.File file) => new RequestBuilder(file?.AbsolutePath, file != null && file.Exists());
@@ -31,7 +31,7 @@ namespace Com.Bumptech.Glide
         public void ResumeRequests() { }
     }
 
-    public class RequestBuilder : Java.Lang.Object
+    public partial class RequestBuilder : Java.Lang.Object
     {
         string source;
         bool exists;
@@ -69,7 +69,7 @@ namespace Com.Bumptech.Glide.Request
         bool OnResourceReady(Java.Lang.Object p0, Java.Lang.Object p1, Target.ITarget p2, Load.DataSource p3, bool p4);
     }
 
-    public class RequestOptions : Java.Lang.Object
+    public partial class RequestOptions : Java.Lang.Object
     {
         public RequestOptions InvokeDiskCacheStrategy(Load.Engine.DiskCacheStrategy s) => this;
         public RequestOptions Override(int w, int h) => this;
@@ -88,8 +88,8 @@ namespace Com.Bumptech.Glide.Request
 namespace Com.Bumptech.Glide.Request.Target
 {
     public interface ITarget { }
-    public class ViewTarget : Java.Lang.Object, ITarget { }
-    public class ImageViewTarget : ViewTarget { public ImageViewTarget(ImageView view) { View = view; } public ImageView View { get; } }
+    public partial class ViewTarget : Java.Lang.Object, ITarget { }
+    public partial class ImageViewTarget : ViewTarget { public ImageViewTarget(ImageView view) { View = view; } public ImageView View { get; } }
 }
 
 namespace Com.Bumptech.Glide.Load
@@ -99,7 +99,7 @@ namespace Com.Bumptech.Glide.Load
 
 namespace Com.Bumptech.Glide.Load.Engine
 {
-    public class DiskCacheStrategy : Java.Lang.Object
+    public partial class DiskCacheStrategy : Java.Lang.Object
     {
         public static DiskCacheStrategy All { get; } = new DiskCacheStrategy();
         public static DiskCacheStrategy None { get; } = new DiskCacheStrategy();
@@ -107,10 +107,10 @@ namespace Com.Bumptech.Glide.Load.Engine
         public static DiskCacheStrategy Data { get; } = new DiskCacheStrategy();
         public static DiskCacheStrategy Resource { get; } = new DiskCacheStrategy();
     }
-    public class GlideException : Java.Lang.Exception { public GlideException(string message) : base(message) { } }
+    public partial class GlideException : Java.Lang.Exception { public GlideException(string message) : base(message) { } }
 }
 
 namespace Com.Bumptech.Glide.Load.Resource.Bitmap
 {
-    public class CenterCrop : Java.Lang.Object { }
+    public partial class CenterCrop : Java.Lang.Object { }
 }

@@ -7,14 +7,14 @@ using System.Text;
 
 namespace Java.IO
 {
-    public class IOException : Java.Lang.Exception
+    public partial class IOException : Java.Lang.Exception
     {
         public IOException() { }
         public IOException(string message) : base(message) { }
         public IOException(string message, System.Exception inner) : base(message, inner) { }
     }
 
-    public class FileNotFoundException : IOException
+    public partial class FileNotFoundException : IOException
     {
         public FileNotFoundException() { }
         public FileNotFoundException(string message) : base(message) { }
@@ -23,7 +23,7 @@ namespace Java.IO
     public interface ICloseable : IDisposable { void Close(); }
 
     /// <summary>java.io.File: a path name; the queries and changes act on the real file system.</summary>
-    public class File : Java.Lang.Object, IComparable
+    public partial class File : Java.Lang.Object, IComparable
     {
         public static readonly string Separator = "/";
         public static readonly char SeparatorChar = '/';
@@ -213,7 +213,7 @@ namespace Java.IO
         public override string ToString() => path;
     }
 
-    public abstract class InputStream : Java.Lang.Object, ICloseable
+    public abstract partial class InputStream : Java.Lang.Object, ICloseable
     {
         public abstract int Read();
         public virtual int Read(byte[] b) => Read(b, 0, b.Length);
@@ -232,7 +232,7 @@ namespace Java.IO
         protected override void Dispose(bool disposing) { if (disposing) Close(); }
     }
 
-    public abstract class OutputStream : Java.Lang.Object, ICloseable
+    public abstract partial class OutputStream : Java.Lang.Object, ICloseable
     {
         public abstract void Write(int b);
         public virtual void Write(byte[] b) => Write(b, 0, b.Length);
@@ -242,7 +242,7 @@ namespace Java.IO
         protected override void Dispose(bool disposing) { if (disposing) Close(); }
     }
 
-    public class FileInputStream : InputStream
+    public partial class FileInputStream : InputStream
     {
         FileStream stream;
 
@@ -281,7 +281,7 @@ namespace Java.IO
         public override void Close() { stream?.Dispose(); stream = null; }
     }
 
-    public class FileOutputStream : OutputStream
+    public partial class FileOutputStream : OutputStream
     {
         FileStream stream;
 
@@ -316,7 +316,7 @@ namespace Java.IO
         public override void Close() { stream?.Dispose(); stream = null; }
     }
 
-    public abstract class Writer : Java.Lang.Object, ICloseable
+    public abstract partial class Writer : Java.Lang.Object, ICloseable
     {
         public abstract void Write(string str);
         public virtual void Write(char[] buf) => Write(new string(buf));
@@ -327,7 +327,7 @@ namespace Java.IO
     }
 
     /// <summary>Writes text as UTF-8 (Android's default charset) to a stream; Close closes the stream.</summary>
-    public class OutputStreamWriter : Writer
+    public partial class OutputStreamWriter : Writer
     {
         StreamWriter writer;
 

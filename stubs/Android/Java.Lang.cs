@@ -12,7 +12,7 @@ namespace Java.Lang
         char CharAt(int index);
     }
 
-    public class Object : IDisposable, Android.Runtime.IJavaObject
+    public partial class Object : IDisposable, Android.Runtime.IJavaObject
     {
         public IntPtr Handle => IntPtr.Zero;
         public virtual void Dispose() { Dispose(true); }
@@ -26,7 +26,7 @@ namespace Java.Lang
         public static implicit operator string(Object o) => o?.ToString();
     }
 
-    public sealed class String : Object, ICharSequence
+    public sealed partial class String : Object, ICharSequence
     {
         readonly string value;
         public int Length() => value.Length;
@@ -39,7 +39,7 @@ namespace Java.Lang
         public override int GetHashCode() => value?.GetHashCode() ?? 0;
     }
 
-    public sealed class Integer : Object
+    public sealed partial class Integer : Object
     {
         public readonly int Value;
         public Integer(int value) { Value = value; }
@@ -50,7 +50,7 @@ namespace Java.Lang
         public override int GetHashCode() => Value;
     }
 
-    public sealed class Long : Object
+    public sealed partial class Long : Object
     {
         public readonly long Value;
         public Long(long value) { Value = value; }
@@ -63,7 +63,7 @@ namespace Java.Lang
         public override string ToString() => Value.ToString();
     }
 
-    public sealed class Boolean : Object
+    public sealed partial class Boolean : Object
     {
         public readonly bool Value;
         public Boolean(bool value) { Value = value; }
@@ -71,14 +71,14 @@ namespace Java.Lang
         public override string ToString() => Value ? "true" : "false";
     }
 
-    public class Runnable : Object, IRunnable
+    public partial class Runnable : Object, IRunnable
     {
         readonly Action action;
         public Runnable(Action action) { this.action = action; }
         public void Run() => action?.Invoke();
     }
 
-    public class Thread : Object
+    public partial class Thread : Object
     {
         readonly System.Threading.Thread thread;
         public Thread(Action action) { thread = new System.Threading.Thread(() => action()) { IsBackground = true }; }
@@ -88,7 +88,7 @@ namespace Java.Lang
         public static void Sleep(long ms) => System.Threading.Thread.Sleep((int)ms);
     }
 
-    public class Runtime : Object
+    public partial class Runtime : Object
     {
         static readonly Runtime runtime = new Runtime();
         public static Runtime GetRuntime() => runtime;
@@ -98,53 +98,53 @@ namespace Java.Lang
         public void Gc() => GC.Collect();
     }
 
-    public class JavaSystem
+    public partial class JavaSystem
     {
         public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
         public static void Gc() => GC.Collect();
     }
 
-    public class Throwable : System.Exception
+    public partial class Throwable : System.Exception
     {
         public Throwable() { }
         public Throwable(string message) : base(message) { }
         public Throwable(string message, System.Exception inner) : base(message, inner) { }
     }
-    public class Exception : Throwable
+    public partial class Exception : Throwable
     {
         public Exception() { }
         public Exception(string message) : base(message) { }
         public Exception(string message, System.Exception inner) : base(message, inner) { }
     }
-    public class RuntimeException : Exception
+    public partial class RuntimeException : Exception
     {
         public RuntimeException() { }
         public RuntimeException(string message) : base(message) { }
     }
-    public class IllegalArgumentException : RuntimeException
+    public partial class IllegalArgumentException : RuntimeException
     {
         public IllegalArgumentException() { }
         public IllegalArgumentException(string message) : base(message) { }
     }
-    public class IllegalStateException : RuntimeException
+    public partial class IllegalStateException : RuntimeException
     {
         public IllegalStateException() { }
         public IllegalStateException(string message) : base(message) { }
     }
-    public class NumberFormatException : IllegalArgumentException
+    public partial class NumberFormatException : IllegalArgumentException
     {
         public NumberFormatException(string message) : base(message) { }
     }
-    public class NullPointerException : RuntimeException
+    public partial class NullPointerException : RuntimeException
     {
         public NullPointerException() { }
         public NullPointerException(string message) : base(message) { }
     }
-    public class SecurityException : RuntimeException
+    public partial class SecurityException : RuntimeException
     {
         public SecurityException(string message) : base(message) { }
     }
-    public class OutOfMemoryError : Throwable { }
+    public partial class OutOfMemoryError : Throwable { }
 }
 
 namespace Android.Runtime
@@ -152,10 +152,10 @@ namespace Android.Runtime
     public interface IJavaObject : IDisposable { IntPtr Handle { get; } }
 
     [AttributeUsage(AttributeTargets.All)]
-    public sealed class GeneratedEnumAttribute : Attribute { }
+    public sealed partial class GeneratedEnumAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.All)]
-    public sealed class RegisterAttribute : Attribute
+    public sealed partial class RegisterAttribute : Attribute
     {
         public RegisterAttribute(string name) { }
         public RegisterAttribute(string name, string signature, string connector) { }
@@ -163,12 +163,12 @@ namespace Android.Runtime
 
     public enum JniHandleOwnership { DoNotTransfer, TransferLocalRef, TransferGlobalRef }
 
-    public static class ResourceIdManager
+    public static partial class ResourceIdManager
     {
         public static void UpdateIdValues() { }
     }
 
-    public static class Extensions
+    public static partial class Extensions
     {
         public static T JavaCast<T>(this IJavaObject o) where T : class => o as T;
     }

@@ -9,14 +9,14 @@ namespace Java.Security
 {
     public interface IKey { string Algorithm { get; } string Format { get; } byte[] GetEncoded(); }
 
-    public class GeneralSecurityException : Java.Lang.Exception
+    public partial class GeneralSecurityException : Java.Lang.Exception
     {
         public GeneralSecurityException() { }
         public GeneralSecurityException(string message) : base(message) { }
     }
-    public class NoSuchAlgorithmException : GeneralSecurityException { public NoSuchAlgorithmException(string message) : base(message) { } }
-    public class InvalidKeyException : GeneralSecurityException { public InvalidKeyException(string message) : base(message) { } }
-    public class InvalidAlgorithmParameterException : GeneralSecurityException { public InvalidAlgorithmParameterException(string message) : base(message) { } }
+    public partial class NoSuchAlgorithmException : GeneralSecurityException { public NoSuchAlgorithmException(string message) : base(message) { } }
+    public partial class InvalidKeyException : GeneralSecurityException { public InvalidKeyException(string message) : base(message) { } }
+    public partial class InvalidAlgorithmParameterException : GeneralSecurityException { public InvalidAlgorithmParameterException(string message) : base(message) { } }
 }
 
 namespace Java.Security.Spec
@@ -34,12 +34,12 @@ namespace Javax.Crypto
 
     public enum CipherMode { EncryptMode = 1, DecryptMode = 2, WrapMode = 3, UnwrapMode = 4 }
 
-    public class BadPaddingException : GeneralSecurityException { public BadPaddingException(string message) : base(message) { } }
-    public class IllegalBlockSizeException : GeneralSecurityException { public IllegalBlockSizeException(string message) : base(message) { } }
-    public class NoSuchPaddingException : GeneralSecurityException { public NoSuchPaddingException(string message) : base(message) { } }
+    public partial class BadPaddingException : GeneralSecurityException { public BadPaddingException(string message) : base(message) { } }
+    public partial class IllegalBlockSizeException : GeneralSecurityException { public IllegalBlockSizeException(string message) : base(message) { } }
+    public partial class NoSuchPaddingException : GeneralSecurityException { public NoSuchPaddingException(string message) : base(message) { } }
 
     /// <summary>javax.crypto.Cipher for AES in CBC or ECB mode, with PKCS5 (= PKCS7) padding or none.</summary>
-    public class Cipher : Java.Lang.Object
+    public partial class Cipher : Java.Lang.Object
     {
         const int BlockSize = 16;
         readonly bool cbc, padding;
@@ -186,7 +186,7 @@ namespace Javax.Crypto
     }
 
     /// <summary>Runs what is written through the cipher into the stream; Close finishes the cipher and closes the stream.</summary>
-    public class CipherOutputStream : Java.IO.OutputStream
+    public partial class CipherOutputStream : Java.IO.OutputStream
     {
         readonly Stream output;
         readonly Cipher cipher;
@@ -239,7 +239,7 @@ namespace Javax.Crypto.Spec
 {
     using Java.Security.Spec;
 
-    public class SecretKeySpec : Java.Lang.Object, ISecretKey, IKeySpec
+    public partial class SecretKeySpec : Java.Lang.Object, ISecretKey, IKeySpec
     {
         readonly byte[] key;
 
@@ -256,7 +256,7 @@ namespace Javax.Crypto.Spec
         public byte[] GetEncoded() => (byte[])key.Clone();
     }
 
-    public class IvParameterSpec : Java.Lang.Object, IAlgorithmParameterSpec
+    public partial class IvParameterSpec : Java.Lang.Object, IAlgorithmParameterSpec
     {
         readonly byte[] iv;
 
