@@ -41,6 +41,8 @@ namespace SecureCalcAndroid
         private AppPrefrences ap;
 
         public ClsEncryptionDecryption ed;
+        public AdsManager objAdsManager;
+        private MyActionBarDrawerToggle mDrawerToggle;
         public string RootPath;
         public string RootPathImagesFolder;
         public string RootPathVideosFolder;
@@ -87,6 +89,14 @@ namespace SecureCalcAndroid
             };
             mDrawerList.Adapter = new NavigationListAdapter(this, navigationItems);
             mDrawerList.ItemClick += MDrawerList_ItemClick;
+            mDrawerToggle = new MyActionBarDrawerToggle(this, mDrawerLayout, Resource.String.OpenDrawer, Resource.String.CloseDrawer);
+            mDrawerLayout.AddDrawerListener(mDrawerToggle);
+
+            objAdsManager = new AdsManager();
+            objAdsManager.rlAdsView = FindViewById<RelativeLayout>(Resource.Id.rlAdsView);
+            objAdsManager.exhaustedLayout = FindViewById(Resource.Id.exhaustedLayout);
+            objAdsManager.imgBannerAds = FindViewById<ImageView>(Resource.Id.imgBannerAds);
+            new clsFirebaseRemoteConfigManager().FetchDataFromFirebase();
 
             FindViewById<TextView>(Resource.Id.tabPhotos).Click += delegate { ShowTab(0); };
             FindViewById<TextView>(Resource.Id.tabVideos).Click += delegate { ShowTab(1); };
@@ -106,6 +116,18 @@ namespace SecureCalcAndroid
         {
             currentFragment = index;
             SupportFragmentManager.PopBackStackImmediate(null, Android.Support.V4.App.FragmentManager.PopBackStackInclusive);
+            if (index == 0)
+            {
+                SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, new AlbumFragmentImage(), "ImageAlbumTag").Commit();
+            }
+            else if (index == 1)
+            {
+                SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, new AlbumFragmentVideo(), "VideoAlbumTag").Commit();
+            }
+            else
+            {
+                SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, new AlbumFragmentNote(), "NotesAlbumTag").Commit();
+            }
             SetActionBarTitle(index == 0 ? "Photos" : index == 1 ? "Videos" : "Notes");
             ShowUpButton(false);
             UpdateMenu();
@@ -114,6 +136,22 @@ namespace SecureCalcAndroid
         private void MDrawerList_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
             mDrawerLayout.CloseDrawers();
+            if (e.Position == 0)
+            {
+                ShowUpgradeProScreen();
+            }
+            else if (e.Position == 1)
+            {
+                SupportFragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, new SettingsFragment()).AddToBackStack(null).Commit();
+            }
+        }
+
+        /// <summary>
+        /// Opens the upgrade screen (the in-app purchase).
+        /// </summary>
+        public void ShowUpgradeProScreen()
+        {
+            StartActivity(new Intent(this, typeof(InAppPurchaseActivity)));
         }
 
         /// <summary>

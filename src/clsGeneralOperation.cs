@@ -642,6 +642,24 @@ namespace SecureCalcAndroid
             }
         }
 
+        /// <summary>
+        /// Caller information for printErrorLog: the calling file, member and line, as the compiler fills them in.
+        /// </summary>
+        public static string SourceFilePath([CallerFilePath] string callFilepath = null)
+        {
+            return callFilepath;
+        }
+
+        public static string CurrentMethodName([CallerMemberName] string callerName = null)
+        {
+            return callerName;
+        }
+
+        public static int CurrentLineNumber([CallerLineNumber] int lineNo = 0)
+        {
+            return lineNo;
+        }
+
         #region Banner ad
         /// <summary>
         /// Store builds use the real ad units and every other build uses the test units. The same

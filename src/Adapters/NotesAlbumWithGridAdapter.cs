@@ -10,6 +10,7 @@ using SecureCalcAndroid.Fragments;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Path = System.IO.Path;
 using System.Linq;
 using System.Text.RegularExpressions;
 

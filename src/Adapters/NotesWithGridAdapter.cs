@@ -21,7 +21,6 @@ using SecureCalcAndroid.Classes;
 using SecureCalcAndroid.Fragments;
 using SQLite;
 using static Android.Views.View;
-using static SecureCalcAndroid.Classes.LayoutHelper;
 using static Com.Bumptech.Glide.Request.Target.ViewTarget;
 
 namespace SecureCalcAndroid.Adapters

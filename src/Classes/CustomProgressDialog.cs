@@ -17,7 +17,7 @@ namespace SecureCalcAndroid.Classes
         /// was first created with.
         /// </summary>
         static Android.App.ProgressDialog mProgressDialog;
-        public static void ShowProgressDialog(Context context, String title, string msg, bool isCancelable)
+        public static void ShowProgressDialog(Context context, String title, string msg, bool isCancelable = false)
         {
             try
             {

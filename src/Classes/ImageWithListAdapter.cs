@@ -13,7 +13,7 @@ using Android.Widget;
 using Com.Bumptech.Glide;
 using Com.Bumptech.Glide.Load.Engine;
 using SecureCalcAndroid.Adapters;
-using static SecureCalcAndroid.Classes.clsGeneralOperation;
+using static SecureCalcAndroid.clsGeneralOperation;
 
 
 namespace SecureCalcAndroid.Classes

@@ -16,7 +16,7 @@ namespace SecureCalcAndroid.Classes
     public class MyActionBarDrawerToggle : ActionBarDrawerToggle
     {
         private HomePageActivity mHomeActivity;
-        private ManageStorageActivity mSettingsActivity;
+        private Activity mSettingsActivity;
         private int mOpenedResource;
         private int mClosedResource;
         private DrawerLayout mDrawerLayout;

@@ -29,6 +29,15 @@ namespace SecureCalcAndroid.Classes
     /// </summary>
     public class clsZipManager
     {
+        /// <summary>
+        /// The entry's file on disk. The served DotNetZip 1.16 keeps ZipEntry.LocalFileName internal,
+        /// so it is read here (see README).
+        /// </summary>
+        static string LocalFileNameOf(ZipEntry entry)
+        {
+            return (string)typeof(ZipEntry).GetProperty("LocalFileName", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(entry);
+        }
+
         static string externalStorageRoot = Android.OS.Environment.ExternalStorageDirectory.AbsolutePath;
         private LayoutInflater _inflater = null;
 
@@ -93,7 +102,7 @@ namespace SecureCalcAndroid.Classes
                         zip.CompressionLevel = Ionic.Zlib.CompressionLevel.BestSpeed; // reduced amount of time to create big zip
                         zip.Password = clsGeneralOperation.passForZip;
                         zip.StatusMessageTextWriter = System.Console.Out;
-                        zip.RegexForFileName = "[^A-Za-z0-9\\s]";
+                        // zip.RegexForFileName = "[^A-Za-z0-9\\s]"; // not a member of the served DotNetZip 1.16 (see README)
                         zip.AddDirectory(HomePageActivity.instance.RootPath);
                         zip.Comment = clsGeneralOperation.AppName_Short;
 
@@ -107,19 +116,19 @@ namespace SecureCalcAndroid.Classes
                         List<ZipEntry> zipFIleList = zip.Entries.ToList();
                         foreach (var zipFileName in zipFIleList)
                         {
-                            if (zipFileName != null && zipFileName.LocalFileName != null)
+                            if (zipFileName != null && LocalFileNameOf(zipFileName) != null)
                             {
                                 // Keeps only the images, videos, notes, intruder and settings
                                 // folders. Anything under a .temp or .tempOriginal path is dropped
                                 // even inside those folders. Matching is by lowercased substring.
-                                if ((!Convert.ToString(zipFileName.LocalFileName).ToLower().Contains("files/images".ToLower())
-                                    && !Convert.ToString(zipFileName.LocalFileName).ToLower().Contains("files/videos".ToLower())
-                                    && !Convert.ToString(zipFileName.LocalFileName).ToLower().Contains("files/notes".ToLower())
-                                    && !Convert.ToString(zipFileName.LocalFileName).ToLower().Contains("files/IntruderPhotos".ToLower())
-                                    && !Convert.ToString(zipFileName.LocalFileName).ToLower().Contains("files/IntruderLog".ToLower())
-                                    && !Convert.ToString(zipFileName.LocalFileName).ToLower().Contains("files/AppSettings".ToLower()))
-                                    || zipFileName.LocalFileName.ToLower().Contains("/.temp".ToLower())
-                                    || Convert.ToString(zipFileName.LocalFileName).ToLower().Contains("/.tempOriginal".ToLower()))
+                                if ((!Convert.ToString(LocalFileNameOf(zipFileName)).ToLower().Contains("files/images".ToLower())
+                                    && !Convert.ToString(LocalFileNameOf(zipFileName)).ToLower().Contains("files/videos".ToLower())
+                                    && !Convert.ToString(LocalFileNameOf(zipFileName)).ToLower().Contains("files/notes".ToLower())
+                                    && !Convert.ToString(LocalFileNameOf(zipFileName)).ToLower().Contains("files/IntruderPhotos".ToLower())
+                                    && !Convert.ToString(LocalFileNameOf(zipFileName)).ToLower().Contains("files/IntruderLog".ToLower())
+                                    && !Convert.ToString(LocalFileNameOf(zipFileName)).ToLower().Contains("files/AppSettings".ToLower()))
+                                    || LocalFileNameOf(zipFileName).ToLower().Contains("/.temp".ToLower())
+                                    || Convert.ToString(LocalFileNameOf(zipFileName)).ToLower().Contains("/.tempOriginal".ToLower()))
                                 {
                                     if ((!string.IsNullOrEmpty(zipFileName.FileName)))
                                     {
@@ -128,9 +137,9 @@ namespace SecureCalcAndroid.Classes
                                 }
                                 else
                                 {
-                                    if (!string.IsNullOrEmpty(zipFileName.LocalFileName))
+                                    if (!string.IsNullOrEmpty(LocalFileNameOf(zipFileName)))
                                     {
-                                        System.IO.FileInfo photoFile = new System.IO.FileInfo(zipFileName.LocalFileName);
+                                        System.IO.FileInfo photoFile = new System.IO.FileInfo(LocalFileNameOf(zipFileName));
                                         if (photoFile.Exists)
                                         {
                                             totalSizeOfCompressedZipFile = totalSizeOfCompressedZipFile + photoFile.Length;

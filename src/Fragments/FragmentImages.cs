@@ -29,7 +29,6 @@ using LinearLayout = Android.Widget.LinearLayout;
 using TimerTask = Java.Util.TimerTask;
 using RectangleF = System.Drawing.RectangleF;
 using Environment = Android.OS.Environment;
-using SecureCalcAndroid.Services;
 using Android.Gms.Ads;
 using Android.Support.V7.Graphics.Drawable;
 using Plugin.InAppBilling.Abstractions;

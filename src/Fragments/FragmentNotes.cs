@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Path = System.IO.Path;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
@@ -197,8 +198,8 @@ namespace SecureCalcAndroid.Fragments
                         rel_Delete.Visibility = ViewStates.Visible;
                         bottom_barEdit.Visibility = ViewStates.Visible;
                         bottom_bar.Visibility = ViewStates.Gone;
-                        clsGeneralOperation.printErrorLog($"184 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnOptionsItemSelected), 192);
-                        clsGeneralOperation.printErrorLog($"185 =====>>{bottom_bar.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnOptionsItemSelected), 193);
+                        clsGeneralOperation.printErrorLog($"184 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnOptionsItemSelected), 192);
+                        clsGeneralOperation.printErrorLog($"185 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnOptionsItemSelected), 193);
                         isEditClicked = true;
                         if(IfNotesInList) {
                             _adapterNotesWithList.selectedIndices.Clear();
@@ -213,8 +214,8 @@ namespace SecureCalcAndroid.Fragments
                         bottom_barEdit.Visibility = ViewStates.Gone;
                         bottom_bar.Visibility = ViewStates.Visible;
                         isEditClicked = false;
-                        clsGeneralOperation.printErrorLog($"209 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnOptionsItemSelected), 218);
-                        clsGeneralOperation.printErrorLog($"211 =====>>{bottom_bar.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnOptionsItemSelected), 219);
+                        clsGeneralOperation.printErrorLog($"209 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnOptionsItemSelected), 218);
+                        clsGeneralOperation.printErrorLog($"211 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnOptionsItemSelected), 219);
                         var fragmentTag = mActivity.SupportFragmentManager.FindFragmentByTag("NotesFragmentTag");
                         var ft = mActivity.SupportFragmentManager.BeginTransaction();
 
@@ -466,7 +467,7 @@ namespace SecureCalcAndroid.Fragments
                 bottom_barEdit = v.FindViewById<RelativeLayout>(Resource.Id.bottom_barEdit);
                 bottom_bar = v.FindViewById<RelativeLayout>(Resource.Id.bottom_bar);
                 bottom_barEdit.Visibility = ViewStates.Gone;
-                clsGeneralOperation.printErrorLog($"541 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnCreateView), 554);
+                clsGeneralOperation.printErrorLog($"541 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnCreateView), 554);
                 notesStyle = bottom_bar.FindViewById<ImageView>(Resource.Id.notesStyle);
                 notesStyle.SetBackgroundResource(Resource.Drawable.grid_image);
                 if(!notesStyle.HasOnClickListeners) {
@@ -477,7 +478,7 @@ namespace SecureCalcAndroid.Fragments
                 bottom_barEdit = v.FindViewById<RelativeLayout>(Resource.Id.bottom_barEdit);
                 bottom_bar = v.FindViewById<RelativeLayout>(Resource.Id.bottom_bar);
                 bottom_barEdit.Visibility = ViewStates.Gone;
-                clsGeneralOperation.printErrorLog($"554 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnCreateView), 567);
+                clsGeneralOperation.printErrorLog($"554 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnCreateView), 567);
                 notesStyle = bottom_bar.FindViewById<ImageView>(Resource.Id.notesStyle);
                 notesStyle.SetBackgroundResource(Resource.Drawable.list_image);
                 if(!notesStyle.HasOnClickListeners) {
@@ -722,8 +723,8 @@ namespace SecureCalcAndroid.Fragments
                 bottom_barEdit.Visibility = ViewStates.Gone;
                 bottom_barAddFolder.Visibility = ViewStates.Visible;
                 Task.Delay(100);
-                clsGeneralOperation.printErrorLog($"851 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(Rel_Move_Click), 898);
-                clsGeneralOperation.printErrorLog($"854 =====>>{bottom_bar.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(Rel_Move_Click), 899);
+                clsGeneralOperation.printErrorLog($"851 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(Rel_Move_Click), 898);
+                clsGeneralOperation.printErrorLog($"854 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(Rel_Move_Click), 899);
                 if(selectedFiles.Count == 1) {
                     HomePageActivity.instance.SetActionBarTitle("Move Note");
                 } else if(selectedFiles.Count > 1) {
@@ -777,8 +778,8 @@ namespace SecureCalcAndroid.Fragments
                     bottom_barEdit.Visibility = ViewStates.Gone;
                     bottom_barAddFolder.Visibility = ViewStates.Visible;
                     Task.Delay(100);
-                    clsGeneralOperation.printErrorLog($"917 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(Rel_Copy_Click), 970);
-                    clsGeneralOperation.printErrorLog($"921 =====>>{bottom_bar.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(Rel_Copy_Click), 971);
+                    clsGeneralOperation.printErrorLog($"917 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(Rel_Copy_Click), 970);
+                    clsGeneralOperation.printErrorLog($"921 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(Rel_Copy_Click), 971);
                     if(selectedFiles.Count == 1) {
                         HomePageActivity.instance.SetActionBarTitle("Copy Note");
                     } else if(selectedFiles.Count > 1) {
@@ -877,8 +878,8 @@ namespace SecureCalcAndroid.Fragments
                         isEditClicked = false;
                         bottom_bar.Visibility = ViewStates.Visible;
                         bottom_barEdit.Visibility = ViewStates.Gone;
-                        clsGeneralOperation.printErrorLog($"1031 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(DeleteFolder), 1089);
-                        clsGeneralOperation.printErrorLog($"1035 =====>>{bottom_bar.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(DeleteFolder), 1090);
+                        clsGeneralOperation.printErrorLog($"1031 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(DeleteFolder), 1089);
+                        clsGeneralOperation.printErrorLog($"1035 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(DeleteFolder), 1090);
                     }
                     LstSelectedNotes = SelectedAlbumPhotos(list);
                     // With no notes left, the fragment is detached and attached to rebuild the
@@ -1110,7 +1111,7 @@ namespace SecureCalcAndroid.Fragments
             }
 
             List<ImagesFromMemory> sortedList = SelectedAlbumPhotos(list);
-            clsGeneralOperation.printErrorLog("================ Notes sortedList count : " + sortedList.Count, nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1357);
+            clsGeneralOperation.printErrorLog("================ Notes sortedList count : " + sortedList.Count, "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1357);
             #region for selecting images when moving to albums
             // Re-applies the adapter's selected indices to the freshly built list, so a selection
             // made in edit mode survives a refresh. The indices are positions in the newly sorted
@@ -1126,7 +1127,7 @@ namespace SecureCalcAndroid.Fragments
                         selectedList = _adapterNotesWithGrid.getSelectedIndices();
                     }
                 }
-                clsGeneralOperation.printErrorLog("================ Notes selectedList count : " + selectedList.Count, nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1371);
+                clsGeneralOperation.printErrorLog("================ Notes selectedList count : " + selectedList.Count, "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1371);
                 foreach(var item in selectedList) {
                     if(sortedList.Count > 0) {
                         var tmpItem = sortedList.ElementAt(item);
@@ -1140,9 +1141,9 @@ namespace SecureCalcAndroid.Fragments
                 }
             }
             #endregion
-            clsGeneralOperation.printErrorLog("================ Before Notes LstSelectedNotes count : " + sortedList.Count, nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1386);
+            clsGeneralOperation.printErrorLog("================ Before Notes LstSelectedNotes count : " + sortedList.Count, "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1386);
             LstSelectedNotes = sortedList;
-            clsGeneralOperation.printErrorLog("================ Notes LstSelectedNotes count : " + sortedList.Count, nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1388);
+            clsGeneralOperation.printErrorLog("================ Notes LstSelectedNotes count : " + sortedList.Count, "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1388);
             if(LstSelectedNotes.Count > 0) {
                 if(IfNotesInList) {
                     mActivity.RunOnUiThread(() => {
@@ -1162,7 +1163,7 @@ namespace SecureCalcAndroid.Fragments
                 } else {
                     mActivity.RunOnUiThread(() => {
                         try {
-                            clsGeneralOperation.printErrorLog("================ Notes LstSelectedNotes > 0 : ", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1422);
+                            clsGeneralOperation.printErrorLog("================ Notes LstSelectedNotes > 0 : ", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1422);
                             lnNoImages.Visibility = ViewStates.Gone;
                             _RVNotesGridView.Visibility = ViewStates.Visible;
                             if(_adapterNotesWithGrid == null) {
@@ -1186,8 +1187,8 @@ namespace SecureCalcAndroid.Fragments
                             isEditClicked = false;
                             bottom_barEdit.Visibility = ViewStates.Gone;
                             bottom_bar.Visibility = ViewStates.Visible;
-                            clsGeneralOperation.printErrorLog($"1368 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1461);
-                            clsGeneralOperation.printErrorLog($"1373 =====>>{bottom_bar.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1462);
+                            clsGeneralOperation.printErrorLog($"1368 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1461);
+                            clsGeneralOperation.printErrorLog($"1373 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1462);
                         } catch(Exception) { }
                     });
                 } else {
@@ -1199,8 +1200,8 @@ namespace SecureCalcAndroid.Fragments
                             isEditClicked = false;
                             bottom_barEdit.Visibility = ViewStates.Gone;
                             bottom_bar.Visibility = ViewStates.Visible;
-                            clsGeneralOperation.printErrorLog($"1387 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1481);
-                            clsGeneralOperation.printErrorLog($"1393 =====>>{bottom_bar.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1482);
+                            clsGeneralOperation.printErrorLog($"1387 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1481);
+                            clsGeneralOperation.printErrorLog($"1393 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(CheckForNotes), 1482);
                         } catch(Exception) { }
                     });
                 }
@@ -1419,7 +1420,7 @@ namespace SecureCalcAndroid.Fragments
                     }
                 }
 
-                clsGeneralOperation.printErrorLog($"GetTotalNotesCount =======>{totalNotesCount}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(GetTotalNotesCount), 1738);
+                clsGeneralOperation.printErrorLog($"GetTotalNotesCount =======>{totalNotesCount}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(GetTotalNotesCount), 1738);
             }
         }
 
@@ -1434,7 +1435,7 @@ namespace SecureCalcAndroid.Fragments
                     }
                     await Task.Run(async () => {
                         List<string> filesToCopy = GetSelectedImagesPath();
-                        clsGeneralOperation.printErrorLog("============= totalNotesCount : " + totalNotesCount, nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1763);
+                        clsGeneralOperation.printErrorLog("============= totalNotesCount : " + totalNotesCount, "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1763);
                         // Free users who copy past the cap have the selection trimmed from the
                         // end. With rewards left, at most that many notes are kept. Otherwise only
                         // the overflow is removed. For example, with a cap of 50, 48 notes already
@@ -1545,19 +1546,19 @@ namespace SecureCalcAndroid.Fragments
                                 if(LstNotesPaths.Count != LstItems.Count) {
                                     bottom_barEdit.Visibility = ViewStates.Visible;
                                     bottom_bar.Visibility = ViewStates.Gone;
-                                    clsGeneralOperation.printErrorLog($"1775 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1928);
-                                    clsGeneralOperation.printErrorLog($"1783 =====>>{bottom_bar.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1929);
+                                    clsGeneralOperation.printErrorLog($"1775 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1928);
+                                    clsGeneralOperation.printErrorLog($"1783 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1929);
                                 } else {
                                     if(isMoveClicked) {
                                         bottom_barEdit.Visibility = ViewStates.Gone;
                                         bottom_bar.Visibility = ViewStates.Visible;
-                                        clsGeneralOperation.printErrorLog($"1783 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1937);
-                                        clsGeneralOperation.printErrorLog($"1792 =====>>{bottom_bar.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1938);
+                                        clsGeneralOperation.printErrorLog($"1783 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1937);
+                                        clsGeneralOperation.printErrorLog($"1792 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1938);
                                     } else if(isCopyClicked) {
                                         bottom_barEdit.Visibility = ViewStates.Visible;
                                         bottom_bar.Visibility = ViewStates.Gone;
-                                        clsGeneralOperation.printErrorLog($"1789 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1944);
-                                        clsGeneralOperation.printErrorLog($"1799 =====>>{bottom_bar.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1945);
+                                        clsGeneralOperation.printErrorLog($"1789 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1944);
+                                        clsGeneralOperation.printErrorLog($"1799 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1945);
                                     }
                                 }
 
@@ -1565,7 +1566,7 @@ namespace SecureCalcAndroid.Fragments
                                 isMoveClicked = false;
                                 bottom_barAddFolder.Visibility = ViewStates.Gone;
                                 HomePageActivity.instance.SetActionBarTitle(folderName);
-                                clsGeneralOperation.printErrorLog($"1809 =====>>{bottom_bar.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1955);
+                                clsGeneralOperation.printErrorLog($"1809 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1955);
                             });
                         }
 
@@ -1579,7 +1580,7 @@ namespace SecureCalcAndroid.Fragments
                     }
                 } catch(Exception ex) {
                     Toast.MakeText(activity, "Error occurred. Please try again.", ToastLength.Short).Show();
-                    clsGeneralOperation.printErrorLog("=======>" + ex.Message + " | " + ex.StackTrace, nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1970);
+                    clsGeneralOperation.printErrorLog("=======>" + ex.Message + " | " + ex.StackTrace, "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1970);
                 }
             }
             // Runs on every path, including when no copy or move was pending, so the progress
@@ -1810,8 +1811,8 @@ namespace SecureCalcAndroid.Fragments
                         bottom_barEdit.Visibility = ViewStates.Visible;
                         relNoAlbumFound.Visibility = ViewStates.Gone;
                         HomePageActivity.instance.SetActionBarTitle(folderName);
-                        clsGeneralOperation.printErrorLog($"2266 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnBackPressed), 2450);
-                        clsGeneralOperation.printErrorLog($"2278 =====>>{bottom_bar.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnBackPressed), 2451);
+                        clsGeneralOperation.printErrorLog($"2266 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnBackPressed), 2450);
+                        clsGeneralOperation.printErrorLog($"2278 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnBackPressed), 2451);
                         isCopyClicked = false;
                         isMoveClicked = false;
                         ChangeIconColor("#616469");
@@ -1826,8 +1827,8 @@ namespace SecureCalcAndroid.Fragments
                         isEditClicked = false;
                         bottom_barEdit.Visibility = ViewStates.Gone;
                         bottom_bar.Visibility = ViewStates.Visible;
-                        clsGeneralOperation.printErrorLog($"2286 =====>{bottom_barEdit.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnBackPressed), 2471);
-                        clsGeneralOperation.printErrorLog($"2299 =====>>{bottom_bar.Visibility}", nameof(SecretPhotoVault), @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnBackPressed), 2472);
+                        clsGeneralOperation.printErrorLog($"2286 =====>{bottom_barEdit.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnBackPressed), 2471);
+                        clsGeneralOperation.printErrorLog($"2299 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(OnBackPressed), 2472);
                         if(IfNotesInList) {
                             _adapterNotesWithList.RemoveSelectedIndices();
                             _adapterNotesWithList.NotifyDataSetChanged();

@@ -27,7 +27,6 @@ using Android.Views.InputMethods;
 using Android.Webkit;
 using Android.Widget;
 using Java.Util;
-using SecureCalcAndroid.Activities;
 using SecureCalcAndroid.Adapters;
 using SecureCalcAndroid.Classes;
 
@@ -1162,7 +1161,7 @@ namespace SecureCalcAndroid.Fragments
             {
                 if (!clsGeneralOperation.IsLowStorageSpace)
                 {
-                    _inflater = (LayoutInflater)activity.GetSystemService(Activity.LayoutInflaterService);
+                    _inflater = (LayoutInflater)activity.GetSystemService(Context.LayoutInflaterService);
 
                     View view = _inflater.Inflate(Resource.Layout.addfolder, null);
 
@@ -1585,7 +1584,7 @@ namespace SecureCalcAndroid.Fragments
         {
             try
             {
-                _inflater = (LayoutInflater)activity.GetSystemService(Activity.LayoutInflaterService);
+                _inflater = (LayoutInflater)activity.GetSystemService(Context.LayoutInflaterService);
 
                 View view = _inflater.Inflate(Resource.Layout.noStorage, null);
 
@@ -1834,7 +1833,7 @@ namespace SecureCalcAndroid.Fragments
         {
             List<string> selectedFiles = GetSelectedImagesPath();
 
-            _inflater = (LayoutInflater)activity.GetSystemService(Activity.LayoutInflaterService);
+            _inflater = (LayoutInflater)activity.GetSystemService(Context.LayoutInflaterService);
 
             View view = _inflater.Inflate(Resource.Layout.addfolder, null);
 
@@ -3208,7 +3207,7 @@ namespace SecureCalcAndroid.Fragments
                     {
                         isPopUpShown = true;
 
-                        _inflater = (LayoutInflater)activity.GetSystemService(Activity.LayoutInflaterService);
+                        _inflater = (LayoutInflater)activity.GetSystemService(Context.LayoutInflaterService);
 
                         View view1 = _inflater.Inflate(Resource.Layout.newImportEye, null);
 
@@ -3334,7 +3333,7 @@ namespace SecureCalcAndroid.Fragments
 
         private void ShowUpgradeToProPopUp()
         {
-            _inflater = (LayoutInflater)activity.GetSystemService(Activity.LayoutInflaterService);
+            _inflater = (LayoutInflater)activity.GetSystemService(Context.LayoutInflaterService);
 
             View view1 = _inflater.Inflate(Resource.Layout.upgradetoproui, null);
 
@@ -3530,7 +3529,7 @@ namespace SecureCalcAndroid.Fragments
 
                         HomePageActivity.instance.isCameraOpen = false;
 
-                        _inflater = (LayoutInflater)activity.GetSystemService(Activity.LayoutInflaterService);
+                        _inflater = (LayoutInflater)activity.GetSystemService(Context.LayoutInflaterService);
 
                         View view1 = _inflater.Inflate(Resource.Layout.import, null);
                         builder = new AlertDialog.Builder(activity).Create();

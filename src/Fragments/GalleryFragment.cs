@@ -529,7 +529,7 @@ namespace SecureCalcAndroid.Fragments
                     selectedFile.Dispose();
                 }
 
-                long availableSpace = clsGeneralOperation.CheckAvailableStorageForGivenPath(HomePageActivity.instance.RootPath, lineNo: 568, methodName: "OnOkClicked");
+                long availableSpace = clsGeneralOperation.CheckAvailableStorageForGivenPath(HomePageActivity.instance.RootPath, lineNo: 568, callerName: "OnOkClicked");
 
                 // The sum of original file sizes is compared with free space on the vault root.
                 // Encrypted copies and thumbnails are not counted.
@@ -819,7 +819,7 @@ namespace SecureCalcAndroid.Fragments
                                     {
                                         clsGeneralOperation.printErrorLog("################ Send For Delete Start " + newName,
                                             "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\GalleryFragment.cs", "PerformOperationsAsync", 943);
-                                        await ed.DeleteUnnecessaryFiles(newName, createFilepath, lineNo: 945, methodName: "PerformOperationsAsync");
+                                        await ed.DeleteUnnecessaryFiles(newName, createFilepath, lineNo: 945, callerName: "PerformOperationsAsync");
                                         clsGeneralOperation.printErrorLog("################ Send For Delete Complete " + newName,
                                              "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\GalleryFragment.cs", "PerformOperationsAsync", 947);
                                     }
@@ -828,7 +828,7 @@ namespace SecureCalcAndroid.Fragments
                             else
                             {
                                 //encrypt image
-                                tasks.Add(Task.Run(() => ed.encryptImages(item.deviceItemPath, createFilepath, "original", newName, lineNo: 953, methodName: "PerformOperationsAsync")).ContinueWith(async r =>
+                                tasks.Add(Task.Run(() => ed.encryptImages(item.deviceItemPath, createFilepath, "original", newName, lineNo: 953, callerName: "PerformOperationsAsync")).ContinueWith(async r =>
                                 {
                                     if (r.Result)
                                     {
@@ -846,7 +846,7 @@ namespace SecureCalcAndroid.Fragments
                                             @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\GalleryFragment.cs", "PerformOperationsAsync", 978);
                                         clsGeneralOperation.printErrorLog("================== r.Result = false | " + item.deviceItemPath + " | " + newName, "SecretPhotoVault",
                                                   @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\GalleryFragment.cs", "PerformOperationsAsync", 979);
-                                        await ed.DeleteUnnecessaryFiles(newName, createFilepath, lineNo: 980, methodName: "PerformOperationsAsync");
+                                        await ed.DeleteUnnecessaryFiles(newName, createFilepath, lineNo: 980, callerName: "PerformOperationsAsync");
                                         clsGeneralOperation.printErrorLog("################ Send For Delete Complete " + newName, "SecretPhotoVault",
                                             @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\GalleryFragment.cs", "PerformOperationsAsync", 984);
                                     }
@@ -1076,14 +1076,14 @@ namespace SecureCalcAndroid.Fragments
                     // Thumbnail encryption runs in the background while the temp stream is flushed
                     // and closed below. The encrypt call may therefore read the file before it is
                     // complete.
-                    System.Threading.Tasks.Task.Run(() => ed.encryptImages(Path.Combine(tempPath, name), createFilepath, "thumb", name, lineNo: 1188, methodName: "GenerateThumbnails")).ContinueWith(async s =>
+                    System.Threading.Tasks.Task.Run(() => ed.encryptImages(Path.Combine(tempPath, name), createFilepath, "thumb", name, lineNo: 1188, callerName: "GenerateThumbnails")).ContinueWith(async s =>
                     {
                         ifEncryptionSucceed = s.Result;
                         if (!ifEncryptionSucceed)
                         {
                             // A failed thumbnail encryption removes the vault files for this name,
                             // including the already encrypted original.
-                            await HomePageActivity.instance.ed.DeleteUnnecessaryFiles(newName, createFilepath, lineNo: 1193, methodName: "GenerateThumbnails");
+                            await HomePageActivity.instance.ed.DeleteUnnecessaryFiles(newName, createFilepath, lineNo: 1193, callerName: "GenerateThumbnails");
                             clsGeneralOperation.printErrorLog("==================ifEncryptionSucceed = false | " + item + " | " + newName, "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\GalleryFragment.cs", "GenerateThumbnails", 1194);
                         }
                         else

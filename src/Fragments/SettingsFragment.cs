@@ -12,10 +12,10 @@ using Plugin.CurrentActivity;
 using Plugin.InAppBilling;
 using Plugin.InAppBilling.Abstractions;
 using SecureCalcAndroid.Classes;
-using SecureCalcAndroid.Services;
 using SQLite;
 using System;
 using System.IO;
+using Path = System.IO.Path;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -281,7 +281,7 @@ namespace SecureCalcAndroid.Fragments
 					// Flags the activity that leaving for another app was deliberate. The share
 					// handler does the same.
 					HomePageActivity.instance.isMusicLibraryOpen = true;
-                    Intent intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(clsGeneralOperation.moreCalraDexUrl));
+                    Intent intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(clsGeneralOperation.moreRVAppsUrl));
 					StartActivity(intent);
 				}
 				else

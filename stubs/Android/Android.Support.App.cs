@@ -13,6 +13,7 @@ using StandIn;
 
 namespace Android.Support.V4.App
 {
+    using View = Android.Views.View; // the namespace Android.Support.V4.View would hide the type
     public partial class Fragment : Java.Lang.Object
     {
         internal FragmentManager manager;
@@ -34,7 +35,8 @@ namespace Android.Support.V4.App
         public bool IsResumed => resumed;
         public bool IsVisible => IsAdded && !IsHidden && View != null && View.IsShown;
         public bool IsInLayout => false;
-        public bool HasOptionsMenu { get; private set; }
+        bool hasOptionsMenu;
+        public bool HasOptionsMenu { get => hasOptionsMenu; set => SetHasOptionsMenu(value); }
         public bool RetainInstance { get; set; }
         public virtual bool UserVisibleHint { get; set; } = true;
         public bool IsMenuVisible { get; private set; } = true;
@@ -47,7 +49,7 @@ namespace Android.Support.V4.App
         public LayoutInflater LayoutInflater => new LayoutInflater(Activity);
         public string GetString(int resId) => Resources.GetString(resId);
         public string GetString(int resId, params Java.Lang.Object[] args) => Resources.GetString(resId, args);
-        public void SetHasOptionsMenu(bool has) { HasOptionsMenu = has; if (Activity != null) Activities.InvalidateMenu(Activity); }
+        public void SetHasOptionsMenu(bool has) { hasOptionsMenu = has; if (Activity != null) Activities.InvalidateMenu(Activity); }
         public void SetMenuVisibility(bool visible) => IsMenuVisible = visible;
         public void SetTargetFragment(Fragment f, int requestCode) { TargetFragment = f; TargetRequestCode = requestCode; }
         public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException("Fragment not attached to an activity.");
@@ -209,6 +211,7 @@ namespace Android.Support.V4.App
                 View v = f.OnCreateView(new LayoutInflater(Activity), container, null);
                 f.View = v;
                 f.viewCreated = true;
+                if (v != null) v.isFragmentRoot = true;
                 if (v != null)
                 {
                     if (f.IsHidden) v.Visibility = ViewStates.Gone;
@@ -426,6 +429,7 @@ namespace Android.Support.V4.App
 
 namespace Android.Support.V4.Content
 {
+    using View = Android.Views.View;
     public partial class ContextCompat : Java.Lang.Object
     {
         public static Permission CheckSelfPermission(Context context, string permission) => Host.GrantedPermissions.Contains(permission) ? Permission.Granted : Permission.Denied;
@@ -442,6 +446,7 @@ namespace Android.Support.V4.Content
 
 namespace Android.Support.V4.App
 {
+    using View = Android.Views.View;
     public partial class ActivityCompat : Android.Support.V4.Content.ContextCompat
     {
         public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode) => Activities.RequestPermissions(activity, null, permissions, requestCode);

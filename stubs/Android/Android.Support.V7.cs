@@ -10,6 +10,7 @@ using StandIn;
 
 namespace Android.Support.V7.App
 {
+    using View = Android.Views.View;
     public partial class AppCompatActivity : Android.Support.V4.App.FragmentActivity
     {
         ActionBar actionBar;
@@ -115,6 +116,7 @@ namespace Android.Support.V7.App
 
 namespace Android.Support.V7.Graphics.Drawable
 {
+    using View = Android.Views.View;
     public partial class DrawerArrowDrawable : Android.Graphics.Drawables.Drawable
     {
         public DrawerArrowDrawable(Context c) { }
@@ -124,6 +126,7 @@ namespace Android.Support.V7.Graphics.Drawable
 
 namespace Android.Support.V7.Widget
 {
+    using View = Android.Views.View;
     public partial class Toolbar : ViewGroup
     {
         public Toolbar(Context context) : base(context) { }
@@ -141,6 +144,7 @@ namespace Android.Support.V7.Widget
 
 namespace Android.Support.V4.Widget
 {
+    using View = Android.Views.View; // the namespace Android.Support.V4.View would hide the type
     /// <summary>A drawer layout: its first child is the content, the others drawers that open and close.</summary>
     public partial class DrawerLayout : ViewGroup
     {

@@ -17,7 +17,7 @@ namespace Android.Views
     public enum KeyEventActions { Down = 0, Up = 1, Multiple = 2 }
     public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3, Outside = 4, PointerDown = 5, PointerUp = 6, Mask = 255 }
     public enum ShowAsAction { Never = 0, IfRoom = 1, Always = 2, WithText = 4, CollapseActionView = 8 }
-    [Flags] public enum WindowManagerFlags { Fullscreen = 1024, KeepScreenOn = 128, Secure = 8192, ForceNotFullscreen = 2048, TranslucentStatus = 67108864, TranslucentNavigation = 134217728, DrawsSystemBarBackgrounds = -2147483648, LayoutNoLimits = 512, DimBehind = 2, NotFocusable = 8, NotTouchable = 16 }
+    [Flags] public enum WindowManagerFlags { LayoutInScreen = 256, Fullscreen = 1024, KeepScreenOn = 128, Secure = 8192, ForceNotFullscreen = 2048, TranslucentStatus = 67108864, TranslucentNavigation = 134217728, DrawsSystemBarBackgrounds = -2147483648, LayoutNoLimits = 512, DimBehind = 2, NotFocusable = 8, NotTouchable = 16 }
     [Flags] public enum SystemUiFlags { Visible = 0, LowProfile = 1, HideNavigation = 2, Fullscreen = 4, LayoutStable = 256, LayoutHideNavigation = 512, LayoutFullscreen = 1024, Immersive = 2048, ImmersiveSticky = 4096, LightStatusBar = 8192 }
     [Flags] public enum StatusBarVisibility { Visible = 0, Hidden = 1 }
     [Flags] public enum SoftInput { AdjustPan = 32, AdjustResize = 16, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, AdjustNothing = 48, StateAlwaysVisible = 5 }
@@ -62,6 +62,7 @@ namespace Android.Views
     public partial class View : Java.Lang.Object
     {
         public const int NoId = -1;
+        internal bool isFragmentRoot;
         readonly Dictionary<int, Java.Lang.Object> keyedTags = new Dictionary<int, Java.Lang.Object>();
         internal ViewGroup parent;
         internal ViewStates visibility = ViewStates.Visible;
@@ -341,6 +342,7 @@ namespace Android.Views
         {
             if (child.parent != null) throw new Java.Lang.IllegalStateException("The specified child already has a parent. You must call removeView() on the child's parent first.");
             child.parent = this;
+            if (child.LayoutParameters == null || child.LayoutParameters.GetType() == typeof(LayoutParams)) child.LayoutParameters = GenerateLayoutParams(child.LayoutParameters);
             if (index < 0 || index > children.Count) children.Add(child); else children.Insert(index, child);
             OnViewAdded(child);
         }
@@ -353,6 +355,8 @@ namespace Android.Views
         public virtual void RemoveAllViews() { foreach (var c in children.ToList()) RemoveView(c); }
         public void RemoveAllViewsInLayout() => RemoveAllViews();
         public virtual void OnViewAdded(View child) { }
+        /// <summary>Children get the layout params of their parent's kind, as inflation gives them.</summary>
+        internal virtual LayoutParams GenerateLayoutParams(LayoutParams p) => new MarginLayoutParams(p);
         public virtual void OnViewRemoved(View child) { }
         public void RequestDisallowInterceptTouchEvent(bool disallow) { }
         internal override View FindViewTraversal(int id)

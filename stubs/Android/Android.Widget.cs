@@ -222,6 +222,7 @@ namespace Android.Widget
         public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public FrameLayout(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
         protected FrameLayout(IntPtr r, Android.Runtime.JniHandleOwnership t) : base(r, t) { }
+        internal override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p?.Width ?? -1, p?.Height ?? -2);
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int w, int h) : base(w, h) { }
@@ -237,6 +238,7 @@ namespace Android.Widget
         public LinearLayout(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
         public Orientation Orientation { get; set; }
         public float WeightSum { get; set; }
+        internal override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p?.Width ?? -1, p?.Height ?? -2);
         public void SetGravity(GravityFlags g) { }
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
@@ -254,6 +256,7 @@ namespace Android.Widget
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public RelativeLayout(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
         public void SetGravity(GravityFlags g) { }
+        internal override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p?.Width ?? -1, p?.Height ?? -2);
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int w, int h) : base(w, h) { }

@@ -68,6 +68,15 @@ namespace StandIn
             if (view is CompoundButton cb && (string)e.Attribute(A + "checked") == "true") cb.Checked = true;
             if (view is LinearLayout ll && (string)e.Attribute(A + "orientation") == "vertical") ll.Orientation = Orientation.Vertical;
             if ((string)e.Attribute(A + "enabled") == "false") view.Enabled = false;
+            string background = (string)e.Attribute(A + "background");
+            if (background != null)
+                view.Background = background.StartsWith("@drawable/") ? new Android.Graphics.Drawables.GradientDrawable() : (Android.Graphics.Drawables.Drawable)new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent);
+            string src = (string)e.Attribute(A + "src");
+            if (src != null && view is ImageView image)
+            {
+                string kind = src.StartsWith("@mipmap/") ? "Mipmap" : "Drawable";
+                image.SetImageResource(Res.Id(kind, src.Substring(src.IndexOf('/') + 1)));
+            }
             ApplyVisibility(view, e);
             if (view is ViewGroup group)
                 foreach (XElement child in e.Elements()) Add(context, group, child);

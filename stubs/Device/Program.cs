@@ -67,7 +67,7 @@ namespace Device
                 case "type":
                     {
                         var v = Screen.Find(w[1]) as TextView ?? throw new InvalidOperationException("no text field #" + w[1]);
-                        v.Text = rest(2);
+                        v.Text = rest(2).Replace("\\n", "\n");
                         break;
                     }
                 case "check":

@@ -28,7 +28,19 @@ namespace Device
             foreach (View child in Children(w.Decor)) PrintView(child, 1);
         }
 
-        static IEnumerable<View> Children(View v) => v is ViewGroup g ? g.ShownChildren : Enumerable.Empty<View>();
+        /// <summary>The children a user sees: in a frame or relative layout, a container holding a shown
+        /// fragment covers the siblings before it, as a full-size fragment does on a phone.</summary>
+        static IEnumerable<View> Children(View v)
+        {
+            if (!(v is ViewGroup g)) return Enumerable.Empty<View>();
+            var kids = g.ShownChildren.ToList();
+            if (v is FrameLayout || v is RelativeLayout)
+            {
+                int cover = kids.FindLastIndex(c => c.Visibility == ViewStates.Visible && c is ViewGroup cg && cg.children.Any(f => f.isFragmentRoot && f.Visibility == ViewStates.Visible));
+                if (cover > 0) kids = kids.Skip(cover).ToList();
+            }
+            return kids;
+        }
 
         static void PrintView(View v, int depth)
         {

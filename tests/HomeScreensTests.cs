@@ -1,0 +1,53 @@
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+namespace SecureCalcAndroid.Tests
+{
+    public class HomeScreensTests
+    {
+        [Fact]
+        public void EachTabShowsItsMainAlbumAndSettingsOpensFromTheDrawerAndBackReturns()
+        {
+            using (var device = new DeviceRun())
+            {
+                device.FirstStart("1234");
+                string output = device.Run(DeviceRun.Keys("1234=").Concat(new[]
+                {
+                    "screen", "tap tabVideos", "screen", "tap tabNotes", "screen",
+                    "up", "tap drawerList 1", "screen", "back", "screen"
+                }).ToArray());
+
+                string[] screens = output.Split("> screen").Skip(1).ToArray();
+                Assert.Contains("GridView #imageAlbumgal", screens[0]);
+                Assert.Contains("TextView #txtTitleAlbum \"Main Album\"", screens[0]);
+                Assert.Contains("GridView #grid_VideoAlbum", screens[1]);
+                Assert.Contains("TextView #txtTitle \"Main Album\"", screens[1]);
+                Assert.Contains("GridView #gridNotesAlbum", screens[2]);
+                Assert.Contains("TextView #txtTitleAlbum \"Main Album\"", screens[2]);
+                Assert.Contains("TextView #toolbar_title \"Settings\"", screens[3]);
+                Assert.Contains("Switch #switchDelAfterImport", screens[3]);
+                Assert.Contains("RelativeLayout #Rel_Security", screens[3]);
+                Assert.Contains("TextView #toolbar_title \"Notes\"", screens[4]);
+                Assert.Contains("GridView #gridNotesAlbum", screens[4]);
+                Assert.DoesNotContain("EXCEPTION", output);
+            }
+        }
+
+        [Fact]
+        public void TheRemoteConfigDefaultsReachTheSettingsAtStart()
+        {
+            using (var device = new DeviceRun())
+            {
+                device.FirstStart("1234");
+                XDocument defaults = XDocument.Load(Path.Combine(System.AppContext.BaseDirectory, "Resources", "xml", "remote_config_defaults.xml"));
+                string prefs = device.Prefs;
+                string Value(string key) => (string)defaults.Root.Elements().First(e => (string)e.Element("key") == key).Element("value");
+                Assert.Contains("<int name=\"TrialVersionImageCount\" value=\"" + Value("int_trial_version_allowed_photos") + "\" />", prefs);
+                Assert.Contains("<int name=\"WatchVideoReward_Images\" value=\"" + Value("ads_watch_video_reward_photos") + "\" />", prefs);
+                Assert.Contains("<string name=\"arr_rate_us_frequency\">" + Value("arr_rate_us_frequency") + "</string>", prefs);
+            }
+        }
+    }
+}
