@@ -19,7 +19,8 @@ namespace Com.Bumptech.Glide
 
     public partial class RequestManager : Java.Lang.Object
     {
-        public RequestBuilder Load(string path) => new RequestBuilder(path, path != null && System.IO.File.Exists(path));
+        public RequestBuilder Load(string path) => new RequestBuilder(path, path != null && System.IO.File.Exists(LocalPath(path)));
+        internal static string LocalPath(string path) => path.StartsWith("file://") ? path.Substring(7) : path;
         public RequestBuilder Load(Java.IO.File file) => new RequestBuilder(file?.AbsolutePath, file != null && file.Exists());
         public RequestBuilder Load(Android.Net.Uri uri) => new RequestBuilder(uri?.ToString(), uri != null);
         public RequestBuilder Load(int resId) => new RequestBuilder("@" + (StandIn.Res.NameOrNull("Drawable", resId) ?? StandIn.Res.NameOrNull("Mipmap", resId) ?? resId.ToString()), true);
@@ -37,7 +38,7 @@ namespace Com.Bumptech.Glide
         bool exists;
         Request.IRequestListener listener;
         internal RequestBuilder(string source, bool exists) { this.source = source; this.exists = exists; }
-        public RequestBuilder Load(string path) { source = path; exists = System.IO.File.Exists(path); return this; }
+        public RequestBuilder Load(string path) { source = path; exists = path != null && System.IO.File.Exists(RequestManager.LocalPath(path)); return this; }
         public RequestBuilder Apply(Request.RequestOptions options) => this;
         public RequestBuilder Listener(Request.IRequestListener l) { listener = l; return this; }
         public RequestBuilder Thumbnail(float f) => this;
