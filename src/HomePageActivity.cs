@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -97,12 +98,15 @@ namespace SecureCalcAndroid
             objAdsManager.exhaustedLayout = FindViewById(Resource.Id.exhaustedLayout);
             objAdsManager.imgBannerAds = FindViewById<ImageView>(Resource.Id.imgBannerAds);
             new clsFirebaseRemoteConfigManager().FetchDataFromFirebase();
+            // The launch's interstitial is loaded up front, so that it is ready when one is due.
+            objAdsManager.InitializeRequestInterstitialAd();
 
             FindViewById<TextView>(Resource.Id.tabPhotos).Click += delegate { ShowTab(0); };
             FindViewById<TextView>(Resource.Id.tabVideos).Click += delegate { ShowTab(1); };
             FindViewById<TextView>(Resource.Id.tabNotes).Click += delegate { ShowTab(2); };
 
             CreateDefaultAlbums();
+            SupportFragmentManager.BackStackChanged += OnBackStackChanged;
             ShowTab(0);
 
             // The vault opens behind the calculator lock.
@@ -182,12 +186,57 @@ namespace SecureCalcAndroid
                 return;
             }
             // The shown screen handles Back first (closing a search, leaving edit mode...).
-            var shown = SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) as BackHandledFragment;
+            // The one on top is asked: a screen shown over the album (the photo viewer) before it.
+            var shown = SupportFragmentManager.Fragments.LastOrDefault(f => f is BackHandledFragment && f.IsVisible) as BackHandledFragment
+                ?? SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) as BackHandledFragment;
             if (shown != null && shown.OnBackPressed)
             {
                 return;
             }
-            base.OnBackPressed();
+            var below = SupportFragmentManager.FindFragmentById(Resource.Id.content_frame);
+            closingByBack = true;
+            try { base.OnBackPressed(); } finally { closingByBack = false; }
+            // When the screen over the album has closed, the album is shown again: its list is
+            // read anew (a photo may have been deleted) and its title comes back.
+            if (shown != null && below != null && shown != below && !shown.IsAdded && below.IsAdded)
+            {
+                SupportFragmentManager.BeginTransaction().Detach(below).Attach(below).Commit();
+            }
+        }
+
+        private bool closingByBack;
+        private int lastBackStackCount;
+        private Android.Support.V4.App.Fragment lastShownInContent;
+
+        /// <summary>
+        /// Screens shown over an album (the device gallery of an import) that close by popping the
+        /// back stack, not by Back, leave the album as it was: it is shown again and reads its list
+        /// anew, as after Back.
+        /// </summary>
+        private void OnBackStackChanged(object sender, EventArgs e)
+        {
+            var content = SupportFragmentManager.FindFragmentById(Resource.Id.content_frame);
+            int count = SupportFragmentManager.BackStackEntryCount;
+            // Only when no screen is left over the album (a popped slideshow settings page leaves the
+            // photo viewer over it, which stays).
+            bool uncovered = !SupportFragmentManager.Fragments.Any(f => f != content && f.IsAdded && !f.IsDetached);
+            if (!closingByBack && count < lastBackStackCount && content != null && content == lastShownInContent && content.IsAdded && uncovered)
+            {
+                // The album forgets the files just imported when it pauses; they are given back
+                // before its view is made again, which deletes them when "delete after import" is on.
+                var imported = GalleryFragment.instance?.actualImportedList.ToList();
+                SupportFragmentManager.BeginTransaction().Detach(content).Commit();
+                new Handler(Looper.MainLooper).Post(() =>
+                {
+                    if (imported != null && GalleryFragment.instance.actualImportedList.Count == 0)
+                    {
+                        GalleryFragment.instance.actualImportedList.AddRange(imported);
+                    }
+                    SupportFragmentManager.BeginTransaction().Attach(content).Commit();
+                });
+            }
+            lastBackStackCount = count;
+            lastShownInContent = content;
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)
@@ -206,6 +255,12 @@ namespace SecureCalcAndroid
                 {
                     mDrawerLayout.OpenDrawer((int)GravityFlags.Start);
                 }
+                return true;
+            }
+            // A notes folder's Edit and Search act on that folder, not on the album screen under it.
+            var inner = SupportFragmentManager.FindFragmentById(Resource.Id.containerLayout);
+            if (inner != null && inner.OnOptionsItemSelected(item))
+            {
                 return true;
             }
             return base.OnOptionsItemSelected(item);
@@ -281,6 +336,14 @@ namespace SecureCalcAndroid
         public View GetActionBarView()
         {
             return FindViewById(Resource.Id.toolbar);
+        }
+
+        protected override void OnRestart()
+        {
+            base.OnRestart();
+            // The "Loading..." shown when a video was tapped stays over the vault while the player
+            // covers it; the vault is shown again now.
+            CustomProgressDialog.RemoveProgressDialog();
         }
 
         protected override void OnDestroy()

@@ -488,16 +488,15 @@ namespace SecureCalcAndroid
         }
 
         /// <summary>
-        /// isEncrypt, lineNo and callerName are only written to the log; both directions make the
-        /// same decryptVideos call. The catch rethrows, so callers' own catch blocks handle any
-        /// failure.
+        /// isEncrypt chooses encryptVideos or decryptVideos; lineNo and callerName are only written
+        /// to the log. The catch rethrows, so callers' own catch blocks handle any failure.
         /// </summary>
         private bool EncryptDecryptVideo(string path, bool isEncrypt, [CallerLineNumber]int lineNo = 0, [CallerMemberName] string callerName = "default")
         {
             try
             {
                 clsGeneralOperation.printErrorLog("======> DecryptImage First 20 bytes Line No=" + lineNo + " CallerName=" + callerName + " | isEncrypt" + isEncrypt);
-                bool isSuccess = HomePageActivity.instance.ed.decryptVideos(path);
+                bool isSuccess = isEncrypt ? HomePageActivity.instance.ed.encryptVideos(path) : HomePageActivity.instance.ed.decryptVideos(path);
                 return isSuccess;
             }
             catch (System.Exception)

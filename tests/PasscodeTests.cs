@@ -10,20 +10,23 @@ namespace SecureCalcAndroid.Tests
         [Fact]
         public void ThePasscodeWrapsTheMediaKeyAndOnlyThatPasscodeUnwrapsIt()
         {
-            StandIn.Host.DeviceRoot = Path.Combine(Path.GetTempPath(), "securecalc-" + Guid.NewGuid().ToString("N"));
-            HomePageActivity.instance = new HomePageActivity();
-            var ed = new ClsEncryptionDecryption();
-            clsGeneralOperation.encryptionKey = "Qw3#rTy7Ui9oP_a$";
+            lock (typeof(StandIn.Host))
+            {
+                StandIn.Host.DeviceRoot = Path.Combine(Path.GetTempPath(), "securecalc-" + Guid.NewGuid().ToString("N"));
+                HomePageActivity.instance = new HomePageActivity();
+                var ed = new ClsEncryptionDecryption();
+                clsGeneralOperation.encryptionKey = "Qw3#rTy7Ui9oP_a$";
 
-            Assert.True(ed.EncryptPassword("4321"));
-            Assert.NotEqual("Qw3#rTy7Ui9oP_a$", AppPrefrences.EncryptedPassword);
-            clsGeneralOperation.encryptionKey = string.Empty;
+                Assert.True(ed.EncryptPassword("4321"));
+                Assert.NotEqual("Qw3#rTy7Ui9oP_a$", AppPrefrences.EncryptedPassword);
+                clsGeneralOperation.encryptionKey = string.Empty;
 
-            Assert.False(ed.DecryptPassword("1234"));
-            Assert.Equal(string.Empty, clsGeneralOperation.encryptionKey);
-            Assert.True(ed.DecryptPassword("4321"));
-            Assert.Equal("Qw3#rTy7Ui9oP_a$", clsGeneralOperation.encryptionKey);
-            Directory.Delete(StandIn.Host.DeviceRoot, true);
+                Assert.False(ed.DecryptPassword("1234"));
+                Assert.Equal(string.Empty, clsGeneralOperation.encryptionKey);
+                Assert.True(ed.DecryptPassword("4321"));
+                Assert.Equal("Qw3#rTy7Ui9oP_a$", clsGeneralOperation.encryptionKey);
+                if (Directory.Exists(StandIn.Host.DeviceRoot)) Directory.Delete(StandIn.Host.DeviceRoot, true);
+            }
         }
     }
 }

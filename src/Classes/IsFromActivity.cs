@@ -6,6 +6,7 @@ namespace SecureCalcAndroid.Classes
     public enum IsFromActivity
     {
         HomePageActivity = 0,
-        InAppPurchaseActivity
+        InAppPurchaseActivity,
+        WelcomeOnBoardingActivity
     }
 }

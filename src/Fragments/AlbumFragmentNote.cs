@@ -603,7 +603,7 @@ namespace SecureCalcAndroid.Fragments
 									HomePageActivity.instance.ShowUpButton(true, 520, "ImgAddFolder_Click");
 								});
 								Android.Support.V4.App.FragmentTransaction transaction = this.Activity.SupportFragmentManager.BeginTransaction();
-								transaction.Replace(Resource.Id.containerLayout, albumNotesFragment).AddToBackStack(null).Commit();
+								transaction.Replace(Resource.Id.containerLayout, albumNotesFragment, "NotesFragmentTag").AddToBackStack(null).Commit();
 							}
 							else
 							{

@@ -1772,9 +1772,9 @@ namespace SecureCalcAndroid.Fragments
                 foreach(var item in LstSelectedIndices) {
                     string tmpItem;
                     if(IfNotesInList) {
-                        // List mode indices map straight to LstNotesPaths. Grid indices include
+                        // List mode indices are positions in the date-sorted list shown. Grid indices include
                         // placeholder cells, which have a null path and are skipped below.
-                        tmpItem = LstNotesPaths.ElementAt(item);
+                        tmpItem = LstSelectedNotes.ElementAt(item).SelectedFile;
                     } else {
                         tmpItem = LstSelectedNotes.ElementAt(item).SelectedFile;
                     }

@@ -376,6 +376,7 @@ namespace SecureCalcAndroid.Fragments
             });
 
             // The first photo stays on screen for one full delay before the first tick moves on.
+            SSDelay = AppPrefrences.SSTimeout;
             await Task.Delay(SSDelay * 1000);
             runnable.Run();
           

@@ -311,6 +311,7 @@ namespace StandIn
                     case ICollection<string> set: root.Add(new XElement("set", new XAttribute("name", kv.Key), set.Select(x => new XElement("string", x)))); break;
                 }
             }
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
             new XDocument(root).Save(file);
         }
 

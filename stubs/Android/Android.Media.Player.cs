@@ -1,6 +1,7 @@
 // Stand-in of Android.Media (Mono.Android) for playback and the media scanner: MediaPlayer keeps a
-// path and a playing state (no sound or picture is decoded), MediaScannerConnection accepts files,
-// ThumbnailUtils gives blank video thumbnails, MediaMetadataRetriever reads a video's duration.
+// path and a playing state (no sound or picture is decoded; the device prints AUDIO: when a sound
+// starts or stops), MediaScannerConnection accepts files, ThumbnailUtils gives blank video
+// thumbnails, MediaMetadataRetriever reads a video's duration.
 using System;
 using System.Linq;
 using Android.Content;
@@ -32,9 +33,9 @@ namespace Android.Media
         public int Duration => (int)MediaMetadataRetriever.DurationOf(path);
         public int VideoWidth => MediaMetadataRetriever.SizeOf(path).width;
         public int VideoHeight => MediaMetadataRetriever.SizeOf(path).height;
-        public void Start() { if (video != null) video.Start(); else playing = true; }
+        public void Start() { if (video != null) video.Start(); else { if (!playing) Host.Print("AUDIO: playing " + System.IO.Path.GetFileName(path)); playing = true; } }
         public void Pause() { if (video != null) video.Pause(); else playing = false; }
-        public void Stop() { if (video != null) video.StopPlayback(); else playing = false; }
+        public void Stop() { if (video != null) video.StopPlayback(); else { if (playing) Host.Print("AUDIO: stopped " + System.IO.Path.GetFileName(path)); playing = false; } }
         public void Release() { Stop(); path = null; }
 
         public partial class ErrorEventArgs : EventArgs

@@ -41,8 +41,14 @@ namespace Android.OS
         public static string ExternalStorageState => MediaMounted;
         public static bool IsExternalStorageRemovable => false;
 
-        /// <summary>sdcard/TYPE; like Android it is not created here.</summary>
-        public static Java.IO.File GetExternalStoragePublicDirectory(string type) => new Java.IO.File(StandIn.Host.SdCard, type);
+        /// <summary>sdcard/TYPE. A phone has its standard folders (Pictures, Music, ...) from its first start,
+        /// so those are there when asked for; any other TYPE is not created here, as on Android.</summary>
+        public static Java.IO.File GetExternalStoragePublicDirectory(string type)
+        {
+            var standard = new[] { DirectoryPictures, DirectoryMovies, DirectoryDownloads, DirectoryDocuments, DirectoryDcim, DirectoryMusic };
+            if (System.Array.IndexOf(standard, type) >= 0) Directory.CreateDirectory(Path.Combine(StandIn.Host.SdCard, type));
+            return new Java.IO.File(StandIn.Host.SdCard, type);
+        }
     }
 
     /// <summary>Sizes of the file system that holds the path, as 4096-byte blocks (System.IO.DriveInfo).</summary>

@@ -42,15 +42,15 @@ namespace Android.Support.V7.App
         public void SetHomeButtonEnabled(bool enabled) { }
         public void SetDisplayShowHomeEnabled(bool show) { }
         public void SetDisplayShowTitleEnabled(bool show) { }
-        public void SetDisplayShowCustomEnabled(bool show) { }
+        public void SetDisplayShowCustomEnabled(bool show) { showCustom = show; PlaceCustomView(); }
         public void SetDisplayUseLogoEnabled(bool b) { }
         public void SetHomeAsUpIndicator(int resId) { }
         public void SetHomeAsUpIndicator(Android.Graphics.Drawables.Drawable d) { }
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { }
         public void SetIcon(int resId) { }
         public void SetLogo(int resId) { }
-        public void SetCustomView(View view) { CustomView = view; }
-        public void SetCustomView(int layout) { CustomView = new LayoutInflater(toolbar?.Context).Inflate(layout, null); }
+        public void SetCustomView(View view) { CustomView = view; PlaceCustomView(); }
+        public void SetCustomView(int layout) { CustomView = new LayoutInflater(toolbar?.Context).Inflate(layout, null); PlaceCustomView(); }
         public void SetTitle(int resId) => Title = toolbar?.Context.GetString(resId);
         public void Hide() { IsShowing = false; if (toolbar != null) toolbar.Visibility = ViewStates.Gone; }
         public void Show() { IsShowing = true; if (toolbar != null) toolbar.Visibility = ViewStates.Visible; }

@@ -183,6 +183,8 @@ namespace StandIn
             }
             PendingPermission = (activity, fragment, permissions, requestCode);
             Host.Print("PERMISSION: " + string.Join(" ", permissions));
+            // The system's permission dialog covers the activity: it pauses, and resumes after the answer.
+            if (activity.resumed) activity.PerformPause();
         }
 
         public static void AnswerPermissions(Activity activity, Android.Support.V4.App.Fragment fragment, string[] permissions, int requestCode, bool grant)
@@ -192,12 +194,23 @@ namespace StandIn
             var results = permissions.Select(p => granted.Contains(p) ? Permission.Granted : Permission.Denied).ToArray();
             if (fragment != null) fragment.OnRequestPermissionsResult(requestCode, permissions, results);
             else activity.OnRequestPermissionsResult(requestCode, permissions, results);
+            if (!activity.resumed && activity == Top) Resume(activity);
         }
 
         public static void InvalidateMenu(Activity a)
         {
-            if (preparing) return;
+            if (preparing) { invalidatedWhilePreparing = a; return; }
             Ui.Post(() => PrepareMenu(a));
+        }
+
+        static Activity invalidatedWhilePreparing;
+        /// <summary>A menu invalidated while it was prepared is prepared again on the next frame, as on a phone
+        /// (the device: once after each command).</summary>
+        public static void PrepareInvalidatedMenu()
+        {
+            Activity a = invalidatedWhilePreparing;
+            invalidatedWhilePreparing = null;
+            if (a != null && a == Top) PrepareMenu(a);
         }
 
         static bool preparing;

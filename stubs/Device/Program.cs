@@ -50,6 +50,7 @@ namespace Device
                 if (line == "quit") break;
                 Ui.Run(() => Command(line));
                 Ui.RunUntilIdle(quietMs, 30000);
+                Ui.Run(Activities.PrepareInvalidatedMenu);
             }
             Host.Print("EXIT");
             return 0;
@@ -95,9 +96,11 @@ namespace Device
                 case "up": Activities.Top?.PerformUp(new MenuItem(Android.Resource.Id.Home, "")); break;
                 case "wait":
                     {
+                        // "wait MS" runs the UI queue for the whole MS (timers and delayed posts come due);
+                        // a bare "wait" lets queued and background work finish, at most 2000 ms.
                         int ms = w.Length > 1 ? int.Parse(w[1]) : 2000;
                         Ui.Post(() => { }, 0);
-                        Ui.RunUntilIdle(Math.Min(ms, 500), ms);
+                        Ui.RunUntilIdle(w.Length > 1 ? ms : Math.Min(ms, 500), ms);
                         break;
                     }
                 case "result":
@@ -126,10 +129,23 @@ namespace Device
                         break;
                     }
                 case "finish-video": StandIn.Media.FinishPlaying(); break;
+                case "next-video":
+                case "previous-video":
+                    {
+                        var video = Screen.Video() ?? throw new InvalidOperationException("no video is shown");
+                        if (!(w[0] == "next-video" ? video.PressNext() : video.PressPrevious())) Host.Print("the video has no controller");
+                        break;
+                    }
                 case "screen-off": Activities.ScreenOff(); break;
                 case "screen-on": Activities.ScreenOnAgain(); break;
                 case "leave": Activities.Leave(); break;
                 case "return": Activities.Return(); break;
+                case "swipe" when w.Length > 2:
+                    {
+                        var pager = Screen.Find(w[1]) as Android.Support.V4.View.ViewPager ?? throw new InvalidOperationException("no pager #" + w[1]);
+                        pager.Swipe(w[2] == "left");
+                        break;
+                    }
                 case "swipe":
                     Activities.SwipeAway();
                     Ui.RunUntilIdle(quietMs, 5000);

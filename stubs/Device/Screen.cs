@@ -69,6 +69,7 @@ namespace Device
             if (v is TextView h && string.IsNullOrEmpty(h.Text) && !string.IsNullOrEmpty(h.Hint)) parts.Add("hint \"" + h.Hint + "\"");
             if (v is CompoundButton cb) parts.Add(cb.Checked ? "[checked]" : "[unchecked]");
             if (v is ImageView iv && iv.Shows != null) parts.Add("(" + iv.Shows + ")");
+            if (v is VideoView vv && vv.Describe != null) parts.Add("(" + vv.Describe + ")");
             if (!v.Enabled) parts.Add("(disabled)");
             bool plainGroup = v is ViewGroup && !(v is IItemsView);
             if (id == null && parts.Count == 0 && (plainGroup || !(v is TextView || v is ImageView || v is IItemsView))) return null;
@@ -91,6 +92,8 @@ namespace Device
             int id = Res.Id("Id", idName);
             return Shown(root).FirstOrDefault(v => v.Id == id);
         }
+
+        public static VideoView Video() => Shown(Windows.Top?.Decor).OfType<VideoView>().FirstOrDefault();
 
         public static View Item(View list, int n)
         {

@@ -1,0 +1,233 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using SecureCalcAndroid.Classes;
+using SkiaSharp;
+using Xunit;
+
+namespace SecureCalcAndroid.Tests
+{
+    /// <summary>Photos: albums, the import from the device gallery and the camera (issue 4, jobs 1-3).</summary>
+    public class PhotoAlbumImportTests
+    {
+        static readonly string[] OpenMainAlbumAndGallery =
+        {
+            "tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textSelectFromLibrary", "tap btngrantpermission", "grant",
+        };
+
+        [Fact]
+        public void AnAlbumIsCreatedRenamedFoundShownAsAListAfterARestartAndDeleted()
+        {
+            using (var device = new DeviceRun())
+            {
+                device.FirstStart("1234");
+                string output = Open(device,
+                    "tap imageAdd", "type alert_edit_folder_name Trips", "tap alert_Done", "screen",
+                    "menu action_edit", "tap imageAlbumgal 0", "tap rel_Rename", "tap rel_Delete", "screen",
+                    "tap imageAlbumgal 1", "tap rel_Rename", "type alert_edit_folder_name Beach Days", "tap alert_Done", "menu action_edit",
+                    "menu action_search", "type edit_search bea", "screen", "menu action_search", "tap imageAlbumStyle");
+                string[] screens = Screens(output);
+                Assert.Contains("TextView #txtTitleAlbum \"Trips\"", screens[0]);
+                Assert.DoesNotContain("DIALOG", screens[1]);
+                Assert.Contains("EditText #edit_search \"bea\"", screens[2]);
+                Assert.Contains("TextView #txtTitleAlbum \"Beach Days\"", screens[2]);
+                Assert.DoesNotContain("Main Album", screens[2]);
+                Assert.True(Directory.Exists(Path.Combine(Images(device), "Beach Days")));
+
+                output = Open(device, "screen", "menu action_edit", "tap RVImageAlbums 1", "tap rel_Delete", "tap alert_Done", "screen");
+                screens = Screens(output);
+                Assert.Contains("RecyclerView #RVImageAlbums", screens[0]);
+                Assert.Contains("TextView #txtTitleAlbum \"Beach Days\"", screens[0]);
+                Assert.DoesNotContain("Beach Days", screens[1]);
+                Assert.Contains("TextView #txtTitleAlbum \"Main Album\"", screens[1]);
+                Assert.Equal(new[] { "Main Album" }, Directory.GetDirectories(Images(device)).Select(Path.GetFileName).ToArray());
+                Assert.DoesNotContain("EXCEPTION", output);
+            }
+        }
+
+        [Fact]
+        public void TwoGalleryPhotosAreImportedEncryptedWithThumbnailsAndDeletedFromTheDevice()
+        {
+            using (var device = new DeviceRun())
+            {
+                device.FirstStart("1234");
+                string holiday = Path.Combine(device.Root, "sdcard", "Pictures", "Holiday");
+                byte[] png = MakeImage(Path.Combine(holiday, "beach.png"), SKEncodedImageFormat.Png);
+                byte[] jpg = MakeImage(Path.Combine(holiday, "sea.jpg"), SKEncodedImageFormat.Jpeg);
+                string camera = Path.Combine(device.Root, "sdcard", "DCIM", "Camera", "IMG_001.jpg");
+                MakeImage(camera, SKEncodedImageFormat.Jpeg);
+                File.SetLastWriteTime(camera, DateTime.Now.AddDays(-3));
+
+                string output = Open(device, new[] { "up", "tap drawerList 1", "check switchDelAfterImport", "back" }
+                    .Concat(OpenMainAlbumAndGallery)
+                    .Concat(new[] { "screen", "tap gridGalleryAlbum 0", "tap gvGallery 1", "tap gvGallery 2", "menu action_done", "wait 1000", "screen" }).ToArray());
+                string[] screens = Screens(output);
+                Assert.Contains("TextView #txtAlbum \"Holiday\"", screens[0]);
+                Assert.Equal(2, Regex.Matches(screens[1], @"ImageView #ImgThread \(file://.*/Main Album/\.temp/Photo_").Count);
+                Assert.Contains("TOAST: 2 Photos Deleted From Gallery", output);
+
+                string album = Path.Combine(Images(device), "Main Album");
+                string[] originals = Directory.GetFiles(Path.Combine(album, "original"));
+                Assert.Equal(2, originals.Length);
+                Assert.Equal(originals.Select(Path.GetFileName), Directory.GetFiles(Path.Combine(album, "thumb")).Select(Path.GetFileName));
+                byte[] stored = File.ReadAllBytes(originals.Single(f => f.EndsWith(".png")));
+                Assert.NotEqual(png, stored);
+                Assert.Equal(png, Decrypt(device, stored));
+                Assert.Equal(jpg, Decrypt(device, File.ReadAllBytes(originals.Single(f => f.EndsWith(".jpg")))));
+                Assert.Empty(Directory.GetFiles(holiday));
+                Assert.True(File.Exists(camera));
+                Assert.DoesNotContain("EXCEPTION", output);
+            }
+        }
+
+        [Fact]
+        public void ACameraPhotoIsStoredEncryptedAndTheCamerasPlainFileIsRemoved()
+        {
+            using (var device = new DeviceRun())
+            {
+                device.FirstStart("1234");
+                string shot = Path.Combine(device.Root, "shot.jpg");
+                byte[] jpg = MakeImage(shot, SKEncodedImageFormat.Jpeg);
+
+                string output = Open(device, "tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textTakeAPhoto",
+                    "tap btngrantpermission", "grant", "result ok " + shot, "wait 1000", "screen");
+                Assert.Matches(@"INTENT: android.media.action.IMAGE_CAPTURE output=file://.*/sdcard/Pictures/Photo_\d+_\d+\.jpg", output);
+                Assert.Single(Regex.Matches(Screens(output)[0], @"ImageView #ImgThread \(file://"));
+
+                string album = Path.Combine(Images(device), "Main Album");
+                string original = Directory.GetFiles(Path.Combine(album, "original")).Single();
+                Assert.Single(Directory.GetFiles(Path.Combine(album, "thumb")));
+                Assert.Equal(jpg, Decrypt(device, File.ReadAllBytes(original)));
+                Assert.Empty(Directory.GetFiles(Path.Combine(device.Root, "sdcard", "Pictures"), "Photo_*"));
+                Assert.DoesNotContain("EXCEPTION", output);
+            }
+        }
+
+        [Fact]
+        public void AnAlbumNameMustBeGivenPlainAndNotTakenWhenCreatedOrRenamed()
+        {
+            using (var device = new DeviceRun())
+            {
+                device.FirstStart("1234");
+                string output = Open(device,
+                    "tap imageAdd", "tap alert_Done", "screen", "type alert_edit_folder_name Trips!", "tap alert_Done",
+                    "type alert_edit_folder_name Trips", "tap alert_Done",
+                    "tap imageAdd", "type alert_edit_folder_name tRIPS", "tap alert_Done", "tap alert_Cancel",
+                    "menu action_edit", "tap imageAlbumgal 1", "tap rel_Rename", "type alert_edit_folder_name main album", "tap alert_Done",
+                    "type alert_edit_folder_name Trips 2!", "tap alert_Done", "screen");
+                string[] screens = Screens(output);
+                Assert.Contains("DIALOG", screens[0]);
+                Assert.Contains("\"Create Album\"", screens[0]);
+                Assert.Equal(2, Regex.Matches(output, "TOAST: No special characters allowed.").Count);
+                Assert.Equal(2, Regex.Matches(output, "TOAST: This Name Already Exist").Count);
+                Assert.Contains("\"Rename Album\"", screens[1]);
+                Assert.Equal(new[] { "Main Album", "Trips" }, Directory.GetDirectories(Images(device)).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+                Assert.DoesNotContain("EXCEPTION", output);
+            }
+        }
+
+        [Fact]
+        public void AFreeUsersImportIsTrimmedToTheTrialAllowanceAndAtItTheUpgradeOfferShows()
+        {
+            using (var device = new DeviceRun())
+            {
+                device.FirstStart("1234");
+                // Nine photos are in the vault already; the allowance is the remote-config default, 10.
+                string old = Path.Combine(Images(device), "Old");
+                for (int i = 1; i <= 9; i++)
+                    foreach (string folder in new[] { "original", "thumb" })
+                    {
+                        Directory.CreateDirectory(Path.Combine(old, folder));
+                        File.WriteAllBytes(Path.Combine(old, folder, "Photo_" + i + ".jpg"), new byte[32]);
+                    }
+                string holiday = Path.Combine(device.Root, "sdcard", "Pictures", "Holiday");
+                MakeImage(Path.Combine(holiday, "beach.png"), SKEncodedImageFormat.Png);
+                MakeImage(Path.Combine(holiday, "sea.jpg"), SKEncodedImageFormat.Jpeg);
+
+                string output = Open(device, OpenMainAlbumAndGallery
+                    .Concat(new[] { "tap gridGalleryAlbum 0", "tap gvGallery 1", "tap gvGallery 2", "menu action_done", "wait 1000",
+                        "tap image_add_photo", "tap textSelectFromLibrary", "screen" }).ToArray());
+                Assert.Single(Directory.GetFiles(Path.Combine(Images(device), "Main Album", "original")));
+                Assert.Contains("TextView \"Upgrade to Pro\"", Screens(output)[0]);
+                Assert.Contains("Button #buttonUpgradeNow", Screens(output)[0]);
+                Assert.Equal(2, Directory.GetFiles(holiday).Length);
+                Assert.DoesNotContain("EXCEPTION", output);
+            }
+        }
+
+        [Fact]
+        public void APhotoEncryptedWithTheMediaKeyDecryptsToItsBytesWithThatKeyOnly()
+        {
+            lock (typeof(StandIn.Host))
+            {
+                StandIn.Host.DeviceRoot = Path.Combine(Path.GetTempPath(), "securecalc-" + Guid.NewGuid().ToString("N"));
+                HomePageActivity.instance = new HomePageActivity();
+                var ed = new ClsEncryptionDecryption();
+                string album = Path.Combine(StandIn.Host.DeviceRoot, "Main Album");
+                try
+                {
+                    byte[] png = MakeImage(Path.Combine(album, "source", "beach.png"), SKEncodedImageFormat.Png);
+                    AppPrefrences.TestKey = "Qw3#rTy7Ui9oP_a$";
+                    Assert.True(ed.encryptImages(Path.Combine(album, "source", "beach.png"), album, "original", "Photo_1.png"));
+                    string encrypted = Path.Combine(album, "original", "Photo_1.png");
+                    Assert.NotEqual(png, File.ReadAllBytes(encrypted));
+
+                    Assert.True(ed.decryptImages(encrypted, album, ".temp"));
+                    Assert.Equal(png, File.ReadAllBytes(Path.Combine(album, ".temp", "Photo_1.png")));
+                    AppPrefrences.TestKey = "Zx1@cVb5Nm8kL-q%";
+                    ed.decryptImages(encrypted, album, "other");
+                    string other = Path.Combine(album, "other", "Photo_1.png");
+                    Assert.NotEqual(png, File.Exists(other) ? File.ReadAllBytes(other) : new byte[0]);
+                }
+                finally
+                {
+                    Directory.Delete(StandIn.Host.DeviceRoot, true);
+                }
+            }
+        }
+
+        /// <summary>A later start: the passcode opens the vault, then the commands.</summary>
+        static string Open(DeviceRun device, params string[] commands) => device.Run(DeviceRun.Keys("1234=").Concat(commands).ToArray());
+
+        static string[] Screens(string output) => output.Split("> screen").Skip(1).ToArray();
+
+        static string Images(DeviceRun device) => Path.Combine(device.Files, "images");
+
+        static byte[] MakeImage(string path, SKEncodedImageFormat format)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (var bitmap = new SKBitmap(320, 240))
+            {
+                using (var canvas = new SKCanvas(bitmap))
+                {
+                    canvas.Clear(new SKColor(30, 90, (byte)(path.Length * 7)));
+                    canvas.DrawCircle(160, 120, 60, new SKPaint { Color = SKColors.White });
+                }
+                using (var data = bitmap.Encode(format, 90)) File.WriteAllBytes(path, data.ToArray());
+            }
+            return File.ReadAllBytes(path);
+        }
+
+        /// <summary>
+        /// Decrypts a vault file as the app does: the media key is unwrapped from the preferences with
+        /// the passcode 1234 (AES/CBC, the app's IV), then the file is decrypted with it.
+        /// </summary>
+        static byte[] Decrypt(DeviceRun device, byte[] data)
+        {
+            byte[] iv = Encoding.UTF8.GetBytes((string)typeof(ClsEncryptionDecryption)
+                .GetField("ivParameter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(new ClsEncryptionDecryption()));
+            string wrapped = Regex.Match(device.Prefs, "<string name=\"EncryptedPassword\">([^<]*)</string>").Groups[1].Value;
+            using (var aes = Aes.Create())
+            {
+                aes.Key = Encoding.UTF8.GetBytes("1234123412341234");
+                byte[] mediaKey = aes.DecryptCbc(Convert.FromBase64String(wrapped), iv);
+                aes.Key = mediaKey;
+                return aes.DecryptCbc(data, iv);
+            }
+        }
+    }
+}
