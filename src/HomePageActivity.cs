@@ -235,6 +235,11 @@ namespace SecureCalcAndroid
                     SupportFragmentManager.BeginTransaction().Attach(content).Commit();
                 });
             }
+            if (count == 0)
+            {
+                // Back at a tab's album screen: the drawer's button again.
+                ShowUpButton(false);
+            }
             lastBackStackCount = count;
             lastShownInContent = content;
         }
