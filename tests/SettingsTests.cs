@@ -41,13 +41,15 @@ namespace SecureCalcAndroid.Tests
                 Assert.Equal(2, device.IntruderLog().Last().LogType);
 
                 output = device.Run(DeviceRun.Keys("1234=").Concat(new[] { "screen", "tap btnClear" })
-                    .Concat(DeviceRun.Keys("5678=")).Concat(new[] { "screen" }).ToArray());
+                    .Concat(DeviceRun.Keys("5678=")).Concat(new[] { "screen", "tap imageAlbumgal 0", "tap ok", "tap recyclerview_fragment_images 0", "screen" }).ToArray());
                 screens = Screens(output);
                 Assert.Contains("ACTIVITY MainActivity", screens[0]);
                 Assert.Contains("ACTIVITY HomePageActivity", screens[1]);
-                // The media key is unchanged: the album's photos still decrypt.
+                // The media key is unchanged: the album's photos still decrypt and open in the viewer.
                 Assert.Contains("TextView #txtAlbumImageCount \"2 Photos\"", screens[1]);
                 Assert.Contains("/.temp/IMG_", screens[1]);
+                Assert.Contains("TextView #toolbar_title \"1 of 2\"", screens[2]);
+                Assert.Contains("/.tempOriginal/IMG_", screens[2]);
                 Assert.DoesNotContain("EXCEPTION", output);
             }
         }

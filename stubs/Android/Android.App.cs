@@ -295,28 +295,35 @@ namespace Android.App
             window.SetContent(root);
         }
 
-        public partial class Builder : Java.Lang.Object
+        public partial class Builder : BuilderOf<AlertDialog, Builder>
         {
-            readonly AlertDialog dialog;
-            public Builder(Context context) { dialog = new AlertDialog(context); }
+            public Builder(Context context) : base(new AlertDialog(context)) { }
             public Builder(Context context, int theme) : this(context) { }
-            public Builder SetTitle(string title) { dialog.Title = title; return this; }
-            public Builder SetTitle(int resId) { dialog.Title = dialog.Context.GetString(resId); return this; }
-            public Builder SetMessage(string message) { dialog.message = message; return this; }
-            public Builder SetMessage(int resId) { dialog.message = dialog.Context.GetString(resId); return this; }
-            public Builder SetView(View view) { dialog.customView = view; return this; }
-            public Builder SetView(int layoutResId) { dialog.customView = new LayoutInflater(dialog.Context).Inflate(layoutResId, null); return this; }
-            public Builder SetCancelable(bool c) { dialog.SetCancelable(c); return this; }
-            public Builder SetIcon(int resId) => this;
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-1] = (text, h); return this; }
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-2] = (text, h); return this; }
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-3] = (text, h); return this; }
-            public Builder SetPositiveButton(int resId, EventHandler<DialogClickEventArgs> h) => SetPositiveButton(dialog.Context.GetString(resId), h);
-            public Builder SetNegativeButton(int resId, EventHandler<DialogClickEventArgs> h) => SetNegativeButton(dialog.Context.GetString(resId), h);
-            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> h) { dialog.items = items; dialog.itemHandler = h; return this; }
-            public Builder SetOnDismissListener(IDialogInterfaceOnDismissListener l) { dialog.SetOnDismissListener(l); return this; }
-            public AlertDialog Create() => dialog;
-            public AlertDialog Show() { dialog.Show(); return dialog; }
+        }
+
+        /// <summary>The builder's steps, shared by the framework's and the support library's dialogs.</summary>
+        public abstract partial class BuilderOf<TDialog, TBuilder> : Java.Lang.Object where TDialog : AlertDialog where TBuilder : BuilderOf<TDialog, TBuilder>
+        {
+            readonly TDialog dialog;
+            protected BuilderOf(TDialog dialog) { this.dialog = dialog; }
+            TBuilder Me => (TBuilder)this;
+            public TBuilder SetTitle(string title) { dialog.Title = title; return Me; }
+            public TBuilder SetTitle(int resId) { dialog.Title = dialog.Context.GetString(resId); return Me; }
+            public TBuilder SetMessage(string message) { dialog.message = message; return Me; }
+            public TBuilder SetMessage(int resId) { dialog.message = dialog.Context.GetString(resId); return Me; }
+            public TBuilder SetView(View view) { dialog.customView = view; return Me; }
+            public TBuilder SetView(int layoutResId) { dialog.customView = new LayoutInflater(dialog.Context).Inflate(layoutResId, null); return Me; }
+            public TBuilder SetCancelable(bool c) { dialog.SetCancelable(c); return Me; }
+            public TBuilder SetIcon(int resId) => Me;
+            public TBuilder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-1] = (text, h); return Me; }
+            public TBuilder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-2] = (text, h); return Me; }
+            public TBuilder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-3] = (text, h); return Me; }
+            public TBuilder SetPositiveButton(int resId, EventHandler<DialogClickEventArgs> h) => SetPositiveButton(dialog.Context.GetString(resId), h);
+            public TBuilder SetNegativeButton(int resId, EventHandler<DialogClickEventArgs> h) => SetNegativeButton(dialog.Context.GetString(resId), h);
+            public TBuilder SetItems(string[] items, EventHandler<DialogClickEventArgs> h) { dialog.items = items; dialog.itemHandler = h; return Me; }
+            public TBuilder SetOnDismissListener(IDialogInterfaceOnDismissListener l) { dialog.SetOnDismissListener(l); return Me; }
+            public TDialog Create() => dialog;
+            public TDialog Show() { dialog.Show(); return dialog; }
         }
     }
 

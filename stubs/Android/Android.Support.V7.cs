@@ -59,27 +59,10 @@ namespace Android.Support.V7.App
     public partial class AlertDialog : Android.App.AlertDialog
     {
         public AlertDialog(Context context) : base(context) { }
-        public new class Builder : Java.Lang.Object
+        public new class Builder : BuilderOf<AlertDialog, Builder>
         {
-            readonly AlertDialog dialog;
-            public Builder(Context context) { dialog = new AlertDialog(context); }
+            public Builder(Context context) : base(new AlertDialog(context)) { }
             public Builder(Context context, int theme) : this(context) { }
-            public Builder SetTitle(string title) { dialog.Title = title; return this; }
-            public Builder SetTitle(int resId) { dialog.Title = dialog.Context.GetString(resId); return this; }
-            public Builder SetMessage(string message) { dialog.message = message; return this; }
-            public Builder SetMessage(int resId) { dialog.message = dialog.Context.GetString(resId); return this; }
-            public Builder SetView(View view) { dialog.customView = view; return this; }
-            public Builder SetView(int layoutResId) { dialog.customView = new LayoutInflater(dialog.Context).Inflate(layoutResId, null); return this; }
-            public Builder SetCancelable(bool c) { dialog.SetCancelable(c); return this; }
-            public Builder SetIcon(int resId) => this;
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-1] = (text, h); return this; }
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-2] = (text, h); return this; }
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-3] = (text, h); return this; }
-            public Builder SetPositiveButton(int resId, EventHandler<DialogClickEventArgs> h) => SetPositiveButton(dialog.Context.GetString(resId), h);
-            public Builder SetNegativeButton(int resId, EventHandler<DialogClickEventArgs> h) => SetNegativeButton(dialog.Context.GetString(resId), h);
-            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> h) { dialog.items = items; dialog.itemHandler = h; return this; }
-            public AlertDialog Create() => dialog;
-            public AlertDialog Show() { dialog.Show(); return dialog; }
         }
     }
 
