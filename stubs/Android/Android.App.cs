@@ -28,14 +28,9 @@ namespace Android.App
         public bool Immersive { get; set; }
         public bool ExcludeFromRecents { get; set; }
         public bool NoHistory { get; set; }
-        public bool HardwareAccelerated { get; set; }
-        public bool AlwaysRetainTaskState { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
         public ConfigChanges ConfigurationChanges { get; set; }
         public LaunchMode LaunchMode { get; set; }
-        public SoftInput WindowSoftInputMode { get; set; }
-        public string ParentActivity { get; set; }
-        public Type ParentActivityType { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -44,15 +39,6 @@ namespace Android.App
         public string Name { get; set; }
         public bool Exported { get; set; }
         public bool Enabled { get; set; }
-        public bool StopWithTask { get; set; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed partial class ApplicationAttribute : Attribute
-    {
-        public string Label { get; set; }
-        public string Icon { get; set; }
-        public string Theme { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
@@ -95,7 +81,6 @@ namespace Android.App
         public string Title { get; set; }
         public ComponentName ComponentName => new ComponentName(this, GetType());
         public Android.App.FragmentManager FragmentManager { get; } = new Android.App.FragmentManager();
-        public View CurrentFocus => null;
 
         public virtual void SetContentView(int layoutResID) => window.SetContent(LayoutInflater.Inflate(layoutResID, null));
         public virtual void SetContentView(View view) => window.SetContent(view);
@@ -120,17 +105,12 @@ namespace Android.App
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
-        public virtual void OnWindowFocusChanged(bool hasFocus) { }
         public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
-        public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) { if (keyCode == Keycode.Back) { OnBackPressed(); return true; } return false; }
         public virtual void OnAttachedToWindow() { }
         public virtual void OnLowMemory() { }
-        public virtual void OnTrimMemory(TrimMemory level) { }
 
         public virtual void Finish() => Activities.Finish(this);
         public void FinishAffinity() { foreach (var a in Activities.Stack.ToList()) a.Finish(); }
-        public void FinishAndRemoveTask() => FinishAffinity();
-        public bool MoveTaskToBack(bool nonRoot) { Activities.Leave(); return true; }
         public void RunOnUiThread(Action action) { if (Ui.IsUiThread) action(); else Ui.Post(action); }
         public void RunOnUiThread(Java.Lang.IRunnable r) => RunOnUiThread(r.Run);
         public virtual void StartActivityForResult(Intent intent, int requestCode) => Activities.Start(this, intent, requestCode, null);
@@ -141,11 +121,8 @@ namespace Android.App
         public void RequestPermissions(string[] permissions, int requestCode) => Activities.RequestPermissions(this, null, permissions, requestCode);
         public bool ShouldShowRequestPermissionRationale(string permission) => false;
         public void OverridePendingTransition(int enter, int exit) { }
-        public void Recreate() { }
         public void SetTitle(int resId) => Title = GetString(resId);
         public bool RequestWindowFeature(WindowFeatures feature) => true;
-        public void RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) => Activities.Receivers.Add((receiver, filter));
-        public void UnregisterReceiver(BroadcastReceiver receiver) => Activities.Receivers.RemoveAll(r => r.Item1 == receiver);
         public Android.Content.Res.Resources.Theme GetTheme() => new Android.Content.Res.Resources.Theme();
 
         internal virtual void PerformCreate(Bundle b) { OnCreate(b); OnPostCreate(b); }
@@ -175,9 +152,6 @@ namespace Android.App
         public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
         public virtual void OnDestroy() { }
         public virtual void OnTaskRemoved(Intent rootIntent) { }
-        public void StopSelf() { }
-        public void StartForeground(int id, Notification notification) { }
-        public void StopForeground(bool remove) { }
     }
 
     public partial class Notification : Java.Lang.Object { }
@@ -214,7 +188,6 @@ namespace Android.App
         public void SetTitle(string title) => Title = title;
         public string Title { get; set; }
         public void SetOnDismissListener(IDialogInterfaceOnDismissListener l) => dismissListener = l;
-        public void SetOnCancelListener(IDialogInterfaceOnCancelListener l) => cancelListener = l;
         public void SetOnKeyListener(IDialogInterfaceOnKeyListener l) { }
         public bool RequestWindowFeature(int feature) => true;
 
@@ -268,8 +241,6 @@ namespace Android.App
         public void SetView(View view) { customView = view; }
         public void SetButton(int which, string text, EventHandler<DialogClickEventArgs> handler) => buttons[which] = (text, handler);
         public void SetButton(string text, EventHandler<DialogClickEventArgs> handler) => buttons[-1] = (text, handler);
-        public void SetButton2(string text, EventHandler<DialogClickEventArgs> handler) => buttons[-2] = (text, handler);
-        public Button GetButton(int which) => FindViewById<Button>(which == -1 ? ButtonPositiveId : which == -2 ? ButtonNegativeId : ButtonNeutralId);
 
         internal override void BeforeShow()
         {
@@ -317,10 +288,8 @@ namespace Android.App
             public TBuilder SetIcon(int resId) => Me;
             public TBuilder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-1] = (text, h); return Me; }
             public TBuilder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-2] = (text, h); return Me; }
-            public TBuilder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> h) { dialog.buttons[-3] = (text, h); return Me; }
             public TBuilder SetPositiveButton(int resId, EventHandler<DialogClickEventArgs> h) => SetPositiveButton(dialog.Context.GetString(resId), h);
             public TBuilder SetNegativeButton(int resId, EventHandler<DialogClickEventArgs> h) => SetNegativeButton(dialog.Context.GetString(resId), h);
-            public TBuilder SetItems(string[] items, EventHandler<DialogClickEventArgs> h) { dialog.items = items; dialog.itemHandler = h; return Me; }
             public TBuilder SetOnDismissListener(IDialogInterfaceOnDismissListener l) { dialog.SetOnDismissListener(l); return Me; }
             public TDialog Create() => dialog;
             public TDialog Show() { dialog.Show(); return dialog; }
@@ -346,6 +315,5 @@ namespace Android.App
     public partial class ActivityManager : Java.Lang.Object
     {
         public partial class MemoryInfo : Java.Lang.Object { public long AvailMem = 1L << 30; public long TotalMem = 4L << 30; public bool LowMemory; }
-        public void GetMemoryInfo(MemoryInfo info) { }
     }
 }

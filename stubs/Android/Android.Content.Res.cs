@@ -24,7 +24,6 @@ namespace Android.Content.Res
             string f = global::System.Text.RegularExpressions.Regex.Replace(format, @"%(\d+\$)?[sd]", m => "{" + (m.Groups[1].Success ? int.Parse(m.Groups[1].Value.TrimEnd('$')) - 1 : n++) + "}");
             return string.Format(f, args.Select(a => (object)a?.ToString()).ToArray());
         }
-        public string GetText(int id) => GetString(id);
         public string[] GetStringArray(int id)
         {
             string name = StandIn.Res.Name("Array", id);
@@ -36,13 +35,10 @@ namespace Android.Content.Res
         public int GetInteger(int id) => int.Parse(StandIn.Res.Value("integer", StandIn.Res.Name("Integer", id)), CultureInfo.InvariantCulture);
         public bool GetBoolean(int id) => StandIn.Res.Value("bool", StandIn.Res.Name("Boolean", id)) == "true";
         public float GetDimension(int id) => Dimension(StandIn.Res.Value("dimen", StandIn.Res.Name("Dimension", id)));
-        public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
-        public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
         public int GetColor(int id) => Android.Graphics.Color.ParseColor(StandIn.Res.Value("color", StandIn.Res.Name("Color", id))).ToArgb();
         public int GetColor(int id, Theme theme) => GetColor(id);
         public Android.Graphics.Drawables.Drawable GetDrawable(int id) => new Android.Graphics.Drawables.Drawable();
         public Android.Graphics.Drawables.Drawable GetDrawable(int id, Theme theme) => GetDrawable(id);
-        public int GetIdentifier(string name, string type, string package) => StandIn.Res.NameOrNull(type, 0) == null ? TryId(type, name) : 0;
         static int TryId(string type, string name) { try { return StandIn.Res.Id(char.ToUpper(type[0]) + type.Substring(1), name); } catch { return 0; } }
 
         float Dimension(string v)
@@ -74,8 +70,6 @@ namespace Android.Content.Res
         public Orientation Orientation { get; set; } = Orientation.Portrait;
         public ScreenLayout ScreenLayout { get; set; } = ScreenLayout.SizeNormal;
         public int SmallestScreenWidthDp { get; set; } = 411;
-        public int ScreenWidthDp { get; set; } = 411;
-        public int ScreenHeightDp { get; set; } = 731;
     }
 
     public partial class AssetManager : Java.Lang.Object
@@ -111,8 +105,6 @@ namespace Android.Content.PM
     public partial class PackageManager : Java.Lang.Object
     {
         public static PackageManager Instance { get; } = new PackageManager();
-        public const string FeatureCameraFront = "android.hardware.camera.front";
-        public const string FeatureCamera = "android.hardware.camera";
 
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
         {
@@ -126,7 +118,6 @@ namespace Android.Content.PM
                 VersionCode = int.TryParse((string)manifest?.Attribute(a + "versionCode"), out int c) ? c : 1
             };
         }
-        public bool HasSystemFeature(string name) => true;
 
         public static XElement Manifest
         {
@@ -164,10 +155,8 @@ namespace Android.Net
                 return global::System.Uri.UnescapeDataString(q < 0 ? rest : rest.Substring(0, q));
             }
         }
-        public string Authority { get { string rest = text.Substring((Scheme?.Length ?? -1) + 1); if (!rest.StartsWith("//")) return null; rest = rest.Substring(2); int s = rest.IndexOf('/'); return s < 0 ? rest : rest.Substring(0, s); } }
         public string LastPathSegment => Path.Split('/').LastOrDefault(p => p.Length > 0);
         public global::System.Collections.Generic.IList<string> PathSegments => Path.Split('/').Where(p => p.Length > 0).ToList();
-        public string EncodedPath => Path;
         public override string ToString() => text;
         public override bool Equals(object obj) => obj is Uri u && u.text == text;
         public override int GetHashCode() => text.GetHashCode();
@@ -177,8 +166,6 @@ namespace Android.Net
     public partial class NetworkInfo : Java.Lang.Object
     {
         public bool IsConnected => true;
-        public bool IsConnectedOrConnecting => true;
-        public bool IsAvailable => true;
         public ConnectivityType Type => ConnectivityType.Wifi;
     }
 
@@ -187,6 +174,5 @@ namespace Android.Net
     public partial class ConnectivityManager : Java.Lang.Object
     {
         public NetworkInfo ActiveNetworkInfo { get; } = new NetworkInfo();
-        public NetworkInfo GetNetworkInfo(ConnectivityType type) => ActiveNetworkInfo;
     }
 }

@@ -31,10 +31,6 @@ namespace Android.Content
         public const string ClipboardService = "clipboard";
         public const string WindowService = "window";
         public const string ActivityService = "activity";
-        public const string AudioService = "audio";
-        public const string VibratorService = "vibrator";
-        public const string LocationService = "location";
-        public const string CameraService = "camera";
 
         public virtual string PackageName => Host.PackageName;
         public virtual Context ApplicationContext => Application.Context;
@@ -43,11 +39,9 @@ namespace Android.Content
         public virtual PM.PackageManager PackageManager => PM.PackageManager.Instance;
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
         public virtual Java.IO.File FilesDir => new Java.IO.File(Host.FilesDir);
-        public virtual Java.IO.File CacheDir => new Java.IO.File(Host.Dir(Path.Combine(Host.DataDir, "cache")));
         public virtual Java.IO.File GetExternalFilesDir(string type) =>
             new Java.IO.File(Host.Dir(Path.Combine(Host.SdCard, "Android", "data", Host.PackageName, "files", type ?? "")));
         public virtual Java.IO.File[] GetExternalFilesDirs(string type) => new[] { GetExternalFilesDir(type) };
-        public virtual Java.IO.File GetDir(string name, FileCreationMode mode) => new Java.IO.File(Host.Dir(Path.Combine(Host.DataDir, "app_" + name)));
         public virtual Res.Resources.Theme Theme => new Res.Resources.Theme();
         public virtual Views.LayoutInflater LayoutInflater => new Views.LayoutInflater(this);
 
@@ -59,11 +53,9 @@ namespace Android.Content
         public virtual void StartActivity(Intent intent) => Activities.Start(this, intent, -1, null);
         public virtual void StartActivity(Type type) => StartActivity(new Intent(this, type));
         public virtual ComponentName StartService(Intent intent) => Activities.StartService(intent);
-        public virtual bool StopService(Intent intent) => true;
         public virtual void SendBroadcast(Intent intent) => Host.Print("BROADCAST: " + intent);
         public virtual Res.Resources.Theme GetTheme() => Theme;
         public virtual int CheckSelfPermission(string permission) => (int)(Host.GrantedPermissions.Contains(permission) ? PM.Permission.Granted : PM.Permission.Denied);
-        public virtual void SetTheme(int resId) { }
     }
 
     public partial class ContextWrapper : Context
@@ -93,29 +85,15 @@ namespace Android.Content
     {
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionSend = "android.intent.action.SEND";
-        public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
-        public const string ActionSendto = "android.intent.action.SENDTO";
-        public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionPick = "android.intent.action.PICK";
-        public const string ActionGetContent = "android.intent.action.GET_CONTENT";
         public const string ActionOpenDocumentTree = "android.intent.action.OPEN_DOCUMENT_TREE";
-        public const string ActionOpenDocument = "android.intent.action.OPEN_DOCUMENT";
-        public const string ActionMediaScannerScanFile = "android.intent.action.MEDIA_SCANNER_SCAN_FILE";
         public const string ActionScreenOff = "android.intent.action.SCREEN_OFF";
         public const string ActionScreenOn = "android.intent.action.SCREEN_ON";
-        public const string ActionUserPresent = "android.intent.action.USER_PRESENT";
-        public const string ActionCloseSystemDialogs = "android.intent.action.CLOSE_SYSTEM_DIALOGS";
-        public const string CategoryHome = "android.intent.category.HOME";
-        public const string CategoryOpenable = "android.intent.category.OPENABLE";
-        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         public const string ExtraStream = "android.intent.extra.STREAM";
         public const string ExtraText = "android.intent.extra.TEXT";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
-        public const string ExtraEmail = "android.intent.extra.EMAIL";
-        public const string ExtraAllowMultiple = "android.intent.extra.ALLOW_MULTIPLE";
         public const string ExtraTitle = "android.intent.extra.TITLE";
         public const string ExtraIntent = "android.intent.extra.INTENT";
-        public const string ExtraLocalOnly = "android.intent.extra.LOCAL_ONLY";
 
         internal readonly Bundle extras = new Bundle();
         public Intent() { }
@@ -133,15 +111,10 @@ namespace Android.Content
         public ClipData ClipData { get; set; }
         public Bundle Extras => extras.IsEmpty ? null : extras;
 
-        public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetData(Android.Net.Uri uri) { Data = uri; return this; }
         public Intent SetType(string type) { Type = type; return this; }
-        public Intent SetDataAndType(Android.Net.Uri uri, string type) { Data = uri; Type = type; return this; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
-        public Intent AddCategory(string category) { Categories.Add(category); return this; }
-        public Intent SetClass(Context context, Type type) { Component = new ComponentName(context, type); return this; }
-        public Intent SetPackage(string package) { return this; }
 
         public Intent PutExtra(string key, string value) { extras.PutString(key, value); return this; }
         public Intent PutExtra(string key, int value) { extras.PutInt(key, value); return this; }
@@ -151,17 +124,9 @@ namespace Android.Content
         public Intent PutExtra(string key, Bundle value) { extras.PutBundle(key, value); return this; }
         public Intent PutExtra(string key, IParcelable value) { extras.PutParcelable(key, value); return this; }
         public Intent PutExtra(string key, Android.Net.Uri value) { extras.PutParcelable(key, value); return this; }
-        public Intent PutExtras(Bundle b) { extras.PutAll(b); return this; }
         public Intent PutStringArrayListExtra(string key, IList<string> value) { extras.PutStringArrayList(key, value); return this; }
-        public Intent PutParcelableArrayListExtra(string key, IList<IParcelable> value) { extras.PutParcelable(key, value); return this; }
 
         public string GetStringExtra(string key) => extras.GetString(key);
-        public int GetIntExtra(string key, int def) => extras.GetInt(key, def);
-        public long GetLongExtra(string key, long def) => extras.GetLong(key, def);
-        public bool GetBooleanExtra(string key, bool def) => extras.GetBoolean(key, def);
-        public string[] GetStringArrayExtra(string key) => extras.GetStringArray(key);
-        public IList<string> GetStringArrayListExtra(string key) => extras.GetStringArrayList(key);
-        public bool HasExtra(string key) => extras.ContainsKey(key);
         public Java.Lang.Object GetParcelableExtra(string key) => extras.Get(key) as Java.Lang.Object;
 
         public static Intent CreateChooser(Intent target, string title) => new Intent("android.intent.action.CHOOSER") { }.PutExtra(ExtraIntent, new Bundle()).With(i => { i.Inner = target; i.extras.PutString(ExtraTitle, title); });
@@ -186,16 +151,13 @@ namespace Android.Content
     {
         readonly List<Android.Net.Uri> items = new List<Android.Net.Uri>();
         public int ItemCount => items.Count;
-        public Item GetItemAt(int i) => new Item(items[i]);
         public partial class Item : Java.Lang.Object { public Item(Android.Net.Uri uri) { Uri = uri; } public Android.Net.Uri Uri { get; } }
-        public static ClipData NewPlainText(string label, string text) => new ClipData();
     }
 
     public partial class ClipboardManager : Java.Lang.Object
     {
         public ClipData PrimaryClip { get; set; }
         public string Text { get; set; }
-        public bool HasPrimaryClip => PrimaryClip != null;
     }
 
     public interface IDialogInterface
@@ -210,7 +172,6 @@ namespace Android.Content
         public int Which { get; }
     }
 
-    public interface IDialogInterfaceOnClickListener { void OnClick(IDialogInterface dialog, int which); }
     public interface IDialogInterfaceOnDismissListener { void OnDismiss(IDialogInterface dialog); }
     public interface IDialogInterfaceOnCancelListener { void OnCancel(IDialogInterface dialog); }
     public interface IDialogInterfaceOnKeyListener { bool OnKey(IDialogInterface dialog, Views.Keycode keyCode, Views.KeyEvent e); }
@@ -252,7 +213,6 @@ namespace Android.Content
         public IntentFilter() { }
         public IntentFilter(string action) { Actions.Add(action); }
         public List<string> Actions { get; } = new List<string>();
-        public void AddAction(string action) => Actions.Add(action);
     }
 }
 

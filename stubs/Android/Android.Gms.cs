@@ -35,7 +35,6 @@ namespace Android.Gms.Ads
         public virtual void OnAdClosed() { }
         public virtual void OnAdClicked() { }
         public virtual void OnAdLeftApplication() { }
-        public virtual void OnAdImpression() { }
     }
 
     /// <summary>A banner: a view with nothing to see; LoadAd raises OnAdLoaded on the UI queue.</summary>
@@ -184,7 +183,6 @@ namespace Android.Gms.Tasks
 
         public virtual Task AddOnCompleteListener(IOnCompleteListener listener) { Ui.Post(() => listener.OnComplete(this)); return this; }
         public virtual Task AddOnSuccessListener(IOnSuccessListener listener) { if (IsSuccessful) Ui.Post(() => listener.OnSuccess(Result)); return this; }
-        public virtual Task AddOnFailureListener(IOnFailureListener listener) { if (!IsSuccessful && !IsCanceled) Ui.Post(() => listener.OnFailure(Exception)); return this; }
     }
 
     internal sealed class CompletedTask : Task

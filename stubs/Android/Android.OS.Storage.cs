@@ -17,7 +17,6 @@ namespace Android.OS
     {
         public static string Manufacturer => "StandIn";
         public static string Model => "Device";
-        public static string Brand => "StandIn";
 
         public static partial class VERSION
         {
@@ -39,7 +38,6 @@ namespace Android.OS
 
         public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(StandIn.Host.SdCard);
         public static string ExternalStorageState => MediaMounted;
-        public static bool IsExternalStorageRemovable => false;
 
         /// <summary>sdcard/TYPE. A phone has its standard folders (Pictures, Music, ...) from its first start,
         /// so those are there when asked for; any other TYPE is not created here, as on Android.</summary>
@@ -79,12 +77,7 @@ namespace Android.OS
         public long BlockCountLong => total / Block;
         public long FreeBlocksLong => free / Block;
         public long AvailableBlocksLong => available / Block;
-        public long TotalBytes => total;
-        public long FreeBytes => free;
-        public long AvailableBytes => available;
         public int BlockSize => (int)Block;
-        public int BlockCount => (int)Math.Min(int.MaxValue, BlockCountLong);
-        public int FreeBlocks => (int)Math.Min(int.MaxValue, FreeBlocksLong);
         public int AvailableBlocks => (int)Math.Min(int.MaxValue, AvailableBlocksLong);
     }
 }

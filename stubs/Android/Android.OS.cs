@@ -10,7 +10,6 @@ namespace Android.OS
         internal readonly Dictionary<string, object> Map = new Dictionary<string, object>();
         public bool ContainsKey(string key) => Map.ContainsKey(key);
         public void Remove(string key) => Map.Remove(key);
-        public ICollection<string> KeySet() => Map.Keys;
         public bool IsEmpty => Map.Count == 0;
         public int Size() => Map.Count;
         T Get<T>(string key, T def) => Map.TryGetValue(key, out object v) && v is T t ? t : def;
@@ -18,9 +17,7 @@ namespace Android.OS
         public void PutInt(string key, int value) => Map[key] = value;
         public void PutLong(string key, long value) => Map[key] = value;
         public void PutBoolean(string key, bool value) => Map[key] = value;
-        public void PutDouble(string key, double value) => Map[key] = value;
         public void PutStringArray(string key, string[] value) => Map[key] = value;
-        public void PutIntArray(string key, int[] value) => Map[key] = value;
         public void PutStringArrayList(string key, IList<string> value) => Map[key] = value == null ? null : new List<string>(value);
         public string GetString(string key) => Get<string>(key, null);
         public string GetString(string key, string def) => Get(key, def);
@@ -32,7 +29,6 @@ namespace Android.OS
         public bool GetBoolean(string key, bool def) => Get(key, def);
         public double GetDouble(string key) => Get(key, 0.0);
         public string[] GetStringArray(string key) => Get<string[]>(key, null);
-        public int[] GetIntArray(string key) => Get<int[]>(key, null);
         public IList<string> GetStringArrayList(string key) => Get<List<string>>(key, null);
         public object Get(string key) => Map.TryGetValue(key, out object v) ? v : null;
         internal void CopyFrom(BaseBundle other) { if (other != null) foreach (var kv in other.Map) Map[kv.Key] = kv.Value; }
@@ -43,17 +39,13 @@ namespace Android.OS
         public Bundle() { }
         public Bundle(Bundle other) { CopyFrom(other); }
         public void PutBundle(string key, Bundle value) => Map[key] = value;
-        public Bundle GetBundle(string key) => Get(key) as Bundle;
         public void PutAll(Bundle other) => CopyFrom(other);
-        public void PutSerializable(string key, object value) => Map[key] = value;
         public void PutParcelable(string key, object value) => Map[key] = value;
-        public void PutCharSequence(string key, string value) => Map[key] = value;
     }
 
     public partial class Looper : Java.Lang.Object
     {
         public static Looper MainLooper { get; } = new Looper();
-        public static Looper MyLooper() => Ui.IsUiThread ? MainLooper : null;
         public static void Prepare() { }
         public Java.Lang.Thread Thread => null;
     }
@@ -61,8 +53,6 @@ namespace Android.OS
     public partial class Message : Java.Lang.Object
     {
         public int What;
-        public Java.Lang.Object Obj;
-        public int Arg1, Arg2;
     }
 
     public partial class Handler : Java.Lang.Object
@@ -80,10 +70,6 @@ namespace Android.OS
         public void RemoveCallbacks(Action action) => Ui.RemoveAction(action);
         public void RemoveCallbacks(Java.Lang.IRunnable r) => Ui.RemoveAction(r.Run);
         public void RemoveCallbacksAndMessages(Java.Lang.Object token) => Ui.RemoveByToken(this);
-        public bool SendEmptyMessage(int what) { Ui.Post(() => HandleMessage(new Message { What = what }), 0, this); return true; }
-        public bool SendMessage(Message msg) { Ui.Post(() => HandleMessage(msg), 0, this); return true; }
-        public bool SendEmptyMessageDelayed(int what, long delay) { Ui.Post(() => HandleMessage(new Message { What = what }), delay, this); return true; }
-        public Message ObtainMessage() => new Message();
     }
 
     public interface IBinder { }
@@ -93,14 +79,6 @@ namespace Android.OS
 
     public static partial class Process
     {
-        public static int MyPid() => System.Environment.ProcessId;
-        public static void KillProcess(int pid) { StandIn.Host.Exit(0); }
     }
 
-    public partial class SystemClock
-    {
-        public static long ElapsedRealtime() => Ui.Now;
-        public static long UptimeMillis() => Ui.Now;
-        public static void Sleep(long ms) => System.Threading.Thread.Sleep((int)ms);
-    }
 }

@@ -66,10 +66,6 @@ namespace Android.Content
         public static ContentResolver Instance { get; } = new ContentResolver();
         public Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => StandIn.MediaStoreData.Query(uri, projection, selection, selectionArgs, sortOrder);
         public int Delete(Android.Net.Uri uri, string where, string[] selectionArgs) => StandIn.MediaStoreData.Delete(uri, where, selectionArgs);
-        public Stream OpenInputStream(Android.Net.Uri uri) => File.OpenRead(uri.Path);
-        public Stream OpenOutputStream(Android.Net.Uri uri) => File.Create(uri.Path);
-        public void TakePersistableUriPermission(Android.Net.Uri uri, ActivityFlags flags) { }
-        public void NotifyChange(Android.Net.Uri uri, Java.Lang.Object observer) { }
     }
 }
 
@@ -81,8 +77,6 @@ namespace Android.Provider
         public const string ActionVideoCapture = "android.media.action.VIDEO_CAPTURE";
         public const string ExtraOutput = "output";
         public const string ExtraSizeLimit = "android.intent.extra.sizeLimit";
-        public const string ExtraDurationLimit = "android.intent.extra.durationLimit";
-        public const string ExtraVideoQuality = "android.intent.extra.videoQuality";
 
         public static partial class MediaColumns { public const string Data = "_data", Id = "_id", DateAdded = "date_added", DateModified = "date_modified", Size = "_size", MimeType = "mime_type", DisplayName = "_display_name", Title = "title"; }
         public static partial class Images
@@ -122,7 +116,6 @@ namespace Android.Provider
     public static partial class Settings
     {
         public const string ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS";
-        public const string ActionSettings = "android.settings.SETTINGS";
         public static partial class Secure { public const string AndroidId = "android_id"; public static string GetString(Android.Content.ContentResolver r, string name) => "standin0000000001"; }
     }
 }
@@ -257,8 +250,6 @@ namespace Android.Hardware
         public static Camera Open(int id) => new Camera();
         public static Camera Open() => new Camera();
         public void Release() { }
-        public void StartPreview() { }
-        public void StopPreview() { }
         public void TakePicture(IShutterCallback shutter, IPictureCallback raw, IPictureCallback jpeg)
         {
             shutter?.OnShutter();

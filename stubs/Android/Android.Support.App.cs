@@ -32,16 +32,12 @@ namespace Android.Support.V4.App
         public bool IsDetached { get; internal set; }
         public bool IsHidden { get; internal set; }
         public bool IsRemoving { get; internal set; }
-        public bool IsResumed => resumed;
         public bool IsVisible => IsAdded && !IsHidden && View != null && View.IsShown;
-        public bool IsInLayout => false;
         bool hasOptionsMenu;
         public bool HasOptionsMenu { get => hasOptionsMenu; set => SetHasOptionsMenu(value); }
-        public bool RetainInstance { get; set; }
         public virtual bool UserVisibleHint { get; set; } = true;
         public bool IsMenuVisible { get; private set; } = true;
         public FragmentManager FragmentManager => manager;
-        public FragmentManager ChildFragmentManager => childManager ?? (childManager = new FragmentManager(Activity, this));
         public Fragment ParentFragment => manager?.ParentFragment;
         public Fragment TargetFragment { get; private set; }
         public int TargetRequestCode { get; private set; }
@@ -50,10 +46,7 @@ namespace Android.Support.V4.App
         public string GetString(int resId) => Resources.GetString(resId);
         public string GetString(int resId, params Java.Lang.Object[] args) => Resources.GetString(resId, args);
         public void SetHasOptionsMenu(bool has) { hasOptionsMenu = has; if (Activity != null) Activities.InvalidateMenu(Activity); }
-        public void SetMenuVisibility(bool visible) => IsMenuVisible = visible;
-        public void SetTargetFragment(Fragment f, int requestCode) { TargetFragment = f; TargetRequestCode = requestCode; }
         public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException("Fragment not attached to an activity.");
-        public Context RequireContext() => RequireActivity();
 
         public virtual void OnAttach(Context context) { }
         public virtual void OnAttach(Android.App.Activity activity) { }
@@ -77,7 +70,6 @@ namespace Android.Support.V4.App
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual void OnActivityResult(int requestCode, int resultCode, Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
-        public virtual void SetUserVisibleHint(bool isVisibleToUser) => UserVisibleHint = isVisibleToUser;
 
         public void StartActivity(Intent intent) => Activities.Start(Activity, intent, -1, null);
         public void StartActivityForResult(Intent intent, int requestCode) => Activities.Start(Activity, intent, requestCode, this);
@@ -94,7 +86,6 @@ namespace Android.Support.V4.App
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
         public void Show(FragmentManager manager, string tag) { manager.BeginTransaction().Add(this, tag).Commit(); }
         public virtual void Dismiss() { Dialog?.Dismiss(); manager?.BeginTransaction().Remove(this).Commit(); }
-        public void DismissAllowingStateLoss() => Dismiss();
         public void SetStyle(int style, int theme) { }
         internal void ShowDialog()
         {
@@ -122,12 +113,7 @@ namespace Android.Support.V4.App
         public Fragment FindFragmentById(int id) => added.LastOrDefault(f => f.containerId == id && !f.IsDetached);
         public IList<Fragment> Fragments => added.ToList();
         public int BackStackEntryCount => backStack.Count;
-        public IBackStackEntry GetBackStackEntryAt(int index) => backStack[index];
         public bool IsDestroyed => Activity?.IsDestroyed ?? false;
-        public bool IsStateSaved => false;
-        public void AddOnBackStackChangedListener(IOnBackStackChangedListener l) => listeners.Add(l);
-        public void RemoveOnBackStackChangedListener(IOnBackStackChangedListener l) => listeners.Remove(l);
-        public bool ExecutePendingTransactions() { RunPending(); return true; }
 
         internal readonly List<BackStackRecord> pending = new List<BackStackRecord>();
         internal void Enqueue(BackStackRecord r)
@@ -282,9 +268,6 @@ namespace Android.Support.V4.App
         public abstract FragmentTransaction AddToBackStack(string name);
         public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
         public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
-        public FragmentTransaction SetTransition(int transit) => this;
-        public FragmentTransaction SetReorderingAllowed(bool b) => this;
-        public FragmentTransaction DisallowAddToBackStack() => this;
         public abstract int Commit();
         public abstract int CommitAllowingStateLoss();
         public abstract void CommitNow();
@@ -401,8 +384,6 @@ namespace Android.Support.V4.App
         {
             if (!fragments.PopBackStackImmediate()) base.OnBackPressed();
         }
-        public virtual void OnAttachFragment(Fragment fragment) { }
-        public void SupportInvalidateOptionsMenu() => InvalidateOptionsMenu();
 
         internal override void PerformStart() { base.PerformStart(); fragments.RunPending(); fragments.DispatchStart(); }
         internal override void PerformResume() { base.PerformResume(); fragments.RunPending(); fragments.DispatchResume(); }
@@ -438,10 +419,6 @@ namespace Android.Support.V4.Content
         public static Java.IO.File[] GetExternalFilesDirs(Context context, string type) => context.GetExternalFilesDirs(type);
     }
 
-    public partial class FileProvider : Java.Lang.Object
-    {
-        public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) => Android.Net.Uri.Parse("content://" + authority + "/files" + file.AbsolutePath);
-    }
 }
 
 namespace Android.Support.V4.App

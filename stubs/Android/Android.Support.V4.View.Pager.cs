@@ -83,9 +83,6 @@ namespace Android.Support.V4.View
         public int OffscreenPageLimit { get => offscreenPageLimit; set { offscreenPageLimit = Math.Max(1, value); Invalidated(); } }
         public int PageMargin { get; set; }
         public void AddOnPageChangeListener(IOnPageChangeListener l) => listeners.Add(l);
-        public void RemoveOnPageChangeListener(IOnPageChangeListener l) => listeners.Remove(l);
-        public void ClearOnPageChangeListeners() => listeners.Clear();
-        public void SetPageTransformer(bool reverseDrawingOrder, IPageTransformer pageTransformer) { transformer = pageTransformer; Invalidated(); }
 
         /// <summary>The adapter's NotifyDataSetChanged: pages are kept, moved or dropped by GetItemPosition.</summary>
         void DataSetChanged()

@@ -38,19 +38,15 @@ namespace Android.Support.V7.Widget
             holders = new List<ViewHolder>();
             Invalidated();
         }
-        public LayoutManager GetLayoutManager() => layout;
         public virtual void SetLayoutManager(LayoutManager value) { layout = value; if (value != null) value.recyclerView = this; Invalidated(); }
         public bool HasFixedSize { get; set; }
-        public void SetHasFixedSize(bool fixedSize) => HasFixedSize = fixedSize;
         public void AddOnItemTouchListener(IOnItemTouchListener l) => itemTouchListeners.Add(l);
-        public void RemoveOnItemTouchListener(IOnItemTouchListener l) => itemTouchListeners.Remove(l);
         public virtual void ScrollToPosition(int position) { }
         public virtual void SmoothScrollToPosition(int position) { }
 
         public ViewHolder FindViewHolderForAdapterPosition(int position) => Holders.FirstOrDefault(h => h != null && h.AdapterPosition == position);
         public ViewHolder GetChildViewHolder(View child) => Holders.FirstOrDefault(h => h != null && h.ItemView == child);
         public int GetChildAdapterPosition(View child) => child == null ? NoPosition : GetChildViewHolder(child)?.AdapterPosition ?? NoPosition;
-        public int GetChildLayoutPosition(View child) => GetChildAdapterPosition(child);
         /// <summary>The item view under a point of the list (views keep the bounds they were laid out with).</summary>
         public View FindChildViewUnder(float x, float y)
         {
@@ -146,11 +142,6 @@ namespace Android.Support.V7.Widget
             public void NotifyItemChanged(int position) => Changed?.Invoke();
             public void NotifyItemChanged(int position, Java.Lang.Object payload) => Changed?.Invoke();
             public void NotifyItemRangeChanged(int start, int count) => Changed?.Invoke();
-            public void NotifyItemInserted(int position) => Changed?.Invoke();
-            public void NotifyItemRangeInserted(int start, int count) => Changed?.Invoke();
-            public void NotifyItemRemoved(int position) => Changed?.Invoke();
-            public void NotifyItemRangeRemoved(int start, int count) => Changed?.Invoke();
-            public void NotifyItemMoved(int from, int to) => Changed?.Invoke();
         }
 
         public abstract partial class ViewHolder : Java.Lang.Object
@@ -158,18 +149,15 @@ namespace Android.Support.V7.Widget
             protected ViewHolder(View itemView) { ItemView = itemView ?? throw new Java.Lang.IllegalArgumentException("itemView may not be null"); }
             public View ItemView { get; }
             public int AdapterPosition { get; internal set; } = NoPosition;
-            public int LayoutPosition => AdapterPosition;
             public int ItemViewType { get; internal set; }
             public long ItemId { get; internal set; } = NoId;
             public bool IsRecyclable { get; set; } = true;
-            public void SetIsRecyclable(bool recyclable) => IsRecyclable = recyclable;
         }
 
         public abstract partial class LayoutManager : Java.Lang.Object
         {
             internal RecyclerView recyclerView;
             public int ItemCount => recyclerView?.GetAdapter()?.ItemCount ?? 0;
-            public View FindViewByPosition(int position) => recyclerView?.FindViewHolderForAdapterPosition(position)?.ItemView;
             public virtual void ScrollToPosition(int position) { }
         }
 
@@ -188,10 +176,6 @@ namespace Android.Support.V7.Widget
         public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; ReverseLayout = reverseLayout; }
         public int Orientation { get; set; }
         public bool ReverseLayout { get; set; }
-        public bool StackFromEnd { get; set; }
-        public int FindFirstVisibleItemPosition() => ItemCount > 0 ? 0 : RecyclerView.NoPosition;
-        public int FindLastVisibleItemPosition() => ItemCount - 1;
-        public void ScrollToPositionWithOffset(int position, int offset) { }
     }
 
     public partial class GridLayoutManager : LinearLayoutManager
@@ -200,13 +184,11 @@ namespace Android.Support.V7.Widget
         public GridLayoutManager(Context context, int spanCount) : base(context) { SpanCount = spanCount; }
         public GridLayoutManager(Context context, int spanCount, int orientation, bool reverseLayout) : base(context, orientation, reverseLayout) { SpanCount = spanCount; }
         public int SpanCount { get; set; }
-        public SpanSizeLookup GetSpanSizeLookup() => spanSizeLookup;
         public void SetSpanSizeLookup(SpanSizeLookup lookup) => spanSizeLookup = lookup ?? new DefaultSpanSizeLookup();
 
         public abstract partial class SpanSizeLookup : Java.Lang.Object
         {
             public abstract int GetSpanSize(int position);
-            public bool SpanIndexCacheEnabled { get; set; }
         }
         public partial class DefaultSpanSizeLookup : SpanSizeLookup
         {

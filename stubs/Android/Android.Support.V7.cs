@@ -16,15 +16,12 @@ namespace Android.Support.V7.App
         ActionBar actionBar;
         public ActionBar SupportActionBar => actionBar;
         public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) { actionBar = new ActionBar(toolbar); }
-        public bool SupportRequestWindowFeature(int feature) => true;
         public virtual bool OnSupportNavigateUp() => false;
-        public AppCompatDelegate Delegate { get; } = new AppCompatDelegate();
         internal override bool PerformUp(IMenuItem home) => PerformOptionsItemSelected(home) || OnSupportNavigateUp();
     }
 
     public partial class AppCompatDelegate : Java.Lang.Object
     {
-        public static bool CompatVectorFromResourcesEnabled { get; set; }
     }
 
     public partial class ActionBar : Java.Lang.Object
@@ -39,16 +36,13 @@ namespace Android.Support.V7.App
         public float Elevation { get; set; }
         public int Height => 168;
         public void SetDisplayHomeAsUpEnabled(bool up) => HomeAsUp = up;
-        public void SetHomeButtonEnabled(bool enabled) { }
         public void SetDisplayShowHomeEnabled(bool show) { }
         public void SetDisplayShowTitleEnabled(bool show) { }
         public void SetDisplayShowCustomEnabled(bool show) { showCustom = show; PlaceCustomView(); }
-        public void SetDisplayUseLogoEnabled(bool b) { }
         public void SetHomeAsUpIndicator(int resId) { }
         public void SetHomeAsUpIndicator(Android.Graphics.Drawables.Drawable d) { }
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { }
         public void SetIcon(int resId) { }
-        public void SetLogo(int resId) { }
         public void SetCustomView(View view) { CustomView = view; PlaceCustomView(); }
         public void SetCustomView(int layout) { CustomView = new LayoutInflater(toolbar?.Context).Inflate(layout, null); PlaceCustomView(); }
         public void SetTitle(int resId) => Title = toolbar?.Context.GetString(resId);
@@ -73,13 +67,9 @@ namespace Android.Support.V7.App
         public ActionBarDrawerToggle(Android.App.Activity activity, Android.Support.V4.Widget.DrawerLayout drawer, int open, int close) { this.drawer = drawer; }
         public ActionBarDrawerToggle(Android.App.Activity activity, Android.Support.V4.Widget.DrawerLayout drawer, Android.Support.V7.Widget.Toolbar toolbar, int open, int close) { this.drawer = drawer; }
         public bool DrawerIndicatorEnabled { get; set; } = true;
-        public bool DrawerSlideAnimationEnabled { get; set; } = true;
-        public void SyncState() { }
         public void SetHomeAsUpIndicator(int resId) { }
         public void SetHomeAsUpIndicator(Android.Graphics.Drawables.Drawable d) { }
         public Android.Support.V7.Graphics.Drawable.DrawerArrowDrawable DrawerArrowDrawable { get; } = new Android.Support.V7.Graphics.Drawable.DrawerArrowDrawable(null);
-        public View.IOnClickListener ToolbarNavigationClickListener { get; set; }
-        public event EventHandler ToolbarNavigationClick;
         public virtual bool OnOptionsItemSelected(IMenuItem item)
         {
             if (item != null && item.ItemId == Android.Resource.Id.Home && DrawerIndicatorEnabled)
@@ -116,11 +106,6 @@ namespace Android.Support.V7.Widget
         public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public string Title { get; set; }
         public string Subtitle { get; set; }
-        public void SetTitleTextColor(Android.Graphics.Color c) { }
-        public void SetNavigationIcon(int resId) { }
-        public void SetNavigationOnClickListener(View.IOnClickListener l) { }
-        public event EventHandler<NavigationClickEventArgs> NavigationClick;
-        public void SetContentInsetsAbsolute(int l, int r) { }
         public partial class NavigationClickEventArgs : EventArgs { }
     }
 }
@@ -138,17 +123,11 @@ namespace Android.Support.V4.Widget
         readonly System.Collections.Generic.List<IDrawerListener> listeners = new System.Collections.Generic.List<IDrawerListener>();
         public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
         public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
-        public event EventHandler<DrawerSlideEventArgs> DrawerSlide;
-        public event EventHandler<DrawerStateChangedEventArgs> DrawerStateChanged;
         View Drawer => ChildCount > 1 ? GetChildAt(1) : null;
         internal override System.Collections.Generic.IEnumerable<View> ShownChildren { get { var all = children.ToArray(); return open ? all : System.Linq.Enumerable.Take(all, 1); } }
 
         public void AddDrawerListener(IDrawerListener l) => listeners.Add(l);
-        public void SetDrawerListener(IDrawerListener l) { listeners.Clear(); listeners.Add(l); }
-        public void RemoveDrawerListener(IDrawerListener l) => listeners.Remove(l);
         public void SetDrawerLockMode(int mode) { }
-        public void SetDrawerShadow(int res, int gravity) { }
-        public void SetScrimColor(Android.Graphics.Color c) { }
         public bool IsDrawerOpen(int gravity) => open;
         public bool IsDrawerOpen(View drawer) => open;
         public bool IsDrawerVisible(int gravity) => open;

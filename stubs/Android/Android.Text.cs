@@ -57,19 +57,12 @@ namespace Android.Text
         public enum TruncateAt { End, Middle, Start, Marquee }
     }
 
-    public static partial class Html
-    {
-        public static Java.Lang.ICharSequence FromHtml(string source) => new Java.Lang.String(System.Text.RegularExpressions.Regex.Replace(source ?? "", "<[^>]+>", ""));
-        public static Java.Lang.ICharSequence FromHtml(string source, FromHtmlOptions flags) => FromHtml(source);
-    }
-    public enum FromHtmlOptions { ModeLegacy = 0, ModeCompact = 63 }
 }
 
 namespace Android.Text.Method
 {
     public interface IMovementMethod { }
     public interface ITransformationMethod { }
-    public partial class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod { }
     public partial class LinkMovementMethod : Java.Lang.Object, IMovementMethod { public static IMovementMethod Instance { get; } = new LinkMovementMethod(); }
     public partial class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod { public static PasswordTransformationMethod Instance { get; } = new PasswordTransformationMethod(); }
     public partial class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod { public static HideReturnsTransformationMethod Instance { get; } = new HideReturnsTransformationMethod(); }
@@ -79,6 +72,5 @@ namespace Android.Content.Res
 {
     public partial class ColorStateList : Java.Lang.Object
     {
-        public static ColorStateList ValueOf(Android.Graphics.Color c) => new ColorStateList();
     }
 }

@@ -56,7 +56,6 @@ namespace Android.Util
         public static int Verbose(string tag, string msg) => Write("V", tag, msg);
         public static int Debug(string tag, string msg) => Write("D", tag, msg);
         public static int Info(string tag, string msg) => Write("I", tag, msg);
-        public static int Warn(string tag, string msg) => Write("W", tag, msg);
         public static int Error(string tag, string msg) => Write("E", tag, msg);
     }
 
@@ -76,10 +75,8 @@ namespace Android.Util
         public int WidthPixels { get; set; } = 1080;
         public int HeightPixels { get; set; } = 1920;
         public float Density { get; set; } = 2.625f;
-        public DisplayMetricsDensity DensityDpi { get; set; } = DisplayMetricsDensity.D420;
         public float ScaledDensity { get; set; } = 2.625f;
         public float Xdpi { get; set; } = 420f;
-        public float Ydpi { get; set; } = 420f;
     }
 
     public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5 }

@@ -24,9 +24,6 @@ namespace Android.Views
     public enum WindowFeatures { NoTitle = 1, ActionBar = 8, ActionBarOverlay = 9 }
     public enum LayoutDirection { Ltr = 0, Rtl = 1, Inherit = 2, Locale = 3 }
     public enum MeasureSpecMode { Unspecified = 0, Exactly = 1073741824, AtMost = -2147483648 }
-    public enum ScrollAxis { None = 0, Horizontal = 1, Vertical = 2 }
-    public enum DragAction { Started = 1, Location = 2, Drop = 3, Ended = 4, Entered = 5, Exited = 6 }
-    public enum HapticFeedbackConstants { LongPress = 0, VirtualKey = 1, KeyboardTap = 3 }
     public enum FocusSearchDirection { Down = 130, Up = 33, Left = 17, Right = 66 }
     public enum ImportantForAccessibility { Auto = 0, Yes = 1, No = 2 }
     public enum LayerType { None = 0, Software = 1, Hardware = 2 }
@@ -45,17 +42,12 @@ namespace Android.Views
     public partial class MotionEvent : Java.Lang.Object
     {
         public MotionEventActions Action { get; set; }
-        public MotionEventActions ActionMasked => Action;
         public float RawX { get; set; }
         public float RawY { get; set; }
-        public int PointerCount => 1;
         public float GetX() => RawX;
         public float GetY() => RawY;
         public float GetX(int i) => RawX;
         public float GetY(int i) => RawY;
-        public long EventTime => Ui.Now;
-        public long DownTime => Ui.Now;
-        public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, int meta) => new MotionEvent { Action = action, RawX = x, RawY = y };
         public void Recycle() { }
     }
 
@@ -78,20 +70,10 @@ namespace Android.Views
         public int Id { get; set; } = NoId;
         public virtual ViewStates Visibility { get => visibility; set => visibility = value; }
         public virtual bool Enabled { get; set; } = true;
-        public bool Clickable { get; set; } = true;
-        public bool LongClickable { get; set; } = true;
-        public bool Focusable { get; set; }
-        public bool FocusableInTouchMode { get; set; }
         public virtual bool Selected { get; set; }
-        public bool Activated { get; set; }
-        public bool Pressed { get; set; }
         public bool HasFocus => false;
-        public bool IsFocused => false;
         public bool IsShown { get { for (View v = this; v != null; v = v.parent) if (v.Visibility != ViewStates.Visible) return false; return true; } }
-        public bool IsAttachedToWindow => RootView is StandIn.DecorView;
         public Java.Lang.Object Tag { get; set; }
-        public void SetTag(int key, Java.Lang.Object tag) => keyedTags[key] = tag;
-        public Java.Lang.Object GetTag(int key) => keyedTags.TryGetValue(key, out var t) ? t : null;
         public IViewParent Parent => parent;
         public View RootView { get { View v = this; while (v.parent != null) v = v.parent; return v; } }
         public Android.Content.Res.Resources Resources => Context?.Resources ?? Android.Content.Res.Resources.App;
@@ -99,14 +81,9 @@ namespace Android.Views
         public float Alpha { get; set; } = 1;
         public float TranslationX { get; set; }
         public float TranslationY { get; set; }
-        public float TranslationZ { get; set; }
         public float ScaleX { get; set; } = 1;
         public float ScaleY { get; set; } = 1;
         public float Rotation { get; set; }
-        public float RotationX { get; set; }
-        public float RotationY { get; set; }
-        public float PivotX { get; set; }
-        public float PivotY { get; set; }
         public float X { get; set; }
         public float Y { get; set; }
         public float Elevation { get; set; }
@@ -124,13 +101,8 @@ namespace Android.Views
         public int PaddingBottom { get; private set; }
         public int ScrollX { get; set; }
         public int ScrollY { get; set; }
-        public string ContentDescription { get; set; }
         public bool KeepScreenOn { get; set; }
-        public bool HapticFeedbackEnabled { get; set; }
-        public bool DrawingCacheEnabled { get; set; }
         public bool SoundEffectsEnabled { get; set; }
-        public bool VerticalScrollBarEnabled { get; set; }
-        public bool HorizontalScrollBarEnabled { get; set; }
         public StatusBarVisibility SystemUiVisibility { get; set; }
         public Android.Graphics.Drawables.Drawable Background { get; set; }
         public LayoutDirection LayoutDirection { get; set; }
@@ -145,13 +117,7 @@ namespace Android.Views
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<TouchEventArgs> Touch;
-        public event EventHandler<FocusChangeEventArgs> FocusChange;
         public event EventHandler<KeyEventArgs> KeyPress;
-        public event EventHandler<LayoutChangeEventArgs> LayoutChange;
-        public event EventHandler ViewAttachedToWindow;
-        public event EventHandler ViewDetachedFromWindow;
-        public event EventHandler<DragEventArgs> Drag;
-        public event EventHandler<ScrollChangeEventArgs> ScrollChange;
         public event EventHandler<SystemUiVisibilityChangeEventArgs> SystemUiVisibilityChange;
         IOnClickListener clickListener;
         IOnLongClickListener longClickListener;
@@ -160,7 +126,6 @@ namespace Android.Views
         public void SetOnClickListener(IOnClickListener l) => clickListener = l;
         public void SetOnLongClickListener(IOnLongClickListener l) => longClickListener = l;
         public void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
-        public void SetOnFocusChangeListener(IOnFocusChangeListener l) { }
         public void SetOnKeyListener(IOnKeyListener l) { }
 
         /// <summary>Clicks as a tap does: touch listeners first (down, up), then the click.</summary>
@@ -197,7 +162,6 @@ namespace Android.Views
         public View FindViewById(int id) => FindViewTraversal(id);
         public T FindViewById<T>(int id) where T : View => (T)FindViewTraversal(id);
         internal virtual View FindViewTraversal(int id) => Id == id ? this : null;
-        public View FindViewWithTag(Java.Lang.Object tag) => Equals(Tag, tag) ? this : null;
 
         protected virtual void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) { }
         protected void SetMeasuredDimension(int w, int h) { measuredWidth = w; measuredHeight = h; }
@@ -218,51 +182,25 @@ namespace Android.Views
         protected virtual void OnVisibilityChanged(View changedView, ViewStates visibility) { }
 
         public void SetPadding(int l, int t, int r, int b) { PaddingLeft = l; PaddingTop = t; PaddingRight = r; PaddingBottom = b; }
-        public void SetPaddingRelative(int l, int t, int r, int b) => SetPadding(l, t, r, b);
         public virtual void SetBackgroundColor(Color color) => Background = new Android.Graphics.Drawables.ColorDrawable(color);
         public void SetBackgroundResource(int resId) => Background = new Android.Graphics.Drawables.Drawable();
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) => Background = d;
-        public void SetBackground(Android.Graphics.Drawables.Drawable d) => Background = d;
-        public void SetMinimumHeight(int h) { }
-        public void SetMinimumWidth(int w) { }
         public void SetX(float x) => X = x;
-        public void SetY(float y) => Y = y;
         public void SetLayerType(LayerType type, Paint paint) { }
         public void Invalidate() { }
-        public void PostInvalidate() { }
         public void RequestLayout() { }
-        public void ForceLayout() { }
         public bool RequestFocus() => true;
-        public void ClearFocus() { }
-        public void BringToFront() { }
         public bool Post(Action action) { Ui.Post(action); return true; }
         public bool Post(Java.Lang.IRunnable r) { Ui.Post(r.Run); return true; }
         public bool PostDelayed(Action action, long ms) { Ui.Post(action, ms); return true; }
         public bool PostDelayed(Java.Lang.IRunnable r, long ms) { Ui.Post(r.Run, ms); return true; }
         public bool RemoveCallbacks(Action action) { Ui.RemoveAction(action); return true; }
-        public void StartAnimation(Android.Views.Animations.Animation a) { Animation = a; a?.RunToEnd(); }
-        public void ClearAnimation() => Animation = null;
-        public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
         public void GetLocationOnScreen(int[] location) { location[0] = Left; location[1] = Top; }
-        public void GetLocationInWindow(int[] location) => GetLocationOnScreen(location);
-        public bool GetGlobalVisibleRect(Rect r) => true;
-        public void GetHitRect(Rect r) { }
-        public bool PerformHapticFeedback(FeedbackConstants feedback) => true;
         public void ScrollTo(int x, int y) { ScrollX = x; ScrollY = y; }
-        public void ScrollBy(int x, int y) { ScrollX += x; ScrollY += y; }
-        public bool CanScrollVertically(int direction) => false;
-        public void SetOnSystemUiVisibilityChangeListener(IOnSystemUiVisibilityChangeListener l) { }
-        public void SetWillNotDraw(bool willNotDraw) { }
-        public Bitmap GetDrawingCache(bool b) => Bitmap.CreateBitmap(Math.Max(1, Width), Math.Max(1, Height), Bitmap.Config.Argb8888);
-        public void BuildDrawingCache() { }
-        public void DestroyDrawingCache() { }
-        public void SetOutlineProvider(ViewOutlineProvider p) { }
-        public bool ClipToOutline { get; set; }
 
         public static partial class MeasureSpec
         {
             public static int GetSize(int spec) => spec & 0x3fffffff;
-            public static MeasureSpecMode GetMode(int spec) => (MeasureSpecMode)(spec & unchecked((int)0xc0000000));
             public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => (size & 0x3fffffff) | (int)mode;
         }
 
@@ -299,10 +237,6 @@ namespace Android.Views
         public ViewPropertyAnimator Rotation(float v) { view.Rotation = v; return this; }
         public ViewPropertyAnimator X(float v) { view.X = v; return this; }
         public ViewPropertyAnimator Y(float v) { view.Y = v; return this; }
-        public ViewPropertyAnimator SetDuration(long ms) => this;
-        public ViewPropertyAnimator SetStartDelay(long ms) => this;
-        public ViewPropertyAnimator SetInterpolator(Java.Lang.Object i) => this;
-        public ViewPropertyAnimator SetListener(Android.Animation.Animator.IAnimatorListener l) { Ui.Post(() => { l?.OnAnimationStart(null); l?.OnAnimationEnd(null); }); return this; }
         public ViewPropertyAnimator WithEndAction(Java.Lang.IRunnable r) { Ui.Post(r.Run); return this; }
         public ViewPropertyAnimator WithEndAction(Action a) { Ui.Post(a); return this; }
         public void Start() { }
@@ -312,11 +246,7 @@ namespace Android.Views
     public partial class ViewTreeObserver : Java.Lang.Object
     {
         public event EventHandler GlobalLayout;
-        public event EventHandler<PreDrawEventArgs> PreDraw;
         public bool IsAlive => true;
-        public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener l) { Ui.Post(l.OnGlobalLayout); }
-        public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener l) { }
-        public void RemoveGlobalOnLayoutListener(IOnGlobalLayoutListener l) { }
         internal void Fire() => GlobalLayout?.Invoke(this, EventArgs.Empty);
         public interface IOnGlobalLayoutListener { void OnGlobalLayout(); }
         public partial class PreDrawEventArgs : EventArgs { public bool Handled { get; set; } = true; }
@@ -332,9 +262,7 @@ namespace Android.Views
 
         public int ChildCount => children.Count;
         public View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
-        public int IndexOfChild(View child) => children.IndexOf(child);
         public DescendantFocusability DescendantFocusability { get; set; }
-        public bool ClipChildren { get; set; }
         public bool ClipToPadding { get; set; }
         public Android.Animation.LayoutTransition LayoutTransition { get; set; }
         public virtual void AddView(View child) => AddView(child, -1);
@@ -350,10 +278,7 @@ namespace Android.Views
         public void AddView(View child, int index, LayoutParams lp) { child.LayoutParameters = lp; AddView(child, index); }
         public void AddView(View child, int width, int height) { child.LayoutParameters = new LayoutParams(width, height); AddView(child); }
         public virtual void RemoveView(View child) { if (children.Remove(child)) { child.parent = null; OnViewRemoved(child); } }
-        public void RemoveViewAt(int index) => RemoveView(children[index]);
-        public void RemoveViewInLayout(View child) => RemoveView(child);
         public virtual void RemoveAllViews() { foreach (var c in children.ToList()) RemoveView(c); }
-        public void RemoveAllViewsInLayout() => RemoveAllViews();
         public virtual void OnViewAdded(View child) { }
         /// <summary>Children get the layout params of their parent's kind, as inflation gives them.</summary>
         internal virtual LayoutParams GenerateLayoutParams(LayoutParams p) => new MarginLayoutParams(p);
@@ -386,8 +311,6 @@ namespace Android.Views
             public int TopMargin { get; set; }
             public int RightMargin { get; set; }
             public int BottomMargin { get; set; }
-            public int MarginStart { get; set; }
-            public int MarginEnd { get; set; }
             public void SetMargins(int l, int t, int r, int b) { LeftMargin = l; TopMargin = t; RightMargin = r; BottomMargin = b; }
         }
     }
@@ -463,8 +386,6 @@ namespace Android.Views
 
     public partial class Display : Java.Lang.Object
     {
-        public void GetMetrics(DisplayMetrics m) { }
-        public void GetRealMetrics(DisplayMetrics m) { }
         public void GetSize(Point p) { p.X = 1080; p.Y = 1920; }
         public int Width => 1080;
         public int Height => 1920;
@@ -478,11 +399,7 @@ namespace Android.Views
         public WindowManagerLayoutParams() : base(-1, -1) { }
         public WindowManagerFlags Flags { get; set; }
         public float Alpha { get; set; } = 1;
-        public float DimAmount { get; set; }
-        public float ScreenBrightness { get; set; } = -1;
         public GravityFlags Gravity { get; set; }
-        public int WindowAnimations { get; set; }
-        public SoftInput SoftInputMode { get; set; }
         public int X { get; set; }
         public int Y { get; set; }
     }
@@ -499,20 +416,14 @@ namespace Android.Views
         public void ClearFlags(WindowManagerFlags flags) => Attributes.Flags &= ~flags;
         public void SetSoftInputMode(SoftInput mode) { }
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { }
-        public void SetBackgroundDrawableResource(int resId) { }
         public void SetLayout(int width, int height) { }
         public void SetGravity(GravityFlags gravity) { }
-        public void SetStatusBarColor(Color color) { }
-        public void SetNavigationBarColor(Color color) { }
-        public void SetDimAmount(float amount) { }
-        public void SetWindowAnimations(int resId) { }
         public bool RequestFeature(WindowFeatures f) => true;
         public void SetContentView(View view) => impl.SetContent(view);
         public View FindViewById(int id) => impl.Root?.FindViewById(id);
         public T FindViewById<T>(int id) where T : View => (T)impl.Root?.FindViewById(id);
         public IWindowManager WindowManager { get; } = new WindowManagerImpl();
         public Android.Transitions.Transition EnterTransition { get; set; }
-        public Android.Transitions.Transition ExitTransition { get; set; }
     }
 }
 
@@ -526,9 +437,6 @@ namespace Android.Views.InputMethods
     {
         public bool HideSoftInputFromWindow(IBinder token, HideSoftInputFlags flags) => true;
         public bool ShowSoftInput(View view, ShowFlags flags) => true;
-        public void ToggleSoftInput(ShowFlags show, HideSoftInputFlags hide) { }
-        public bool IsActive => false;
-        public bool IsAcceptingText => false;
     }
 }
 
@@ -537,16 +445,11 @@ namespace Android.Views.Animations
     public partial class Animation : Java.Lang.Object
     {
         public long Duration { get; set; }
-        public long StartOffset { get; set; }
-        public bool FillAfter { get; set; }
         public int RepeatCount { get; set; }
         public RepeatMode RepeatMode { get; set; }
-        public IInterpolator Interpolator { get; set; }
         public event EventHandler<AnimationEndEventArgs> AnimationEnd;
         public event EventHandler<AnimationStartEventArgs> AnimationStart;
-        public event EventHandler<AnimationRepeatEventArgs> AnimationRepeat;
         IAnimationListener listener;
-        public void SetAnimationListener(IAnimationListener l) => listener = l;
         public void Cancel() { }
         public void Reset() { }
         public void Start() { }
@@ -568,7 +471,6 @@ namespace Android.Views.Animations
     public enum RepeatMode { Restart = 1, Reverse = 2 }
     public enum Dimension { Absolute = 0, RelativeToSelf = 1, RelativeToParent = 2 }
     public interface IInterpolator { }
-    public partial class AnimationUtils { public static Animation LoadAnimation(Context c, int id) => new Animation(); }
     public partial class AlphaAnimation : Animation { public AlphaAnimation(float from, float to) { } }
     public partial class TranslateAnimation : Animation
     {
@@ -586,11 +488,7 @@ namespace Android.Views.Animations
         public RotateAnimation(float from, float to, Dimension a, float b, Dimension c, float d) { }
     }
     public partial class AnimationSet : Animation { public AnimationSet(bool share) { } public void AddAnimation(Animation a) { } }
-    public partial class LinearInterpolator : Java.Lang.Object, IInterpolator { }
-    public partial class AccelerateInterpolator : Java.Lang.Object, IInterpolator { }
     public partial class DecelerateInterpolator : Java.Lang.Object, IInterpolator { public DecelerateInterpolator() { } public DecelerateInterpolator(float f) { } }
-    public partial class AccelerateDecelerateInterpolator : Java.Lang.Object, IInterpolator { }
-    public partial class OvershootInterpolator : Java.Lang.Object, IInterpolator { }
 }
 
 namespace Android.Animation

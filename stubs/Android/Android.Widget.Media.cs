@@ -58,13 +58,11 @@ namespace Android.Widget
                 Prepared?.Invoke(player, EventArgs.Empty);
             });
         }
-        public void SetVideoURI(Android.Net.Uri uri) => SetVideoPath(uri?.Path);
         public void SetMediaController(MediaController controller) { this.controller = controller; controller?.SetMediaPlayer(this); }
 
         public bool IsPlaying => playing;
         public int Duration => path == null ? -1 : (int)MediaMetadataRetriever.DurationOf(path);
         public int CurrentPosition => playing ? (int)Math.Min(Math.Max(0, Duration), position + (Ui.Now - startedAt)) : position;
-        public void SeekTo(int msec) { position = msec; startedAt = Ui.Now; }
 
         /// <summary>Plays: the device's finish-video raises Completion.</summary>
         public void Start()
@@ -126,7 +124,6 @@ namespace Android.Widget
         public virtual void SetAnchorView(View view) => anchor = view;
         internal void SetMediaPlayer(VideoView player) => this.player = player;
         public virtual bool DispatchKeyEvent(KeyEvent e) => false;
-        public void SetPrevNextListeners(View.IOnClickListener next, View.IOnClickListener prev) { this.next = next; previous = prev; }
 
         internal void PerformNext() { next?.OnClick(this); NextClick?.Invoke(this, EventArgs.Empty); }
         internal void PerformPrevious() { previous?.OnClick(this); PreviousClick?.Invoke(this, EventArgs.Empty); }

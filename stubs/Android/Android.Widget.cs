@@ -15,7 +15,6 @@ namespace Android.Widget
 {
     public enum ToastLength { Short = 0, Long = 1 }
     public enum Orientation { Horizontal = 0, Vertical = 1 }
-    public enum ScrollbarPosition { Default = 0 }
     public enum ChoiceMode { None = 0, Single = 1, Multiple = 2, MultipleModal = 3 }
     public enum StretchMode { NoStretch = 0, StretchSpacing = 1, StretchColumnWidth = 2 }
 
@@ -56,7 +55,6 @@ namespace Android.Widget
                 AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs(editable));
             }
         }
-        public Java.Lang.ICharSequence TextFormatted { get => new Java.Lang.String(Text); set => Text = value?.ToString(); }
         public void SetText(string t, BufferType type) => Text = t;
         public void SetText(int resId) => Text = Context.GetString(resId);
         public void SetText(Java.Lang.ICharSequence t, BufferType type) => Text = t?.ToString();
@@ -72,29 +70,11 @@ namespace Android.Widget
         public void SetTextColor(Color color) { }
         public void SetTextColor(Android.Content.Res.ColorStateList colors) { }
         public void SetHintTextColor(Color color) { }
-        public void SetTextIsSelectable(bool b) { }
         public void SetSingleLine(bool b) { }
         public void SetSingleLine() { }
-        public void SetLines(int n) { }
-        public void SetMaxLines(int n) { }
-        public void SetHorizontallyScrolling(bool b) { }
         public void SetTextAppearance(int resId) { }
         public void SetTextAppearance(Context c, int resId) { }
-        public void SetCompoundDrawablesWithIntrinsicBounds(int l, int t, int r, int b) { }
-        public void SetShadowLayer(float r, float dx, float dy, Color c) { }
-        public void SetAllCaps(bool b) { }
-        public int MaxLines { get; set; }
-        public int LineCount => Text.Split('\n').Length;
-        public TextUtils.TruncateAt Ellipsize { get; set; }
-        public InputTypes InputType { get; set; }
-        public Android.Views.InputMethods.ImeAction ImeOptions { get; set; }
-        public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
-        public Android.Text.Method.ITransformationMethod TransformationMethod { get; set; }
         public TextPaint Paint { get; } = new TextPaint();
-        public Color CurrentTextColor => Color.Black;
-        public void SetFilters(IInputFilter[] filters) { }
-        public void AddTextChangedListener(ITextWatcher watcher) => watchers.Add(watcher);
-        public void RemoveTextChangedListener(ITextWatcher watcher) => watchers.Remove(watcher);
         readonly List<ITextWatcher> watchers = new List<ITextWatcher>();
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
@@ -119,10 +99,7 @@ namespace Android.Widget
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public EditText(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
         public void SetSelection(int index) { SelectionStart = index; }
-        public void SelectAll() { }
         public int SelectionStart { get; private set; }
-        public int SelectionEnd => SelectionStart;
-        public IEditable EditableText => new Editable(Text);
     }
 
     public partial class AutoCompleteTextView : EditText
@@ -159,9 +136,6 @@ namespace Android.Widget
         IOnCheckedChangeListener checkedListener;
         public void SetOnCheckedChangeListener(IOnCheckedChangeListener l) => checkedListener = l;
         public override bool PerformClick() { if (!Enabled) return false; Toggle(); base.PerformClick(); return true; }
-        public void SetButtonDrawable(int resId) { }
-        public Android.Content.Res.ColorStateList ThumbTintList { get; set; }
-        public Android.Content.Res.ColorStateList TrackTintList { get; set; }
         public partial class CheckedChangeEventArgs : EventArgs { public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; } public bool IsChecked { get; } }
         public interface IOnCheckedChangeListener { void OnCheckedChanged(CompoundButton buttonView, bool isChecked); }
     }
@@ -197,17 +171,10 @@ namespace Android.Widget
         public Android.Graphics.Drawables.Drawable Drawable { get; private set; }
         public void SetImageResource(int resId) { Shows = "@" + (Res.NameOrNull("Drawable", resId) ?? Res.NameOrNull("Mipmap", resId) ?? resId.ToString()); Drawable = new Android.Graphics.Drawables.Drawable(); }
         public void SetImageBitmap(Bitmap bitmap) { Shows = bitmap == null ? null : "bitmap " + bitmap.Width + "x" + bitmap.Height; Drawable = bitmap == null ? null : new Android.Graphics.Drawables.BitmapDrawable(bitmap); }
-        public virtual void SetImageDrawable(Android.Graphics.Drawables.Drawable d) { Drawable = d; Shows = d == null ? null : d is Android.Graphics.Drawables.BitmapDrawable bd && bd.Bitmap != null ? "bitmap " + bd.Bitmap.Width + "x" + bd.Bitmap.Height : "drawable"; }
         public void SetImageURI(Android.Net.Uri uri) { Shows = uri?.ToString(); }
-        public void SetScaleType(ScaleType t) { }
         public void SetColorFilter(Color c) { }
         public void SetColorFilter(Color c, PorterDuff.Mode m) { }
-        public void ClearColorFilter() { }
-        public void SetAdjustViewBounds(bool b) { }
-        public Matrix ImageMatrix { get; set; } = new Matrix();
         public enum ScaleType { Center, CenterCrop, CenterInside, FitCenter, FitXy, FitStart, FitEnd, Matrix }
-        public void SetImageAlpha(int a) { }
-        public int ImageAlpha { get; set; }
     }
 
     public partial class ImageButton : ImageView
@@ -237,7 +204,6 @@ namespace Android.Widget
         public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public LinearLayout(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
         public Orientation Orientation { get; set; }
-        public float WeightSum { get; set; }
         internal override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p?.Width ?? -1, p?.Height ?? -2);
         public void SetGravity(GravityFlags g) { }
         public new class LayoutParams : ViewGroup.MarginLayoutParams
@@ -263,7 +229,6 @@ namespace Android.Widget
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public void AddRule(LayoutRules verb) { }
             public void AddRule(LayoutRules verb, int anchor) { }
-            public void RemoveRule(LayoutRules verb) { }
         }
     }
 
@@ -273,8 +238,6 @@ namespace Android.Widget
     {
         public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public void FullScroll(FocusSearchDirection d) { }
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
     }
     public partial class HorizontalScrollView : FrameLayout
     {
@@ -305,9 +268,6 @@ namespace Android.Widget
         public int Progress { get; set; }
         public int Max { get; set; } = 100;
         public bool Indeterminate { get; set; }
-        public Android.Graphics.Drawables.Drawable ProgressDrawable { get; set; }
-        public Android.Graphics.Drawables.Drawable IndeterminateDrawable { get; set; }
-        public void SetProgress(int p, bool animate) => Progress = p;
     }
 
     public partial class AbsSeekBar : ProgressBar
@@ -320,10 +280,6 @@ namespace Android.Widget
     {
         public SeekBar(Context context) : base(context) { }
         public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
-        public event EventHandler<StartTrackingTouchEventArgs> StartTrackingTouch;
-        public event EventHandler<StopTrackingTouchEventArgs> StopTrackingTouch;
-        public void SetOnSeekBarChangeListener(IOnSeekBarChangeListener l) { }
         public partial class ProgressChangedEventArgs : EventArgs { public SeekBar SeekBar { get; set; } public int Progress { get; set; } public bool FromUser { get; set; } }
         public partial class StartTrackingTouchEventArgs : EventArgs { public SeekBar SeekBar { get; set; } }
         public partial class StopTrackingTouchEventArgs : EventArgs { public SeekBar SeekBar { get; set; } }
@@ -354,13 +310,10 @@ namespace Android.Widget
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
         public virtual bool HasStableIds => false;
-        public virtual int ViewTypeCount => 1;
         public virtual int GetItemViewType(int position) => 0;
         public virtual bool IsEmpty => Count == 0;
         public virtual bool IsEnabled(int position) => true;
-        public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
         public virtual void NotifyDataSetChanged() => Changed?.Invoke();
-        public virtual void NotifyDataSetInvalidated() => Changed?.Invoke();
     }
 
     public abstract partial class BaseAdapter<T> : BaseAdapter
@@ -381,7 +334,6 @@ namespace Android.Widget
         public override int Count => items.Count;
         public override long GetItemId(int position) => position;
         public override View GetView(int position, View convertView, ViewGroup parent) => new TextView(context) { Text = items[position]?.ToString() };
-        public void SetDropDownViewResource(int res) { }
         public void Clear() { items.Clear(); NotifyDataSetChanged(); }
         public void Add(T item) { items.Add(item); NotifyDataSetChanged(); }
         public void AddAll(ICollection<T> c) { items.AddRange(c); NotifyDataSetChanged(); }
@@ -401,19 +353,12 @@ namespace Android.Widget
         public event EventHandler<ItemClickEventArgs> ItemClick;
         public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-        public event EventHandler<NothingSelectedEventArgs> NothingSelected;
         IOnItemClickListener itemClickListener;
-        public void SetOnItemClickListener(IOnItemClickListener l) => itemClickListener = l;
         public virtual IAdapter RawAdapter { get; set; }
         internal readonly List<View> items = new List<View>();
         public int SelectedItemPosition { get; set; } = -1;
-        public int FirstVisiblePosition => 0;
-        public int LastVisiblePosition => items.Count - 1;
         public int Count => RawAdapter?.Count ?? 0;
-        public View EmptyView { get; set; }
         public void SetSelection(int position) { SelectedItemPosition = position; ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, null, position, position)); }
-        public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
-        public int GetPositionForView(View v) { for (; v != null; v = v.parent) { int i = items.IndexOf(v); if (i >= 0) return i; } return InvalidPosition; }
 
         bool dirty;
         internal void Invalidated()
@@ -499,13 +444,8 @@ namespace Android.Widget
         public AbsListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ChoiceMode ChoiceMode { get; set; }
         public bool FastScrollEnabled { get; set; }
-        public bool SmoothScrollbarEnabled { get; set; }
         public int CheckedItemPosition { get; private set; } = -1;
-        public void SetItemChecked(int position, bool value) { if (value) CheckedItemPosition = position; }
         public void SmoothScrollToPosition(int p) { }
-        public void SetSelector(int res) { }
-        public event EventHandler<ScrollEventArgs> Scroll;
-        public event EventHandler<ScrollStateChangedEventArgs> ScrollStateChanged;
         public partial class ScrollEventArgs : EventArgs { public int FirstVisibleItem { get; set; } public int VisibleItemCount { get; set; } public int TotalItemCount { get; set; } }
         public partial class ScrollStateChangedEventArgs : EventArgs { public ScrollState ScrollState { get; set; } }
     }
@@ -515,10 +455,6 @@ namespace Android.Widget
     {
         public ListView(Context context) : base(context) { }
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public int DividerHeight { get; set; }
-        public Android.Graphics.Drawables.Drawable Divider { get; set; }
-        public void AddHeaderView(View v) { }
-        public void AddFooterView(View v) { }
     }
 
     public partial class GridView : AbsListView
@@ -526,11 +462,7 @@ namespace Android.Widget
         public GridView(Context context) : base(context) { }
         public GridView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public int NumColumns { get; set; } = 1;
-        public void SetNumColumns(int n) => NumColumns = n;
         public StretchMode StretchMode { get; set; }
-        public void SetColumnWidth(int w) { }
-        public void SetVerticalSpacing(int s) { }
-        public void SetHorizontalSpacing(int s) { }
     }
 
     public partial class Spinner : AdapterView<ISpinnerAdapter>

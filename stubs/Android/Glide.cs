@@ -13,8 +13,6 @@ namespace Com.Bumptech.Glide
         public static RequestManager With(Android.Support.V4.App.FragmentActivity activity) => new RequestManager();
         public static RequestManager With(Android.Views.View view) => new RequestManager();
         public static Glide Get(Android.Content.Context context) => new Glide();
-        public void ClearMemory() { }
-        public void ClearDiskCache() { }
     }
 
     public partial class RequestManager : Java.Lang.Object
@@ -26,10 +24,7 @@ namespace Com.Bumptech.Glide
         public RequestBuilder Load(int resId) => new RequestBuilder("@" + (StandIn.Res.NameOrNull("Drawable", resId) ?? StandIn.Res.NameOrNull("Mipmap", resId) ?? resId.ToString()), true);
         public RequestBuilder Load(byte[] bytes) => new RequestBuilder("bytes " + bytes?.Length, bytes != null);
         public RequestBuilder Load(Android.Graphics.Bitmap bitmap) => new RequestBuilder(bitmap == null ? null : "bitmap " + bitmap.Width + "x" + bitmap.Height, bitmap != null);
-        public RequestBuilder AsBitmap() => new RequestBuilder(null, false);
         public void Clear(Android.Views.View view) { if (view is ImageView iv) iv.Shows = null; }
-        public void PauseRequests() { }
-        public void ResumeRequests() { }
     }
 
     public partial class RequestBuilder : Java.Lang.Object
@@ -81,8 +76,6 @@ namespace Com.Bumptech.Glide.Request
         public RequestOptions Placeholder(int resId) => this;
         public RequestOptions Error(int resId) => this;
         public RequestOptions SkipMemoryCache(bool skip) => this;
-        public RequestOptions DontAnimate() => this;
-        public RequestOptions CircleCrop() => this;
     }
 }
 

@@ -26,8 +26,6 @@ namespace Java.IO
     public partial class File : Java.Lang.Object, IComparable
     {
         public static readonly string Separator = "/";
-        public static readonly char SeparatorChar = '/';
-        public static readonly string PathSeparator = ":";
 
         readonly string path;
 
@@ -75,16 +73,13 @@ namespace Java.IO
         public File ParentFile => Parent == null ? null : new File(Parent);
         public bool IsAbsolute => path.StartsWith("/");
         public string AbsolutePath => IsAbsolute ? path : Normalize(System.IO.Path.GetFullPath(path));
-        public File AbsoluteFile => new File(AbsolutePath);
         /// <summary>The absolute path with "." and ".." resolved (links are not followed).</summary>
         public string CanonicalPath => Normalize(System.IO.Path.GetFullPath(AbsolutePath));
-        public File CanonicalFile => new File(CanonicalPath);
 
         public bool Exists() => System.IO.File.Exists(path) || Directory.Exists(path);
         public bool IsDirectory => Directory.Exists(path);
         public bool IsFile => System.IO.File.Exists(path);
         public bool IsHidden => Name.StartsWith(".");
-        public bool CanRead() => Exists();
 
         public bool CanWrite()
         {

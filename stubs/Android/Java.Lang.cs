@@ -17,7 +17,6 @@ namespace Java.Lang
         public IntPtr Handle => IntPtr.Zero;
         public virtual void Dispose() { Dispose(true); }
         protected virtual void Dispose(bool disposing) { }
-        public virtual string ToString_() => ToString();
         public T JavaCast<T>() where T : class => this as T;
         public static implicit operator Object(string s) => new String(s);
         public static implicit operator Object(int v) => new Integer(v);
@@ -43,8 +42,6 @@ namespace Java.Lang
     {
         public readonly int Value;
         public Integer(int value) { Value = value; }
-        public int IntValue() => Value;
-        public static int ParseInt(string s) => int.Parse(s);
         public override string ToString() => Value.ToString();
         public override bool Equals(object obj) => obj is Integer i && i.Value == Value;
         public override int GetHashCode() => Value;
@@ -54,7 +51,6 @@ namespace Java.Lang
     {
         public readonly long Value;
         public Long(long value) { Value = value; }
-        public long LongValue() => Value;
         public static long ParseLong(string s)
         {
             if (!long.TryParse(s?.Trim(), out long v)) throw new NumberFormatException("For input string: \"" + s + "\"");
@@ -67,7 +63,6 @@ namespace Java.Lang
     {
         public readonly bool Value;
         public Boolean(bool value) { Value = value; }
-        public bool BooleanValue() => Value;
         public override string ToString() => Value ? "true" : "false";
     }
 
@@ -95,13 +90,6 @@ namespace Java.Lang
         public long MaxMemory() => 512L * 1024 * 1024;
         public long TotalMemory() => GC.GetTotalMemory(false);
         public long FreeMemory() => MaxMemory() - TotalMemory();
-        public void Gc() => GC.Collect();
-    }
-
-    public partial class JavaSystem
-    {
-        public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-        public static void Gc() => GC.Collect();
     }
 
     public partial class Throwable : System.Exception
@@ -144,7 +132,6 @@ namespace Java.Lang
     {
         public SecurityException(string message) : base(message) { }
     }
-    public partial class OutOfMemoryError : Throwable { }
 }
 
 namespace Android.Runtime

@@ -56,7 +56,6 @@ namespace Javax.Crypto
         }
 
         public string Algorithm { get; }
-        public int GetBlockSize() => BlockSize;
         public byte[] GetIV() => cbc ? (byte[])aes?.IV.Clone() : null;
 
         public static Cipher GetInstance(string transformation)

@@ -96,7 +96,6 @@ namespace Plugin.InAppBilling.Abstractions
         public string Id { get; set; }
         public DateTime TransactionDateUtc { get; set; }
         public string ProductId { get; set; }
-        public bool AutoRenewing { get; set; }
         public string PurchaseToken { get; set; }
         public PurchaseState State { get; set; }
         public string Payload { get; set; }

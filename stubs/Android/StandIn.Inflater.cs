@@ -204,10 +204,6 @@ namespace Android
             public const string Camera = "android.permission.CAMERA";
             public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
             public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
-            public const string RecordAudio = "android.permission.RECORD_AUDIO";
-            public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
-            public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION";
-            public const string Internet = "android.permission.INTERNET";
         }
     }
 }
