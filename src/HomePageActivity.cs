@@ -107,9 +107,8 @@ namespace SecureCalcAndroid
 
             CreateDefaultAlbums();
             SupportFragmentManager.BackStackChanged += OnBackStackChanged;
-            ShowTab(0);
 
-            // The vault opens behind the calculator lock.
+            // The vault opens behind the calculator lock; its albums are shown once it is unlocked.
             StartActivity(new Intent(this, typeof(MainActivity)));
         }
 
@@ -185,10 +184,12 @@ namespace SecureCalcAndroid
                 mDrawerLayout.CloseDrawers();
                 return;
             }
-            // The shown screen handles Back first (closing a search, leaving edit mode...).
-            // The one on top is asked: a screen shown over the album (the photo viewer) before it.
-            var shown = SupportFragmentManager.Fragments.LastOrDefault(f => f is BackHandledFragment && f.IsVisible) as BackHandledFragment
-                ?? SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) as BackHandledFragment;
+            // The screen on top handles Back first (closing a search, leaving edit mode...): a screen
+            // shown over the album (the photo viewer) before it. One that does not handle Back (the
+            // permission screen) is popped without asking the one under it.
+            var top = SupportFragmentManager.Fragments.LastOrDefault(f => f.IsVisible);
+            var shown = top as BackHandledFragment
+                ?? (top == null ? SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) as BackHandledFragment : null);
             if (shown != null && shown.OnBackPressed)
             {
                 return;
@@ -349,6 +350,45 @@ namespace SecureCalcAndroid
             // The "Loading..." shown when a video was tapped stays over the vault while the player
             // covers it; the vault is shown again now.
             CustomProgressDialog.RemoveProgressDialog();
+            // The lock has let the user in: the albums are read now.
+            if (SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) == null && !string.IsNullOrEmpty(AppPrefrences.TestKey))
+            {
+                ShowTab(0);
+            }
+        }
+
+        /// <summary>
+        /// The vault is left: when the screen goes off the lock is started over it, and the right
+        /// code brings the user back; when the user leaves with Home it closes. The app's own screens
+        /// over it (the lock, the upgrade screen, an ad) leave it as it is, and so does a deliberate
+        /// trip to another app (a picker, the camera, share, the browser, the player, the editor).
+        /// </summary>
+        protected override void OnStop()
+        {
+            base.OnStop();
+            try
+            {
+                bool isTrip = isMusicLibraryOpen || isCameraOpen || isImportingFromGallery || isVideoPlaying || AdsManager.isAdsClick_Banner || AdsManager.isAdsClick_Inter;
+                isMusicLibraryOpen = isCameraOpen = isImportingFromGallery = AdsManager.isAdsClick_Banner = AdsManager.isAdsClick_Inter = false;
+                if (IsFinishing || MainActivity.instance != null || AdsManager.isAdsInterstitial_VideoAdsOpen
+                    || (InAppPurchaseActivity.instance != null && !InAppPurchaseActivity.instance.IsFinishing))
+                {
+                    return;
+                }
+                PowerManager powerManager = (PowerManager)GetSystemService(Context.PowerService);
+                if (!powerManager.IsInteractive)
+                {
+                    StartActivity(new Intent(this, typeof(MainActivity)));
+                }
+                else if (!isTrip)
+                {
+                    Finish();
+                }
+            }
+            catch (Exception ex)
+            {
+                clsGeneralOperation.printErrorLog("================" + ex.Message);
+            }
         }
 
         protected override void OnDestroy()

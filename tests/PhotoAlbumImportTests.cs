@@ -92,16 +92,43 @@ namespace SecureCalcAndroid.Tests
                 string shot = Path.Combine(device.Root, "shot.jpg");
                 byte[] jpg = MakeImage(shot, SKEncodedImageFormat.Jpeg);
 
-                string output = Open(device, "tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textTakeAPhoto",
-                    "tap btngrantpermission", "grant", "result ok " + shot, "wait 1000", "screen");
+                // Back leaves the permission screen for the album; after it, the first capture is cancelled and the second kept.
+                string output = Open(device, "tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textTakeAPhoto", "back", "screen",
+                    "tap image_add_photo", "tap textTakeAPhoto", "tap btngrantpermission", "grant", "result cancel",
+                    "tap image_add_photo", "tap textTakeAPhoto", "result ok " + shot, "wait 1000", "screen");
                 Assert.Matches(@"INTENT: android.media.action.IMAGE_CAPTURE output=file://.*/sdcard/Pictures/Photo_\d+_\d+\.jpg", output);
-                Assert.Single(Regex.Matches(Screens(output)[0], @"ImageView #ImgThread \(file://"));
+                Assert.StartsWith("ACTIVITY HomePageActivity", Screens(output)[0].Trim());
+                Assert.Single(Regex.Matches(Screens(output)[1], @"ImageView #ImgThread \(file://"));
 
                 string album = Path.Combine(Images(device), "Main Album");
                 string original = Directory.GetFiles(Path.Combine(album, "original")).Single();
                 Assert.Single(Directory.GetFiles(Path.Combine(album, "thumb")));
                 Assert.Equal(jpg, Decrypt(device, File.ReadAllBytes(original)));
                 Assert.Empty(Directory.GetFiles(Path.Combine(device.Root, "sdcard", "Pictures"), "Photo_*"));
+                Assert.DoesNotContain("EXCEPTION", output);
+            }
+        }
+
+        [Fact]
+        public void AfterARestartNothingOfTheVaultChangesBeforeThePasscodeAndTheAlbumCoverShowsItsPhoto()
+        {
+            using (var device = new DeviceRun())
+            {
+                device.FirstStart("1234");
+                string holiday = Path.Combine(device.Root, "sdcard", "Pictures", "Holiday");
+                MakeImage(Path.Combine(holiday, "beach.png"), SKEncodedImageFormat.Png);
+                MakeImage(Path.Combine(holiday, "sea.jpg"), SKEncodedImageFormat.Jpeg);
+                Open(device, OpenMainAlbumAndGallery.Concat(new[] { "tap gridGalleryAlbum 0", "tap gvGallery 1", "tap gvGallery 2", "menu action_done", "wait 1000" }).ToArray());
+                string vault() => string.Join("\n", Directory.GetFiles(Images(device), "*", SearchOption.AllDirectories).OrderBy(f => f)
+                    .Select(f => f + " " + Convert.ToHexString(SHA256.HashData(File.ReadAllBytes(f)))));
+                string before = vault();
+
+                Assert.Contains("ACTIVITY MainActivity", device.Run("wait 1000", "screen"));
+                Assert.Equal(before, vault());
+                // The rate-us prompt comes up after the import; the album list is under it.
+                string output = Open(device, "back", "screen");
+                string cover = Regex.Match(output, @"ImageView #imgAlbum \((.*)\)").Groups[1].Value;
+                using (var bitmap = SKBitmap.Decode(cover)) Assert.NotNull(bitmap);
                 Assert.DoesNotContain("EXCEPTION", output);
             }
         }

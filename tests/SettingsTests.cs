@@ -207,9 +207,11 @@ namespace SecureCalcAndroid.Tests
                 });
                 string output = device.Run(DeviceRun.Keys("1234=").Concat(OpenSettings).Concat(new[]
                 {
-                    "tap Rel_Share", "tap Rel_PremierApps", "tap Rel_RateUs", "tap btnRateUs",
+                    "tap Rel_Share", "back", "tap Rel_PremierApps", "back", "tap Rel_RateUs", "tap btnRateUs", "back", "screen",
                     "tap Rel_RateUs", "tap btnFeedback", "type txtFeedbackContent Nice app", "tap btnSubmitFeedback", "wait 2000"
                 }).ToArray());
+                // Each trip to another app comes back to the vault, not to the lock.
+                Assert.StartsWith("ACTIVITY HomePageActivity", output.Split("> screen")[1].Trim());
                 Assert.Same(served, await Task.WhenAny(served, Task.Delay(5000)));
                 Assert.Contains("INTENT: android.intent.action.CHOOSER android.intent.extra.TITLE=Share via [android.intent.action.SEND text/plain android.intent.extra.SUBJECT=Secret Photo Vault android.intent.extra.TEXT=Keep your photos, videos and notes private with Secret Photo Vault: " + clsGeneralOperation.photoVaultUri + "]", output);
                 Assert.Contains("INTENT: android.intent.action.VIEW " + clsGeneralOperation.moreRVAppsUrl, output);

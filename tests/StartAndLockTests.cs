@@ -68,6 +68,26 @@ namespace SecureCalcAndroid.Tests
         }
 
         [Fact]
+        public void ScreenOffLocksTheOpenAlbumUntilThePasscodeAndHomeClosesTheVault()
+        {
+            using (var device = new DeviceRun())
+            {
+                device.FirstStart("1234");
+                string output = device.Run(DeviceRun.Keys("1234=").Concat(new[] { "tap imageAlbumgal 0", "tap ok", "screen-off", "screen-on", "screen" })
+                    .Concat(DeviceRun.Keys("9999=")).Concat(new[] { "screen", "tap btnClear" }).Concat(DeviceRun.Keys("1234="))
+                    .Concat(new[] { "screen", "leave", "return", "screen" }).ToArray());
+
+                string[] screens = output.Split("> screen\n").Skip(1).ToArray();
+                Assert.Contains("ACTIVITY MainActivity", screens[0]);
+                Assert.Contains("ACTIVITY MainActivity", screens[1]);
+                Assert.Contains("ACTIVITY HomePageActivity", screens[2]);
+                Assert.Contains("FrameLayout #fragment_place", screens[2]);
+                Assert.Contains("(no window)", screens[3]);
+                Assert.DoesNotContain("EXCEPTION", output);
+            }
+        }
+
+        [Fact]
         public void SwipeEndsTheProgramThroughOnTaskRemoved()
         {
             using (var device = new DeviceRun())

@@ -50,6 +50,7 @@ namespace StandIn
         {
             get
             {
+                if (Activities.OtherApp != null) return null;
                 Activity top = Activities.Top;
                 Window dialog = Shown.LastOrDefault(w => w.Activity == top || w.Activity == null || !Activities.Stack.Contains(w.Activity));
                 return dialog ?? top?.window;
@@ -67,6 +68,8 @@ namespace StandIn
 
         /// <summary>An activity of another app (camera, picker, browser) waiting for the device's result.</summary>
         public static (Activity activity, Android.Support.V4.App.Fragment fragment, int requestCode, Intent intent)? PendingResult;
+        /// <summary>Another app's activity (camera, picker, share, browser) in front of the app, until the device's result, back or return.</summary>
+        public static Intent OtherApp;
         /// <summary>A permission request waiting for the device's grant or deny.</summary>
         public static (Activity activity, Android.Support.V4.App.Fragment fragment, string[] permissions, int requestCode)? PendingPermission;
 
@@ -82,9 +85,27 @@ namespace StandIn
             {
                 Host.Print("INTENT: " + intent);
                 if (requestCode >= 0) PendingResult = (caller, fragment, requestCode, intent);
+                Ui.Post(() => ToOtherApp(intent));
                 return;
             }
             Ui.Post(() => Launch(type, intent, caller, fragment, requestCode));
+        }
+
+        /// <summary>The other app covers the app: its top activity pauses and stops, as on a phone.</summary>
+        static void ToOtherApp(Intent intent)
+        {
+            OtherApp = intent;
+            Activity top = Top;
+            if (top == null) return;
+            if (top.resumed) top.PerformPause();
+            if (top.started) top.PerformStop();
+        }
+
+        /// <summary>The other app closes: the app's top activity comes back (OnRestart, OnStart, OnResume).</summary>
+        public static void BackFromOtherApp()
+        {
+            OtherApp = null;
+            if (Top != null) Resume(Top);
         }
 
         static void Launch(Type type, Intent intent, Activity caller, Android.Support.V4.App.Fragment fragment, int requestCode)
@@ -119,7 +140,7 @@ namespace StandIn
 
         static void Resume(Activity a)
         {
-            if (!ScreenOn || InBackground) return;
+            if (!ScreenOn || InBackground || OtherApp != null) return;
             if (!a.started) { a.PerformRestart(); a.PerformStart(); }
             if (!a.resumed) { a.PerformResume(); PrepareMenu(a); }
         }
@@ -251,9 +272,9 @@ namespace StandIn
         public static void Leave()
         {
             Activity top = Top;
-            if (top == null) return;
-            top.PerformUserLeaveHint();
             InBackground = true;
+            if (top == null || OtherApp != null) return;
+            top.PerformUserLeaveHint();
             if (top.resumed) top.PerformPause();
             if (top.started) top.PerformStop();
         }
@@ -261,6 +282,8 @@ namespace StandIn
         public static void Return()
         {
             InBackground = false;
+            // Back from another app that asked no result; one that asks a result waits for it.
+            if (PendingResult == null) OtherApp = null;
             if (Top != null) Resume(Top);
         }
 

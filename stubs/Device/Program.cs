@@ -62,7 +62,10 @@ namespace Device
             string rest(int i) => string.Join(" ", w.Skip(i));
             switch (w[0])
             {
-                case "screen": Screen.Print(Windows.Top); break;
+                case "screen":
+                    if (Activities.OtherApp != null) Host.Print("OTHER APP " + Activities.OtherApp.Action);
+                    else Screen.Print(Windows.Top);
+                    break;
                 case "tap": Tap(w, false); break;
                 case "hold": Tap(w, true); break;
                 case "type":
@@ -85,6 +88,11 @@ namespace Device
                         top.PerformOptionsItemSelected(item);
                         break;
                     }
+                case "back" when Activities.OtherApp != null:
+                    // Back in the other app closes it: a result it was asked for is a cancel.
+                    if (Activities.PendingResult != null) Command("result cancel");
+                    else Activities.BackFromOtherApp();
+                    break;
                 case "back":
                     {
                         Window top = Windows.Top;
@@ -117,6 +125,8 @@ namespace Device
                             data = new Intent();
                             data.Data = output ?? Android.Net.Uri.FromFile(new Java.IO.File(path));
                         }
+                        // The other app closes: the app comes back, then gets the result.
+                        Activities.BackFromOtherApp();
                         Activities.DeliverResult(pending.activity, pending.fragment, pending.requestCode, result, data);
                         break;
                     }
