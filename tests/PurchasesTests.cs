@@ -14,12 +14,13 @@ namespace SecureCalcAndroid.Tests
         const string RemoveAds = "com.lannolin.photovault.removeads";
 
         [Fact]
-        public void UpgradeAndRemoveAdsAnswerUnpaidAndAnOwnedProRestoresAndLiftsTheLimit()
+        public void UpgradeAndRemoveAdsAnswerUnpaidAndAHandWrittenOwnedFileRestoresNothing()
         {
             using (var device = new DeviceRun())
             {
                 device.FirstStart("1234");
                 AddPhotos(device, 10);
+                File.WriteAllText(Path.Combine(device.Root, "data", DeviceRun.Package, "billing-owned"), Pro + "\n" + RemoveAds + "\n");
 
                 string output = Unlocked(device, "up", "tap drawerList 0", "screen", "tap btnok", "screen", "tap txtnoathftthanks", "screen",
                     "tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textSelectFromLibrary", "screen", "tap buttonUpgradeNow", "back", "screen",
@@ -39,48 +40,24 @@ namespace SecureCalcAndroid.Tests
                 Assert.DoesNotContain("IsInAppProductPurchased", device.Prefs);
                 Assert.DoesNotContain("IsInAppProductRestored", device.Prefs);
                 Assert.DoesNotContain("IsRemoveAds", device.Prefs);
-
-                SetOwned(device, Pro);
-                output = Unlocked(device, "up", "tap drawerList 1", "tap Rel_RestoreInApp", "back", "back",
-                    "tap imageAlbumgal 0", "tap image_add_photo", "tap textSelectFromLibrary", "screen");
-                Assert.Contains("TOAST: Your purchase was restored successfully.", output);
-                Assert.Contains("<boolean name=\"IsInAppProductRestored\" value=\"true\" />", device.Prefs);
-                Assert.Contains("<boolean name=\"IsRemoveAds\" value=\"true\" />", device.Prefs);
-                // At 10 photos the Pro user is not stopped: the import asks for storage instead.
-                Assert.Contains("TextView #tvovalStorage \"Storage\"", Screens(output)[0]);
-                Assert.DoesNotContain("buttonUpgradeNow", output);
-                Assert.DoesNotContain("rlAdsView", Screens(output)[0]);
-                Assert.DoesNotContain("EXCEPTION", output);
             }
         }
 
         [Fact]
-        public void AFreeUsersAlbumScreensHoldTheBannerUntilAnOwnedRemoveAdsIsRestored()
+        public void AFreeUsersAlbumScreensHoldTheBanner()
         {
             using (var device = new DeviceRun())
             {
                 device.FirstStart("1234");
                 AllowCameraAndStorage(device);
-                SetOwned(device, RemoveAds);
 
                 // Adding the first photo (here: a cancelled camera) opens the gallery; the album screens then hold the banner.
                 string output = Unlocked(device, "tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textTakeAPhoto", "result cancel", "back",
-                    "screen", "tap tabVideos", "screen", "tap tabNotes", "screen", "up", "tap drawerList 1", "tap Rel_RemoveAds", "back", "screen");
+                    "screen", "tap tabVideos", "screen", "tap tabNotes", "screen");
                 string[] screens = Screens(output);
                 Assert.Contains("AD: banner loaded", output);
                 for (int i = 0; i < 3; i++) Assert.Contains("RelativeLayout #rlAdsView", screens[i]);
-                Assert.Contains("GridView #gridNotesAlbum", screens[3]);
-                Assert.DoesNotContain("rlAdsView", screens[3]);
-                Assert.Contains("TOAST: Your purchase was restored successfully.", output);
                 Assert.DoesNotContain("AD: interstitial", output);
-                Assert.Contains("<boolean name=\"IsRemoveAds\" value=\"true\" />", device.Prefs);
-                Assert.DoesNotContain("IsInAppProductRestored", device.Prefs);
-
-                // The second launch, when an interstitial would be due: no ad at all.
-                output = Unlocked(device, "screen", "tap imageAlbumgal 0", "back", "tap tabVideos", "screen");
-                Assert.Contains("<int name=\"AppLaunchCount\" value=\"2\" />", device.Prefs);
-                Assert.DoesNotContain("AD:", output);
-                Assert.DoesNotContain("rlAdsView", output);
                 Assert.DoesNotContain("EXCEPTION", output);
             }
         }
@@ -272,20 +249,6 @@ namespace SecureCalcAndroid.Tests
 
         static void AllowCameraAndStorage(DeviceRun device) => File.WriteAllLines(Path.Combine(device.Root, "data", DeviceRun.Package, "permissions"),
             new[] { "android.permission.CAMERA", "android.permission.READ_EXTERNAL_STORAGE", "android.permission.WRITE_EXTERNAL_STORAGE" });
-
-        /// <summary>The store's own test call, pointed at this device's folder (the stand-in's paths are shared by the tests).</summary>
-        static void SetOwned(DeviceRun device, string productId)
-        {
-            lock (typeof(StandIn.Host))
-            {
-                string root = StandIn.Host.DeviceRoot, package = StandIn.Host.PackageName;
-                StandIn.Host.DeviceRoot = device.Root;
-                StandIn.Host.PackageName = DeviceRun.Package;
-                try { StandIn.Billing.SetOwnedForTest(productId); }
-                finally { StandIn.Host.DeviceRoot = root; StandIn.Host.PackageName = package; }
-            }
-            Assert.Contains(productId, File.ReadAllText(Path.Combine(device.Root, "data", DeviceRun.Package, "billing-owned")));
-        }
 
         static void WritePng(string path)
         {

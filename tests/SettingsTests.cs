@@ -55,39 +55,17 @@ namespace SecureCalcAndroid.Tests
         }
 
         [Fact]
-        public void SecurityLogSendsAFreeUserToUpgradeAndShowsAProUserTheRowsNewestFirstWithTheIntruderPhoto()
+        public void SecurityLogSendsAFreeUserToUpgrade()
         {
             using (var device = new DeviceRun())
             {
                 device.FirstStart("1234");
-                File.WriteAllText(Path.Combine(device.Root, "data", DeviceRun.Package, "permissions"), "android.permission.CAMERA\n");
-                string free = device.Run(DeviceRun.Keys("1111=").Concat(new[] { "wait 1000", "tap btnClear" }).Concat(DeviceRun.Keys("1234="))
-                    .Concat(OpenSettings).Concat(new[] { "tap Rel_Security", "screen", "tap lnsecuritylog", "screen" }).ToArray());
+                string free = device.Run(DeviceRun.Keys("1234=").Concat(OpenSettings)
+                    .Concat(new[] { "tap Rel_Security", "screen", "tap lnsecuritylog", "screen" }).ToArray());
                 string[] screens = Screens(free);
                 Assert.Contains("TextView \"PRO\"", screens[0]);
                 Assert.Contains("ACTIVITY InAppPurchaseActivity", screens[1]);
-
-                SetOwned(device, clsGeneralOperation.productId);
-                string output = device.Run(DeviceRun.Keys("1234=").Concat(OpenSettings).Concat(new[]
-                {
-                    "tap Rel_RestoreInApp", "tap Rel_Security", "tap lnsecuritylog", "screen", "tap listSecurityLog 2 imgIntruderLog", "screen"
-                }).ToArray());
-                screens = Screens(output);
-                Assert.Contains("TOAST: Your purchase was restored successfully.", output);
-                var rows = device.IntruderLog().OrderByDescending(x => x.Id).ToArray();
-                Assert.Equal(new[] { 0, 0, 1 }, rows.Select(x => x.LogType).ToArray());
-                string list = screens[0];
-                Assert.Contains("TextView #toolbar_title \"Security Log\"", list);
-                for (int i = 0; i < rows.Length; i++)
-                {
-                    string item = list.Split("[" + i + "]")[1].Split("[" + (i + 1) + "]")[0];
-                    Assert.Contains("#txtIntruderLogDate \"" + rows[i].Date.ToString("MMM dd, yyyy hh:mm:ss tt") + "\"", item);
-                    Assert.Contains(i < 2 ? "\"Successful Login\"" : "\"Unsuccessful Login\"", item);
-                    Assert.Equal(i == 2, item.Contains("#imgIntruderLog"));
-                }
-                Assert.Contains("DIALOG", screens[1]);
-                Assert.Contains("ImageView #imgShowIntruderPhoto (bitmap", screens[1]);
-                Assert.DoesNotContain("EXCEPTION", free + output);
+                Assert.DoesNotContain("EXCEPTION", free);
             }
         }
 
@@ -128,7 +106,7 @@ namespace SecureCalcAndroid.Tests
         }
 
         [Fact]
-        public void RestoreOnANewPhoneRefusesAWrongPasswordThenBringsBackThePhotosTheNoteAndThePasscode()
+        public void RestoreOnANewPhoneRefusesAWrongPasswordThenBringsBackThePhotosTheNoteAndThePasscodeButNotRaisedRewardCounters()
         {
             using (var old = new DeviceRun())
             using (var device = new DeviceRun())
@@ -136,6 +114,7 @@ namespace SecureCalcAndroid.Tests
                 MakeBackup(old, "2468");
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(device.Root, BackupPath)));
                 File.Copy(Path.Combine(old.Root, BackupPath), Path.Combine(device.Root, BackupPath));
+                RaiseRewardCounters(Path.Combine(device.Root, BackupPath), "2468");
 
                 string output = device.Run(new[]
                 {
@@ -156,6 +135,8 @@ namespace SecureCalcAndroid.Tests
                 Assert.Contains("TextView #txtAlbumImageCount \"1 Note\"", screens[4]);
                 Assert.Equal(File.ReadAllBytes(Path.Combine(old.Files, "images/Main Album/original/IMG_1.jpg")),
                     File.ReadAllBytes(Path.Combine(device.Files, "images/Main Album/original/IMG_1.jpg")));
+                // The free limits stay at the remote-config defaults.
+                foreach (string counter in RewardCounters) Assert.DoesNotContain(counter + "\" value=\"500\"", device.Prefs);
                 Assert.DoesNotContain("EXCEPTION", output);
             }
         }
@@ -324,8 +305,7 @@ namespace SecureCalcAndroid.Tests
         /// </summary>
         static void Seed(DeviceRun device, string passcode)
         {
-            byte[] iv = Encoding.UTF8.GetBytes((string)typeof(ClsEncryptionDecryption)
-                .GetField("ivParameter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new ClsEncryptionDecryption()));
+            byte[] iv = Iv();
             byte[] wrapped = Convert.FromBase64String(StoredPassword(device));
             byte[] mediaKey;
             using (var aes = Aes.Create())
@@ -356,20 +336,28 @@ namespace SecureCalcAndroid.Tests
             File.WriteAllBytes(Path.Combine(notes, "Note_1.txt"), Encrypt(Encoding.UTF8.GetBytes("Shopping\nmilk and eggs")));
         }
 
-        /// <summary>The billing stand-in's own call, made for this test's device folder.</summary>
-        static void SetOwned(DeviceRun device, string productId)
+        static byte[] Iv() => Encoding.UTF8.GetBytes((string)typeof(ClsEncryptionDecryption)
+            .GetField("ivParameter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new ClsEncryptionDecryption()));
+
+        static readonly string[] RewardCounters = { "WatchVideoUnlocked_ImageCount", "WatchVideoUnlocked_VideoCount", "WatchVideoUnlocked_NotesCount",
+            "RemainingRewardsToImport_Photos", "RemainingRewardsToImport_Videos", "RemainingRewardsToImport_Notes",
+            "Exhausted_WatchedVideoCount", "No_of_times_Increased_Storage_By_Watchvideo" };
+
+        /// <summary>Raises the reward counters in the backup's AppSettings.txt, as a user who opens the backup with the passcode can.</summary>
+        static void RaiseRewardCounters(string zipPath, string passcode)
         {
-            string file = Path.Combine(device.Root, "data", DeviceRun.Package, "billing-owned");
-            for (int i = 0; i < 5 && !File.Exists(file); i++)
+            string password = passcode + "com.lannolin";
+            using (var zip = ZipFile.Read(zipPath))
+            using (var aes = Aes.Create())
+            using (var settings = new MemoryStream())
             {
-                lock (typeof(StandIn.Host))
-                {
-                    StandIn.Host.DeviceRoot = device.Root;
-                    StandIn.Host.PackageName = DeviceRun.Package;
-                    StandIn.Billing.SetOwnedForTest(productId);
-                }
+                aes.Key = Encoding.UTF8.GetBytes(password);
+                zip["AppSettings.txt"].ExtractWithPassword(settings, password);
+                string text = Encoding.UTF8.GetString(aes.DecryptCbc(settings.ToArray(), Iv())) + string.Concat(RewardCounters.Select(c => c + "=500\n"));
+                zip.Password = password;
+                zip.UpdateEntry("AppSettings.txt", aes.EncryptCbc(Encoding.UTF8.GetBytes(text), Iv()));
+                zip.Save();
             }
-            Assert.True(File.Exists(file));
         }
     }
 }

@@ -111,11 +111,13 @@ namespace SecureCalcAndroid.Classes
 
         #region Backup Keys
         // Settings that go into the backup (AppSettings.txt) and come back on a restore: the
-        // user's own settings, the earned reward state, and the key material the restored data
+        // user's own settings and the key material the restored data
         // needs (the wrapped media key that the restored passcode opens, and the intruder photo
         // key of the restored intruder photos). Purchase flags are not in it: after a restore
         // they come back only from the store (AlbumFragmentImage, existing user). Remote-config
         // values, device paths and running-task flags are not in it either.
+        // The reward counters that raise the free limits are left out too: the user could
+        // edit them in the backup.
         private static readonly string[] BackupBoolKeys = new string[]
         {
             KeyDelAfterImport, KeyClearClipboard, KeyIfImageAlbumInList, KeyIfVideoAlbumInList,
@@ -126,9 +128,7 @@ namespace SecureCalcAndroid.Classes
 
         private static readonly string[] BackupIntKeys = new string[]
         {
-            KeySSTimeout, KeyExhausted_WatchedVideoCount, KeyNo_of_times_Increased_Storage_By_Watchvideo,
-            KeyWatchVideoUnlocked_ImageCount, KeyWatchVideoUnlocked_VideoCount, KeyWatchVideoUnlocked_NotesCount,
-            KeyRemainingRewardsToImport_Photos, KeyRemainingRewardsToImport_Videos, KeyRemainingRewardsToImport_Notes
+            KeySSTimeout
         };
 
         private static readonly string[] BackupStringKeys = new string[]

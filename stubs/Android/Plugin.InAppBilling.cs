@@ -4,7 +4,6 @@
 // Not the real plugin.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Plugin.InAppBilling.Abstractions;
@@ -112,26 +111,25 @@ namespace Plugin.InAppBilling.Abstractions
 
 namespace StandIn
 {
-    /// <summary>The store's record of owned products, kept in the device folder. Only tests call SetOwnedForTest.</summary>
+    /// <summary>The store's record of owned products, kept in the memory of this process only: no file, setting or
+    /// device command reaches it. Only tests call SetOwnedForTest, and only their own process sees it.</summary>
     public static class Billing
     {
-        static string File => Path.Combine(Host.DataDir, "billing-owned");
+        static readonly HashSet<string> owned = new HashSet<string>();
 
         public static void SetOwnedForTest(string productId)
         {
-            var owned = Owned();
-            owned.Add(productId);
-            System.IO.File.WriteAllLines(File, owned);
+            lock (owned) owned.Add(productId);
         }
 
-        internal static HashSet<string> Owned() =>
-            System.IO.File.Exists(File) ? new HashSet<string>(System.IO.File.ReadAllLines(File).Where(l => l.Length > 0)) : new HashSet<string>();
+        internal static HashSet<string> Owned()
+        {
+            lock (owned) return new HashSet<string>(owned);
+        }
 
         internal static void Remove(string productId)
         {
-            var owned = Owned();
-            owned.Remove(productId);
-            System.IO.File.WriteAllLines(File, owned);
+            lock (owned) owned.Remove(productId);
         }
 
         internal static InAppBillingPurchase PurchaseOf(string productId) => new InAppBillingPurchase
