@@ -24,8 +24,6 @@ namespace SecureCalcAndroid
     [Activity(Label = "EditNotesActivity", ScreenOrientation = ScreenOrientation.Portrait)]
     public class EditNotesActivity : AppCompatActivity
     {
-        public static EditNotesActivity instance;
-
         private EditText txtEditNotes;
         private TextView toolbarTitle;
         private string albumPath;
@@ -39,7 +37,6 @@ namespace SecureCalcAndroid
         {
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.EditNotesActivity);
-            instance = this;
             // FragmentNotes shows "Loading..." when a note is tapped; the editor is open now.
             CustomProgressDialog.RemoveProgressDialog();
 

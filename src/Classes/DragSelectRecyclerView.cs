@@ -20,15 +20,7 @@ namespace SecureCalcAndroid.Classes
         private int minReached = -1;
         private int maxReached = -1;
 
-        public DragSelectRecyclerView(Context context) : base(context)
-        {
-        }
-
         public DragSelectRecyclerView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        public DragSelectRecyclerView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle)
         {
         }
 

@@ -141,8 +141,6 @@ namespace Android.App
         internal virtual bool PerformUp(IMenuItem home) => OnOptionsItemSelected(home);
     }
 
-    public enum TrimMemory { Complete = 80, Moderate = 60, Background = 40, UiHidden = 20, RunningCritical = 15, RunningLow = 10, RunningModerate = 5 }
-
     public partial class FragmentManager : Java.Lang.Object { }
 
     public abstract partial class Service : ContextWrapper
@@ -153,8 +151,6 @@ namespace Android.App
         public virtual void OnDestroy() { }
         public virtual void OnTaskRemoved(Intent rootIntent) { }
     }
-
-    public partial class Notification : Java.Lang.Object { }
 
     public partial class Dialog : Java.Lang.Object, IDialogInterface
     {
@@ -312,8 +308,5 @@ namespace Android.App
         public static ProgressDialog Show(Context context, string title, string message) { var d = new ProgressDialog(context) { Title = title }; d.SetMessage(message); d.Show(); return d; }
     }
 
-    public partial class ActivityManager : Java.Lang.Object
-    {
-        public partial class MemoryInfo : Java.Lang.Object { public long AvailMem = 1L << 30; public long TotalMem = 4L << 30; public bool LowMemory; }
-    }
+    public partial class ActivityManager : Java.Lang.Object { }
 }

@@ -64,7 +64,6 @@ namespace Android.Content
         public ContextWrapper() { }
         public ContextWrapper(Context b) { baseContext = b; }
         public Context BaseContext => baseContext ?? this;
-        protected virtual void AttachBaseContext(Context b) { baseContext = b; }
     }
 
     public partial class ContextThemeWrapper : ContextWrapper
@@ -107,7 +106,6 @@ namespace Android.Content
         public string Type { get; set; }
         public ComponentName Component { get; set; }
         public ActivityFlags Flags { get; set; }
-        public List<string> Categories { get; } = new List<string>();
         public ClipData ClipData { get; set; }
         public Bundle Extras => extras.IsEmpty ? null : extras;
 
@@ -156,7 +154,6 @@ namespace Android.Content
 
     public partial class ClipboardManager : Java.Lang.Object
     {
-        public ClipData PrimaryClip { get; set; }
         public string Text { get; set; }
     }
 

@@ -170,7 +170,6 @@ namespace Android.Gms.Tasks
 {
     public interface IOnCompleteListener : Android.Runtime.IJavaObject { void OnComplete(Task task); }
     public interface IOnSuccessListener : Android.Runtime.IJavaObject { void OnSuccess(Java.Lang.Object result); }
-    public interface IOnFailureListener : Android.Runtime.IJavaObject { void OnFailure(Java.Lang.Exception e); }
 
     /// <summary>A finished Gms task: listeners added to it are called on the UI queue.</summary>
     public abstract partial class Task : Java.Lang.Object

@@ -44,8 +44,5 @@ namespace Android.Media
             ExifDirectoryBase dir = exif.FirstOrDefault(d => d.ContainsTag(number));
             return dir?.GetString(number);
         }
-
-        public int GetAttributeInt(string tag, int defaultValue) =>
-            int.TryParse(GetAttribute(tag), out int v) ? v : defaultValue;
     }
 }

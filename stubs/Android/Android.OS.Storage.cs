@@ -53,7 +53,7 @@ namespace Android.OS
     public partial class StatFs : Java.Lang.Object
     {
         const long Block = 4096;
-        long total, free, available;
+        long available;
 
         public StatFs(string path) { Restat(path); }
 
@@ -63,8 +63,6 @@ namespace Android.OS
             try
             {
                 var drive = new DriveInfo(Path.GetFullPath(path));
-                total = drive.TotalSize;
-                free = drive.TotalFreeSpace;
                 available = drive.AvailableFreeSpace;
             }
             catch (System.Exception e) when (!(e is Java.Lang.Exception))
@@ -74,8 +72,6 @@ namespace Android.OS
         }
 
         public long BlockSizeLong => Block;
-        public long BlockCountLong => total / Block;
-        public long FreeBlocksLong => free / Block;
         public long AvailableBlocksLong => available / Block;
         public int BlockSize => (int)Block;
         public int AvailableBlocks => (int)Math.Min(int.MaxValue, AvailableBlocksLong);

@@ -39,7 +39,6 @@ namespace Android.OS
         public Bundle() { }
         public Bundle(Bundle other) { CopyFrom(other); }
         public void PutBundle(string key, Bundle value) => Map[key] = value;
-        public void PutAll(Bundle other) => CopyFrom(other);
         public void PutParcelable(string key, object value) => Map[key] = value;
     }
 

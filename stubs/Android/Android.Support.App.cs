@@ -35,18 +35,14 @@ namespace Android.Support.V4.App
         public bool IsVisible => IsAdded && !IsHidden && View != null && View.IsShown;
         bool hasOptionsMenu;
         public bool HasOptionsMenu { get => hasOptionsMenu; set => SetHasOptionsMenu(value); }
-        public virtual bool UserVisibleHint { get; set; } = true;
         public bool IsMenuVisible { get; private set; } = true;
         public FragmentManager FragmentManager => manager;
         public Fragment ParentFragment => manager?.ParentFragment;
-        public Fragment TargetFragment { get; private set; }
-        public int TargetRequestCode { get; private set; }
         public Android.Content.Res.Resources Resources => Activity?.Resources ?? Android.Content.Res.Resources.App;
         public LayoutInflater LayoutInflater => new LayoutInflater(Activity);
         public string GetString(int resId) => Resources.GetString(resId);
         public string GetString(int resId, params Java.Lang.Object[] args) => Resources.GetString(resId, args);
         public void SetHasOptionsMenu(bool has) { hasOptionsMenu = has; if (Activity != null) Activities.InvalidateMenu(Activity); }
-        public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException("Fragment not attached to an activity.");
 
         public virtual void OnAttach(Context context) { }
         public virtual void OnAttach(Android.App.Activity activity) { }
@@ -254,7 +250,6 @@ namespace Android.Support.V4.App
 
     public abstract partial class FragmentTransaction : Java.Lang.Object
     {
-        public const int TransitFragmentOpen = 4097, TransitFragmentClose = 8194, TransitFragmentFade = 4099;
         public abstract FragmentTransaction Add(int containerViewId, Fragment fragment);
         public abstract FragmentTransaction Add(int containerViewId, Fragment fragment, string tag);
         public abstract FragmentTransaction Add(Fragment fragment, string tag);

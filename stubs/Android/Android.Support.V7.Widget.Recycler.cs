@@ -24,9 +24,7 @@ namespace Android.Support.V7.Widget
         readonly List<IOnItemTouchListener> itemTouchListeners = new List<IOnItemTouchListener>();
         bool dirty;
 
-        public RecyclerView(Context context) : base(context) { }
         public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public RecyclerView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
 
         public Adapter GetAdapter() => adapter;
         public virtual void SetAdapter(Adapter value)
@@ -39,12 +37,10 @@ namespace Android.Support.V7.Widget
             Invalidated();
         }
         public virtual void SetLayoutManager(LayoutManager value) { layout = value; if (value != null) value.recyclerView = this; Invalidated(); }
-        public bool HasFixedSize { get; set; }
         public void AddOnItemTouchListener(IOnItemTouchListener l) => itemTouchListeners.Add(l);
         public virtual void ScrollToPosition(int position) { }
         public virtual void SmoothScrollToPosition(int position) { }
 
-        public ViewHolder FindViewHolderForAdapterPosition(int position) => Holders.FirstOrDefault(h => h != null && h.AdapterPosition == position);
         public ViewHolder GetChildViewHolder(View child) => Holders.FirstOrDefault(h => h != null && h.ItemView == child);
         public int GetChildAdapterPosition(View child) => child == null ? NoPosition : GetChildViewHolder(child)?.AdapterPosition ?? NoPosition;
         /// <summary>The item view under a point of the list (views keep the bounds they were laid out with).</summary>
@@ -151,7 +147,6 @@ namespace Android.Support.V7.Widget
             public int AdapterPosition { get; internal set; } = NoPosition;
             public int ItemViewType { get; internal set; }
             public long ItemId { get; internal set; } = NoId;
-            public bool IsRecyclable { get; set; } = true;
         }
 
         public abstract partial class LayoutManager : Java.Lang.Object

@@ -20,10 +20,6 @@ namespace Android.Support.V7.App
         internal override bool PerformUp(IMenuItem home) => PerformOptionsItemSelected(home) || OnSupportNavigateUp();
     }
 
-    public partial class AppCompatDelegate : Java.Lang.Object
-    {
-    }
-
     public partial class ActionBar : Java.Lang.Object
     {
         internal readonly Android.Support.V7.Widget.Toolbar toolbar;

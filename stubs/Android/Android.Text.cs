@@ -1,13 +1,11 @@
-// Stand-in of Android.Text (Mono.Android): text-change event arguments, editables, watchers,
-// input types and TextUtils.
+// Stand-in of Android.Text (Mono.Android): text-change event arguments, editables, watchers
+// and TextUtils.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace Android.Text
 {
-    [Flags] public enum InputTypes { Null = 0, ClassText = 1, ClassNumber = 2, ClassPhone = 3, NumberVariationPassword = 16, TextVariationPassword = 128, TextVariationVisiblePassword = 144, TextFlagNoSuggestions = 524288, TextFlagCapSentences = 16384, TextFlagMultiLine = 131072, NumberFlagDecimal = 8192, NumberFlagSigned = 4096 }
-
     public interface IEditable : Java.Lang.ICharSequence { void Clear(); }
     public partial class Editable : Java.Lang.Object, IEditable
     {
@@ -54,7 +52,6 @@ namespace Android.Text
     {
         public static bool IsEmpty(string s) => string.IsNullOrEmpty(s);
         public static bool IsEmpty(Java.Lang.ICharSequence s) => s == null || s.Length() == 0;
-        public enum TruncateAt { End, Middle, Start, Marquee }
     }
 
 }

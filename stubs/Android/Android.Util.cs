@@ -68,8 +68,6 @@ namespace Android.Util
         string GetAttributeValue(string namespaceUri, string attribute);
     }
 
-    public enum DisplayMetricsDensity { Low = 120, Medium = 160, Default = 160, Tv = 213, High = 240, D280 = 280, Xhigh = 320, D360 = 360, D400 = 400, D420 = 420, Xxhigh = 480, D560 = 560, Xxxhigh = 640 }
-
     public partial class DisplayMetrics : Java.Lang.Object
     {
         public int WidthPixels { get; set; } = 1080;

@@ -75,7 +75,6 @@ namespace Android.Views
         public bool IsShown { get { for (View v = this; v != null; v = v.parent) if (v.Visibility != ViewStates.Visible) return false; return true; } }
         public Java.Lang.Object Tag { get; set; }
         public IViewParent Parent => parent;
-        public View RootView { get { View v = this; while (v.parent != null) v = v.parent; return v; } }
         public Android.Content.Res.Resources Resources => Context?.Resources ?? Android.Content.Res.Resources.App;
         public ViewGroup.LayoutParams LayoutParameters { get; set; } = new ViewGroup.LayoutParams(-1, -2);
         public float Alpha { get; set; } = 1;
@@ -99,8 +98,6 @@ namespace Android.Views
         public int PaddingTop { get; private set; }
         public int PaddingRight { get; private set; }
         public int PaddingBottom { get; private set; }
-        public int ScrollX { get; set; }
-        public int ScrollY { get; set; }
         public bool KeepScreenOn { get; set; }
         public bool SoundEffectsEnabled { get; set; }
         public StatusBarVisibility SystemUiVisibility { get; set; }
@@ -167,19 +164,14 @@ namespace Android.Views
         protected void SetMeasuredDimension(int w, int h) { measuredWidth = w; measuredHeight = h; }
         public void Measure(int w, int h) => OnMeasure(w, h);
         public void Layout(int l, int t, int r, int b) { Left = l; Top = t; measuredWidth = r - l; measuredHeight = b - t; }
-        protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
-        protected virtual void OnSizeChanged(int w, int h, int oldw, int oldh) { }
-        protected virtual void OnDraw(Canvas canvas) { }
         protected virtual void DispatchDraw(Canvas canvas) { }
         public virtual void Draw(Canvas canvas) { }
         public virtual bool OnTouchEvent(MotionEvent e) => false;
         public virtual bool DispatchTouchEvent(MotionEvent e) => OnTouchEvent(e);
         public virtual bool OnInterceptTouchEvent(MotionEvent e) => false;
         protected virtual void OnAttachedToWindow() { }
-        protected virtual void OnDetachedFromWindow() { }
         protected virtual void OnFinishInflate() { }
         internal void FinishInflate() => OnFinishInflate();
-        protected virtual void OnVisibilityChanged(View changedView, ViewStates visibility) { }
 
         public void SetPadding(int l, int t, int r, int b) { PaddingLeft = l; PaddingTop = t; PaddingRight = r; PaddingBottom = b; }
         public virtual void SetBackgroundColor(Color color) => Background = new Android.Graphics.Drawables.ColorDrawable(color);
@@ -195,8 +187,6 @@ namespace Android.Views
         public bool PostDelayed(Action action, long ms) { Ui.Post(action, ms); return true; }
         public bool PostDelayed(Java.Lang.IRunnable r, long ms) { Ui.Post(r.Run, ms); return true; }
         public bool RemoveCallbacks(Action action) { Ui.RemoveAction(action); return true; }
-        public void GetLocationOnScreen(int[] location) { location[0] = Left; location[1] = Top; }
-        public void ScrollTo(int x, int y) { ScrollX = x; ScrollY = y; }
 
         public static partial class MeasureSpec
         {
@@ -220,8 +210,6 @@ namespace Android.Views
         public partial class ScrollChangeEventArgs : EventArgs { }
         public partial class SystemUiVisibilityChangeEventArgs : EventArgs { public StatusBarVisibility Visibility { get; set; } }
     }
-
-    public enum FeedbackConstants { LongPress = 0, VirtualKey = 1, KeyboardTap = 3, ContextClick = 6 }
 
     public partial class ViewOutlineProvider : Java.Lang.Object { public static ViewOutlineProvider Background { get; } = new ViewOutlineProvider(); }
 
@@ -493,10 +481,6 @@ namespace Android.Views.Animations
 
 namespace Android.Animation
 {
-    public partial class Animator : Java.Lang.Object
-    {
-        public interface IAnimatorListener { void OnAnimationCancel(Animator a); void OnAnimationEnd(Animator a); void OnAnimationRepeat(Animator a); void OnAnimationStart(Animator a); }
-    }
     public partial class StateListAnimator : Java.Lang.Object { }
     public partial class LayoutTransition : Java.Lang.Object { }
 }

@@ -174,7 +174,6 @@ namespace Android.Widget
         public void SetImageURI(Android.Net.Uri uri) { Shows = uri?.ToString(); }
         public void SetColorFilter(Color c) { }
         public void SetColorFilter(Color c, PorterDuff.Mode m) { }
-        public enum ScaleType { Center, CenterCrop, CenterInside, FitCenter, FitXy, FitStart, FitEnd, Matrix }
     }
 
     public partial class ImageButton : ImageView
@@ -283,7 +282,6 @@ namespace Android.Widget
         public partial class ProgressChangedEventArgs : EventArgs { public SeekBar SeekBar { get; set; } public int Progress { get; set; } public bool FromUser { get; set; } }
         public partial class StartTrackingTouchEventArgs : EventArgs { public SeekBar SeekBar { get; set; } }
         public partial class StopTrackingTouchEventArgs : EventArgs { public SeekBar SeekBar { get; set; } }
-        public interface IOnSeekBarChangeListener { void OnProgressChanged(SeekBar s, int p, bool u); void OnStartTrackingTouch(SeekBar s); void OnStopTrackingTouch(SeekBar s); }
     }
 
     public partial class Space : View
@@ -349,7 +347,6 @@ namespace Android.Widget
         }
         protected AdapterView(Context context) : base(context) { }
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public const int InvalidPosition = -1;
         public event EventHandler<ItemClickEventArgs> ItemClick;
         public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
@@ -444,7 +441,6 @@ namespace Android.Widget
         public AbsListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ChoiceMode ChoiceMode { get; set; }
         public bool FastScrollEnabled { get; set; }
-        public int CheckedItemPosition { get; private set; } = -1;
         public void SmoothScrollToPosition(int p) { }
         public partial class ScrollEventArgs : EventArgs { public int FirstVisibleItem { get; set; } public int VisibleItemCount { get; set; } public int TotalItemCount { get; set; } }
         public partial class ScrollStateChangedEventArgs : EventArgs { public ScrollState ScrollState { get; set; } }
@@ -461,7 +457,6 @@ namespace Android.Widget
     {
         public GridView(Context context) : base(context) { }
         public GridView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public int NumColumns { get; set; } = 1;
         public StretchMode StretchMode { get; set; }
     }
 

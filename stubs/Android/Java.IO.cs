@@ -151,29 +151,6 @@ namespace Java.IO
             return false;
         }
 
-        public bool Mkdir()
-        {
-            if (Exists() || Parent == null || !Directory.Exists(Parent)) return false;
-            try { Directory.CreateDirectory(path); return true; } catch (System.Exception) { return false; }
-        }
-
-        public bool Mkdirs()
-        {
-            if (Exists()) return false;
-            try { Directory.CreateDirectory(path); return true; } catch (System.Exception) { return false; }
-        }
-
-        public bool CreateNewFile()
-        {
-            try
-            {
-                using (new FileStream(path, FileMode.CreateNew, FileAccess.Write)) { }
-                return true;
-            }
-            catch (System.IO.IOException) when (Exists()) { return false; }
-            catch (System.Exception e) { throw new IOException(e.Message, e); }
-        }
-
         /// <summary>Like rename(2): a file replaces a file, a directory replaces an empty directory.</summary>
         public bool RenameTo(File dest)
         {
@@ -222,7 +199,6 @@ namespace Java.IO
             for (; i < len && (c = Read()) != -1; i++) b[off + i] = (byte)c;
             return i;
         }
-        public virtual int Available() => 0;
         public virtual void Close() { }
         protected override void Dispose(bool disposing) { if (disposing) Close(); }
     }
@@ -271,7 +247,6 @@ namespace Java.IO
             catch (System.IO.IOException e) { throw new IOException(e.Message, e); }
         }
 
-        public override int Available() => (int)Math.Min(int.MaxValue, Math.Max(0, Open.Length - Open.Position));
         public long Skip(long n) { long s = Math.Max(0, Math.Min(n, Open.Length - Open.Position)); Open.Position += s; return s; }
         public override void Close() { stream?.Dispose(); stream = null; }
     }
