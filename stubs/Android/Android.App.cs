@@ -106,8 +106,6 @@ namespace Android.App
         public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
-        public virtual void OnAttachedToWindow() { }
-        public virtual void OnLowMemory() { }
 
         public virtual void Finish() => Activities.Finish(this);
         public void FinishAffinity() { foreach (var a in Activities.Stack.ToList()) a.Finish(); }
@@ -115,15 +113,12 @@ namespace Android.App
         public void RunOnUiThread(Java.Lang.IRunnable r) => RunOnUiThread(r.Run);
         public virtual void StartActivityForResult(Intent intent, int requestCode) => Activities.Start(this, intent, requestCode, null);
         public void StartActivityForResult(Type type, int requestCode) => StartActivityForResult(new Intent(this, type), requestCode);
-        public void SetResult(Result resultCode) { this.resultCode = resultCode; }
-        public void SetResult(Result resultCode, Intent data) { this.resultCode = resultCode; resultData = data; }
         public virtual void InvalidateOptionsMenu() => Activities.InvalidateMenu(this);
         public void RequestPermissions(string[] permissions, int requestCode) => Activities.RequestPermissions(this, null, permissions, requestCode);
         public bool ShouldShowRequestPermissionRationale(string permission) => false;
         public void OverridePendingTransition(int enter, int exit) { }
         public void SetTitle(int resId) => Title = GetString(resId);
         public bool RequestWindowFeature(WindowFeatures feature) => true;
-        public Android.Content.Res.Resources.Theme GetTheme() => new Android.Content.Res.Resources.Theme();
 
         internal virtual void PerformCreate(Bundle b) { OnCreate(b); OnPostCreate(b); }
         internal virtual void PerformStart() { started = true; OnStart(); }
@@ -165,7 +160,6 @@ namespace Android.App
         public event EventHandler DismissEvent;
         public event EventHandler CancelEvent;
         public event EventHandler ShowEvent;
-        public event EventHandler<DialogKeyEventArgs> KeyPress;
         IDialogInterfaceOnDismissListener dismissListener;
         IDialogInterfaceOnCancelListener cancelListener;
 
@@ -184,7 +178,6 @@ namespace Android.App
         public void SetTitle(string title) => Title = title;
         public string Title { get; set; }
         public void SetOnDismissListener(IDialogInterfaceOnDismissListener l) => dismissListener = l;
-        public void SetOnKeyListener(IDialogInterfaceOnKeyListener l) { }
         public bool RequestWindowFeature(int feature) => true;
 
         public virtual void Show()
@@ -215,13 +208,6 @@ namespace Android.App
         public void Hide() { if (IsShowing) { IsShowing = false; Windows.Hide(window); } }
     }
 
-    public partial class DialogKeyEventArgs : EventArgs
-    {
-        public bool Handled { get; set; }
-        public Keycode KeyCode { get; set; }
-        public KeyEvent Event { get; set; }
-    }
-
     /// <summary>The framework's AlertDialog: title, message, an optional view and up to three buttons
     /// (ids android:id/button1..3 as Android gives them).</summary>
     public partial class AlertDialog : Dialog
@@ -235,8 +221,6 @@ namespace Android.App
         public AlertDialog(Context context) : base(context) { }
         public void SetMessage(string message) { this.message = message; }
         public void SetView(View view) { customView = view; }
-        public void SetButton(int which, string text, EventHandler<DialogClickEventArgs> handler) => buttons[which] = (text, handler);
-        public void SetButton(string text, EventHandler<DialogClickEventArgs> handler) => buttons[-1] = (text, handler);
 
         internal override void BeforeShow()
         {

@@ -42,7 +42,6 @@ namespace Android.Content
         public virtual Java.IO.File GetExternalFilesDir(string type) =>
             new Java.IO.File(Host.Dir(Path.Combine(Host.SdCard, "Android", "data", Host.PackageName, "files", type ?? "")));
         public virtual Java.IO.File[] GetExternalFilesDirs(string type) => new[] { GetExternalFilesDir(type) };
-        public virtual Res.Resources.Theme Theme => new Res.Resources.Theme();
         public virtual Views.LayoutInflater LayoutInflater => new Views.LayoutInflater(this);
 
         public string GetString(int resId) => Resources.GetString(resId);
@@ -54,7 +53,6 @@ namespace Android.Content
         public virtual void StartActivity(Type type) => StartActivity(new Intent(this, type));
         public virtual ComponentName StartService(Intent intent) => Activities.StartService(intent);
         public virtual void SendBroadcast(Intent intent) => Host.Print("BROADCAST: " + intent);
-        public virtual Res.Resources.Theme GetTheme() => Theme;
         public virtual int CheckSelfPermission(string permission) => (int)(Host.GrantedPermissions.Contains(permission) ? PM.Permission.Granted : PM.Permission.Denied);
     }
 
@@ -171,7 +169,6 @@ namespace Android.Content
 
     public interface IDialogInterfaceOnDismissListener { void OnDismiss(IDialogInterface dialog); }
     public interface IDialogInterfaceOnCancelListener { void OnCancel(IDialogInterface dialog); }
-    public interface IDialogInterfaceOnKeyListener { bool OnKey(IDialogInterface dialog, Views.Keycode keyCode, Views.KeyEvent e); }
 
     public interface ISharedPreferences
     {

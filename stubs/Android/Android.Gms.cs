@@ -77,8 +77,6 @@ namespace Android.Gms.Ads
     public static partial class MobileAds
     {
         static Reward.IRewardedVideoAd rewardedVideoAd;
-        public static void Initialize(Context context) { }
-        public static void Initialize(Context context, string applicationCode) { }
         public static Reward.IRewardedVideoAd GetRewardedVideoAdInstance(Context context) =>
             rewardedVideoAd ?? (rewardedVideoAd = new Reward.RewardedVideoAd());
     }

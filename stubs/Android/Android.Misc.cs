@@ -41,30 +41,8 @@ namespace Android.Webkit
 
 namespace Android.OS
 {
-    /// <summary>DoInBackground runs on a thread; OnPreExecute before it and OnPostExecute after it on the UI queue.</summary>
-    public abstract partial class AsyncTask : Java.Lang.Object
-    {
-        protected abstract Java.Lang.Object DoInBackground(params Java.Lang.Object[] @params);
-        protected virtual void OnPreExecute() { }
-        protected virtual void OnPostExecute(Java.Lang.Object result) { }
-
-        public AsyncTask Execute(params Java.Lang.Object[] @params)
-        {
-            Action start = () =>
-            {
-                OnPreExecute();
-                System.Threading.Tasks.Task.Run(() =>
-                {
-                    Java.Lang.Object result = null;
-                    try { result = DoInBackground(@params); }
-                    catch (Exception e) { Ui.Report(e); return; }
-                    Ui.Post(() => OnPostExecute(result));
-                });
-            };
-            if (Ui.IsUiThread) start(); else Ui.Post(start);
-            return this;
-        }
-    }
+    // The app names this type in a using alias (clsZipManager) but runs no task.
+    public abstract partial class AsyncTask : Java.Lang.Object { }
 }
 
 namespace Android.Text.Style
@@ -75,11 +53,6 @@ namespace Android.Text.Style
 namespace Android.Renderscripts
 {
     public partial class RenderScript : Java.Lang.Object { }
-}
-
-namespace Android.Hardware.Camera2
-{
-    public partial class CameraManager : Java.Lang.Object { }
 }
 
 namespace Android.Hardware.Camera2.Params

@@ -49,25 +49,14 @@ namespace Android.OS
         public Java.Lang.Thread Thread => null;
     }
 
-    public partial class Message : Java.Lang.Object
-    {
-        public int What;
-    }
-
     public partial class Handler : Java.Lang.Object
     {
-        readonly Action<Message> callback;
         public Handler() { }
         public Handler(Looper looper) { }
-        public Handler(Action<Message> handleMessage) { callback = handleMessage; }
-        public Handler(Looper looper, Action<Message> handleMessage) { callback = handleMessage; }
-        public virtual void HandleMessage(Message msg) => callback?.Invoke(msg);
         public bool Post(Action action) { Ui.Post(action, 0, this); return true; }
         public bool Post(Java.Lang.IRunnable r) { Ui.Post(r.Run, 0, this); return true; }
         public bool PostDelayed(Action action, long delayMillis) { Ui.Post(action, delayMillis, this); return true; }
         public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis) { Ui.Post(r.Run, delayMillis, this); return true; }
-        public void RemoveCallbacks(Action action) => Ui.RemoveAction(action);
-        public void RemoveCallbacks(Java.Lang.IRunnable r) => Ui.RemoveAction(r.Run);
         public void RemoveCallbacksAndMessages(Java.Lang.Object token) => Ui.RemoveByToken(this);
     }
 

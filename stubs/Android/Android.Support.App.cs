@@ -60,7 +60,6 @@ namespace Android.Support.V4.App
         public virtual void OnHiddenChanged(bool hidden) { }
         public virtual void OnSaveInstanceState(Bundle outState) { }
         public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
-        public virtual void OnLowMemory() { }
         public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
         public virtual void OnPrepareOptionsMenu(IMenu menu) { }
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
@@ -261,12 +260,9 @@ namespace Android.Support.V4.App
         public abstract FragmentTransaction Show(Fragment fragment);
         public abstract FragmentTransaction Hide(Fragment fragment);
         public abstract FragmentTransaction AddToBackStack(string name);
-        public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
-        public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
         public abstract int Commit();
         public abstract int CommitAllowingStateLoss();
         public abstract void CommitNow();
-        public abstract void CommitNowAllowingStateLoss();
         public bool IsEmpty => false;
     }
 
@@ -304,7 +300,6 @@ namespace Android.Support.V4.App
         }
         public override int CommitAllowingStateLoss() => Commit();
         public override void CommitNow() { committed = true; Run(); }
-        public override void CommitNowAllowingStateLoss() => CommitNow();
 
         void AddFragment(Fragment f, int container, string tag)
         {

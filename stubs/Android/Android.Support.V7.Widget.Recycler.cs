@@ -38,8 +38,6 @@ namespace Android.Support.V7.Widget
         }
         public virtual void SetLayoutManager(LayoutManager value) { layout = value; if (value != null) value.recyclerView = this; Invalidated(); }
         public void AddOnItemTouchListener(IOnItemTouchListener l) => itemTouchListeners.Add(l);
-        public virtual void ScrollToPosition(int position) { }
-        public virtual void SmoothScrollToPosition(int position) { }
 
         public ViewHolder GetChildViewHolder(View child) => Holders.FirstOrDefault(h => h != null && h.ItemView == child);
         public int GetChildAdapterPosition(View child) => child == null ? NoPosition : GetChildViewHolder(child)?.AdapterPosition ?? NoPosition;
@@ -153,7 +151,6 @@ namespace Android.Support.V7.Widget
         {
             internal RecyclerView recyclerView;
             public int ItemCount => recyclerView?.GetAdapter()?.ItemCount ?? 0;
-            public virtual void ScrollToPosition(int position) { }
         }
 
         public interface IOnItemTouchListener

@@ -1,6 +1,6 @@
 // Stand-in of Android Support v7 appcompat and v4 widget parts (Xamarin.Android.Support bindings):
 // AppCompatActivity with a support action bar, Toolbar, the v7 AlertDialog, DrawerLayout and
-// ActionBarDrawerToggle. Colours, elevation and animations are plain state.
+// ActionBarDrawerToggle. Colours and animations are plain state.
 using System;
 using Android.Content;
 using Android.Util;
@@ -25,18 +25,14 @@ namespace Android.Support.V7.App
         internal readonly Android.Support.V7.Widget.Toolbar toolbar;
         internal ActionBar(Android.Support.V7.Widget.Toolbar toolbar) { this.toolbar = toolbar; }
         public string Title { get => toolbar?.Title; set { if (toolbar != null) toolbar.Title = value; } }
-        public string Subtitle { get; set; }
         public bool IsShowing { get; private set; } = true;
         public bool HomeAsUp { get; private set; }
         public View CustomView { get; private set; }
-        public float Elevation { get; set; }
         public int Height => 168;
         public void SetDisplayHomeAsUpEnabled(bool up) => HomeAsUp = up;
         public void SetDisplayShowHomeEnabled(bool show) { }
         public void SetDisplayShowTitleEnabled(bool show) { }
         public void SetDisplayShowCustomEnabled(bool show) { showCustom = show; PlaceCustomView(); }
-        public void SetHomeAsUpIndicator(int resId) { }
-        public void SetHomeAsUpIndicator(Android.Graphics.Drawables.Drawable d) { }
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { }
         public void SetIcon(int resId) { }
         public void SetCustomView(View view) { CustomView = view; PlaceCustomView(); }
@@ -63,8 +59,6 @@ namespace Android.Support.V7.App
         public ActionBarDrawerToggle(Android.App.Activity activity, Android.Support.V4.Widget.DrawerLayout drawer, int open, int close) { this.drawer = drawer; }
         public ActionBarDrawerToggle(Android.App.Activity activity, Android.Support.V4.Widget.DrawerLayout drawer, Android.Support.V7.Widget.Toolbar toolbar, int open, int close) { this.drawer = drawer; }
         public bool DrawerIndicatorEnabled { get; set; } = true;
-        public void SetHomeAsUpIndicator(int resId) { }
-        public void SetHomeAsUpIndicator(Android.Graphics.Drawables.Drawable d) { }
         public Android.Support.V7.Graphics.Drawable.DrawerArrowDrawable DrawerArrowDrawable { get; } = new Android.Support.V7.Graphics.Drawable.DrawerArrowDrawable(null);
         public virtual bool OnOptionsItemSelected(IMenuItem item)
         {
@@ -101,8 +95,6 @@ namespace Android.Support.V7.Widget
         public Toolbar(Context context) : base(context) { }
         public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public string Title { get; set; }
-        public string Subtitle { get; set; }
-        public partial class NavigationClickEventArgs : EventArgs { }
     }
 }
 
@@ -126,8 +118,6 @@ namespace Android.Support.V4.Widget
         public void SetDrawerLockMode(int mode) { }
         public bool IsDrawerOpen(int gravity) => open;
         public bool IsDrawerOpen(View drawer) => open;
-        public bool IsDrawerVisible(int gravity) => open;
-        public bool IsDrawerVisible(View drawer) => open;
         public void OpenDrawer(int gravity) => SetOpen(true);
         public void OpenDrawer(View drawer) => SetOpen(true);
         public void CloseDrawer(int gravity) => SetOpen(false);
@@ -145,8 +135,6 @@ namespace Android.Support.V4.Widget
         public interface IDrawerListener { void OnDrawerClosed(View drawerView); void OnDrawerOpened(View drawerView); void OnDrawerSlide(View drawerView, float slideOffset); void OnDrawerStateChanged(int newState); }
         public partial class DrawerOpenedEventArgs : EventArgs { public DrawerOpenedEventArgs(View v) { DrawerView = v; } public View DrawerView { get; } }
         public partial class DrawerClosedEventArgs : EventArgs { public DrawerClosedEventArgs(View v) { DrawerView = v; } public View DrawerView { get; } }
-        public partial class DrawerSlideEventArgs : EventArgs { public View DrawerView { get; set; } public float SlideOffset { get; set; } }
-        public partial class DrawerStateChangedEventArgs : EventArgs { public int NewState { get; set; } }
         public new class LayoutParams : ViewGroup.MarginLayoutParams { public LayoutParams(int w, int h) : base(w, h) { } }
     }
 }

@@ -24,7 +24,6 @@ namespace Android.Views
     public enum WindowFeatures { NoTitle = 1, ActionBar = 8, ActionBarOverlay = 9 }
     public enum LayoutDirection { Ltr = 0, Rtl = 1, Inherit = 2, Locale = 3 }
     public enum MeasureSpecMode { Unspecified = 0, Exactly = 1073741824, AtMost = -2147483648 }
-    public enum FocusSearchDirection { Down = 130, Up = 33, Left = 17, Right = 66 }
     public enum ImportantForAccessibility { Auto = 0, Yes = 1, No = 2 }
     public enum LayerType { None = 0, Software = 1, Hardware = 2 }
     public enum DescendantFocusability { BeforeDescendants = 131072, AfterDescendants = 262144, BlockDescendants = 393216 }
@@ -36,7 +35,6 @@ namespace Android.Views
         public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
         public KeyEventActions Action { get; }
         public Keycode KeyCode { get; }
-        public int RepeatCount => 0;
     }
 
     public partial class MotionEvent : Java.Lang.Object
@@ -85,7 +83,6 @@ namespace Android.Views
         public float Rotation { get; set; }
         public float X { get; set; }
         public float Y { get; set; }
-        public float Elevation { get; set; }
         public int Left { get; set; }
         public int Top { get; set; }
         public int Right => Left + Width;
@@ -114,7 +111,6 @@ namespace Android.Views
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<TouchEventArgs> Touch;
-        public event EventHandler<KeyEventArgs> KeyPress;
         public event EventHandler<SystemUiVisibilityChangeEventArgs> SystemUiVisibilityChange;
         IOnClickListener clickListener;
         IOnLongClickListener longClickListener;
@@ -123,7 +119,6 @@ namespace Android.Views
         public void SetOnClickListener(IOnClickListener l) => clickListener = l;
         public void SetOnLongClickListener(IOnLongClickListener l) => longClickListener = l;
         public void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
-        public void SetOnKeyListener(IOnKeyListener l) { }
 
         /// <summary>Clicks as a tap does: touch listeners first (down, up), then the click.</summary>
         public virtual bool PerformClick()
@@ -145,8 +140,6 @@ namespace Android.Views
         }
         internal virtual bool OnClickDefault() => false;
         public bool HasOnClickListeners => Click != null || clickListener != null;
-        internal bool HasAnyClick => Click != null || clickListener != null || Touch != null || touchListener != null || OnClickDefault_Exists;
-        internal virtual bool OnClickDefault_Exists => false;
 
         public virtual bool PerformLongClick()
         {
@@ -169,7 +162,6 @@ namespace Android.Views
         public virtual bool OnTouchEvent(MotionEvent e) => false;
         public virtual bool DispatchTouchEvent(MotionEvent e) => OnTouchEvent(e);
         public virtual bool OnInterceptTouchEvent(MotionEvent e) => false;
-        protected virtual void OnAttachedToWindow() { }
         protected virtual void OnFinishInflate() { }
         internal void FinishInflate() => OnFinishInflate();
 
@@ -186,7 +178,6 @@ namespace Android.Views
         public bool Post(Java.Lang.IRunnable r) { Ui.Post(r.Run); return true; }
         public bool PostDelayed(Action action, long ms) { Ui.Post(action, ms); return true; }
         public bool PostDelayed(Java.Lang.IRunnable r, long ms) { Ui.Post(r.Run, ms); return true; }
-        public bool RemoveCallbacks(Action action) { Ui.RemoveAction(action); return true; }
 
         public static partial class MeasureSpec
         {
@@ -197,17 +188,10 @@ namespace Android.Views
         public interface IOnClickListener { void OnClick(View v); }
         public interface IOnLongClickListener { bool OnLongClick(View v); }
         public interface IOnTouchListener { bool OnTouch(View v, MotionEvent e); }
-        public interface IOnFocusChangeListener { void OnFocusChange(View v, bool hasFocus); }
-        public interface IOnKeyListener { bool OnKey(View v, Keycode keyCode, KeyEvent e); }
-        public interface IOnSystemUiVisibilityChangeListener { void OnSystemUiVisibilityChange(StatusBarVisibility visibility); }
 
         public partial class LongClickEventArgs : EventArgs { public LongClickEventArgs(bool handled) { Handled = handled; } public bool Handled { get; set; } }
         public partial class TouchEventArgs : EventArgs { public TouchEventArgs(bool handled, MotionEvent e) { Handled = handled; Event = e; } public bool Handled { get; set; } public MotionEvent Event { get; } }
         public partial class FocusChangeEventArgs : EventArgs { public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; } public bool HasFocus { get; } }
-        public partial class KeyEventArgs : EventArgs { public bool Handled { get; set; } public Keycode KeyCode { get; set; } public KeyEvent Event { get; set; } }
-        public partial class LayoutChangeEventArgs : EventArgs { }
-        public partial class DragEventArgs : EventArgs { public bool Handled { get; set; } }
-        public partial class ScrollChangeEventArgs : EventArgs { }
         public partial class SystemUiVisibilityChangeEventArgs : EventArgs { public StatusBarVisibility Visibility { get; set; } }
     }
 
@@ -225,19 +209,13 @@ namespace Android.Views
         public ViewPropertyAnimator Rotation(float v) { view.Rotation = v; return this; }
         public ViewPropertyAnimator X(float v) { view.X = v; return this; }
         public ViewPropertyAnimator Y(float v) { view.Y = v; return this; }
-        public ViewPropertyAnimator WithEndAction(Java.Lang.IRunnable r) { Ui.Post(r.Run); return this; }
-        public ViewPropertyAnimator WithEndAction(Action a) { Ui.Post(a); return this; }
         public void Start() { }
         public void Cancel() { }
     }
 
     public partial class ViewTreeObserver : Java.Lang.Object
     {
-        public event EventHandler GlobalLayout;
         public bool IsAlive => true;
-        internal void Fire() => GlobalLayout?.Invoke(this, EventArgs.Empty);
-        public interface IOnGlobalLayoutListener { void OnGlobalLayout(); }
-        public partial class PreDrawEventArgs : EventArgs { public bool Handled { get; set; } = true; }
     }
 
     public partial class ViewGroup : View, IViewParent
@@ -433,27 +411,10 @@ namespace Android.Views.Animations
     public partial class Animation : Java.Lang.Object
     {
         public long Duration { get; set; }
-        public int RepeatCount { get; set; }
         public RepeatMode RepeatMode { get; set; }
-        public event EventHandler<AnimationEndEventArgs> AnimationEnd;
-        public event EventHandler<AnimationStartEventArgs> AnimationStart;
-        IAnimationListener listener;
         public void Cancel() { }
         public void Reset() { }
         public void Start() { }
-        internal void RunToEnd()
-        {
-            Ui.Post(() =>
-            {
-                listener?.OnAnimationStart(this);
-                AnimationStart?.Invoke(this, new AnimationStartEventArgs(this));
-                listener?.OnAnimationEnd(this);
-                AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
-            });
-        }
-        public interface IAnimationListener { void OnAnimationEnd(Animation a); void OnAnimationRepeat(Animation a); void OnAnimationStart(Animation a); }
-        public partial class AnimationEndEventArgs : EventArgs { public AnimationEndEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
-        public partial class AnimationStartEventArgs : EventArgs { public AnimationStartEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
         public partial class AnimationRepeatEventArgs : EventArgs { public AnimationRepeatEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
     }
     public enum RepeatMode { Restart = 1, Reverse = 2 }

@@ -100,7 +100,6 @@ namespace Android.Widget
             if (controller.IsShowing) controller.Hide(); else controller.Show();
             return true;
         }
-        internal override bool OnClickDefault_Exists => controller != null;
     }
 
     /// <summary>The play controls of a VideoView; the previous/next handlers are kept (the device can

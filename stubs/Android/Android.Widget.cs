@@ -26,7 +26,6 @@ namespace Android.Widget
         public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast { Text = text, Duration = duration };
         public static Toast MakeText(Context context, int resId, ToastLength duration) => new Toast { Text = context.GetString(resId), Duration = duration };
         public static Toast MakeText(Context context, Java.Lang.ICharSequence text, ToastLength duration) => new Toast { Text = text?.ToString(), Duration = duration };
-        public void SetText(string text) => Text = text;
         public void SetGravity(GravityFlags g, int x, int y) { }
         public void Show() => Host.Print("TOAST: " + Text);
         public void Cancel() { }
@@ -55,9 +54,6 @@ namespace Android.Widget
                 AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs(editable));
             }
         }
-        public void SetText(string t, BufferType type) => Text = t;
-        public void SetText(int resId) => Text = Context.GetString(resId);
-        public void SetText(Java.Lang.ICharSequence t, BufferType type) => Text = t?.ToString();
         public void Append(string t) => Text = Text + t;
         public string Hint { get; set; }
         public void SetHint(int resId) => Hint = Context.GetString(resId);
@@ -70,10 +66,6 @@ namespace Android.Widget
         public void SetTextColor(Color color) { }
         public void SetTextColor(Android.Content.Res.ColorStateList colors) { }
         public void SetHintTextColor(Color color) { }
-        public void SetSingleLine(bool b) { }
-        public void SetSingleLine() { }
-        public void SetTextAppearance(int resId) { }
-        public void SetTextAppearance(Context c, int resId) { }
         public TextPaint Paint { get; } = new TextPaint();
         readonly List<ITextWatcher> watchers = new List<ITextWatcher>();
 
@@ -81,16 +73,12 @@ namespace Android.Widget
         public event EventHandler<TextChangedEventArgs> BeforeTextChanged;
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
         public event EventHandler<EditorActionEventArgs> EditorAction;
-        internal void RaiseEditorAction(Android.Views.InputMethods.ImeAction a) => EditorAction?.Invoke(this, new EditorActionEventArgs(a));
 
         public partial class EditorActionEventArgs : EventArgs
         {
-            public EditorActionEventArgs(Android.Views.InputMethods.ImeAction a) { ActionId = a; }
-            public Android.Views.InputMethods.ImeAction ActionId { get; }
             public bool Handled { get; set; }
             public KeyEvent Event => null;
         }
-        public enum BufferType { Normal = 0, Spannable = 1, Editable = 2 }
     }
 
     public partial class EditText : TextView
@@ -279,9 +267,6 @@ namespace Android.Widget
     {
         public SeekBar(Context context) : base(context) { }
         public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public partial class ProgressChangedEventArgs : EventArgs { public SeekBar SeekBar { get; set; } public int Progress { get; set; } public bool FromUser { get; set; } }
-        public partial class StartTrackingTouchEventArgs : EventArgs { public SeekBar SeekBar { get; set; } }
-        public partial class StopTrackingTouchEventArgs : EventArgs { public SeekBar SeekBar { get; set; } }
     }
 
     public partial class Space : View
@@ -415,7 +400,6 @@ namespace Android.Widget
             public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
             public AdapterView Parent { get; } public View View { get; } public int Position { get; } public long Id { get; }
         }
-        public partial class NothingSelectedEventArgs : EventArgs { }
     }
 
     public abstract partial class AdapterView<T> : AdapterView where T : class, IAdapter
@@ -441,11 +425,7 @@ namespace Android.Widget
         public AbsListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ChoiceMode ChoiceMode { get; set; }
         public bool FastScrollEnabled { get; set; }
-        public void SmoothScrollToPosition(int p) { }
-        public partial class ScrollEventArgs : EventArgs { public int FirstVisibleItem { get; set; } public int VisibleItemCount { get; set; } public int TotalItemCount { get; set; } }
-        public partial class ScrollStateChangedEventArgs : EventArgs { public ScrollState ScrollState { get; set; } }
     }
-    public enum ScrollState { Idle = 0, TouchScroll = 1, Fling = 2 }
 
     public partial class ListView : AbsListView
     {

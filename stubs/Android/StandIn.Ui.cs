@@ -39,11 +39,6 @@ namespace StandIn
             lock (queue) queue.RemoveAll(m => token == null || m.Token == token);
         }
 
-        public static void RemoveAction(Action action)
-        {
-            lock (queue) queue.RemoveAll(m => m.Action == action);
-        }
-
         static Message Next(out long wait)
         {
             lock (queue)
