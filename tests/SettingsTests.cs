@@ -189,7 +189,7 @@ namespace SecureCalcAndroid.Tests
                 string output = device.Run(DeviceRun.Keys("1234=").Concat(OpenSettings).Concat(new[]
                 {
                     "tap Rel_Share", "back", "tap Rel_PremierApps", "back", "tap Rel_RateUs", "tap btnRateUs", "back", "screen",
-                    "tap Rel_RateUs", "tap btnFeedback", "type txtFeedbackContent Nice app", "tap btnSubmitFeedback", "wait 2000"
+                    "tap Rel_RateUs", "tap btnFeedback", "tap btnSubmitFeedback", "type txtFeedbackContent Nice app", "tap btnSubmitFeedback", "wait 2000"
                 }).ToArray());
                 // Each trip to another app comes back to the vault, not to the lock.
                 Assert.StartsWith("ACTIVITY HomePageActivity", output.Split("> screen")[1].Trim());
@@ -197,6 +197,7 @@ namespace SecureCalcAndroid.Tests
                 Assert.Contains("INTENT: android.intent.action.CHOOSER android.intent.extra.TITLE=Share via [android.intent.action.SEND text/plain android.intent.extra.SUBJECT=Secret Photo Vault android.intent.extra.TEXT=Keep your photos, videos and notes private with Secret Photo Vault: " + clsGeneralOperation.photoVaultUri + "]", output);
                 Assert.Contains("INTENT: android.intent.action.VIEW " + clsGeneralOperation.moreRVAppsUrl, output);
                 Assert.Contains("INTENT: android.intent.action.VIEW " + clsGeneralOperation.photoVaultUri, output);
+                Assert.Contains("disabled #btnSubmitFeedback", output);
                 Assert.StartsWith("POST /feedback AppVersion=1.0&OS=9&appname=", body);
                 Assert.EndsWith("&platform=Google&Model=STANDIN+Device&isPaying=0&Comment=Nice+app", body);
                 Assert.Contains("TOAST: Feedback sent successfully.", output);
