@@ -15,29 +15,31 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 byte[][] sources = FirstStartWithPhotos(device);
-                string output = device.Run(Login.Concat(Import(2)).Concat(new[]
+                File.Copy(Path.Combine(device.Root, "sdcard", "DCIM", "Camera", "one.jpg"), Path.Combine(device.Root, "sdcard", "DCIM", "Camera", "three.jpg"));
+                string output = device.Run(Login.Concat(Import(3)).Concat(new[]
                 {
                     "tap recyclerview_fragment_images 0", "screen", "swipe view_pager left", "screen",
-                    "tap rel_export", "tap rel_delete", "tap btn_ok", "screen", "back", "screen"
+                    "tap rel_export", "tap rel_delete", "tap btn_ok", "screen", "tap rel_delete", "tap btn_ok", "screen", "back", "screen"
                 }).ToArray());
 
                 string[] screens = Screens(output);
-                Assert.Contains("TextView #toolbar_title \"1 of 2\"", screens[0]);
+                Assert.Contains("TextView #toolbar_title \"1 of 3\"", screens[0]);
                 // The pager shows a plain copy of the page's photo; the vault keeps it encrypted.
                 string page = screens[0].Split("PhotoView (file://")[1].Split(')')[0];
                 Assert.Contains(sources, s => s.SequenceEqual(File.ReadAllBytes(page)));
                 Assert.DoesNotContain(sources, s => s.SequenceEqual(File.ReadAllBytes(Path.Combine(device.Files, "images", "Main Album", "original", Path.GetFileName(page)))));
-                Assert.Contains("TextView #toolbar_title \"2 of 2\"", screens[1]);
+                Assert.Contains("TextView #toolbar_title \"2 of 3\"", screens[1]);
                 string shown = ShownPhoto(screens[1]);
                 Assert.Contains("TOAST: Successfully exported to gallery", output);
                 byte[] exported = File.ReadAllBytes(Path.Combine(device.Root, "sdcard", "Pictures", shown));
                 Assert.Contains(sources, s => s.SequenceEqual(exported));
-                Assert.Contains("TextView #toolbar_title \"1 of 1\"", screens[2]);
+                Assert.Contains("TextView #toolbar_title \"2 of 2\"", screens[2]);
+                Assert.Contains("TextView #toolbar_title \"1 of 1\"", screens[3]);
                 Assert.DoesNotContain(shown, Names(device, "Main Album", "original").Concat(Names(device, "Main Album", "thumb")));
                 Assert.Single(Names(device, "Main Album", "original"));
                 Assert.Single(Names(device, "Main Album", "thumb"));
-                Assert.Contains("TextView #toolbar_title \"Main Album\"", screens[3]);
-                Assert.DoesNotContain(shown, screens[3]);
+                Assert.Contains("TextView #toolbar_title \"Main Album\"", screens[4]);
+                Assert.DoesNotContain(shown, screens[4]);
                 Assert.DoesNotContain("EXCEPTION", output);
             }
         }

@@ -870,7 +870,7 @@ namespace SecureCalcAndroid.Fragments
                 // then put back, and the pager limits it to the new range.
                 viewPager.Adapter = _adapter;
                 viewPager.CurrentItem = imageValue = _imageValue;
-                if (_imageValue == 1)
+                if (_imageValue == viewPager.Adapter.Count)
                 {
                     HomePageActivity.instance.SetActionBarTitle(imageValue + " of " + viewPager.Adapter.Count);
                 }
