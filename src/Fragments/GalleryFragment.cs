@@ -877,9 +877,7 @@ namespace SecureCalcAndroid.Fragments
                 clsGeneralOperation.printErrorLog("==================== filesToBeDeleted.Count : " + filesToBeDeleted.Count, "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\GalleryFragment.cs", "PerformOperationsAsync", 1002);
                 MainActivity.isFirstTimeUser = false;
 
-                // Waits for both original and thumbnail encryption. thumbTasks is never filled in
-                // this class, so only the originals' tasks are awaited here. Thumbnail
-                // continuations can still be running afterwards.
+                // Waits for both original and thumbnail encryption.
                 Task.WaitAll(tasks.ToArray());
                 Task.WaitAll(thumbTasks.ToArray());
 
@@ -1076,7 +1074,7 @@ namespace SecureCalcAndroid.Fragments
                     // Thumbnail encryption runs in the background while the temp stream is flushed
                     // and closed below. The encrypt call may therefore read the file before it is
                     // complete.
-                    System.Threading.Tasks.Task.Run(() => ed.encryptImages(Path.Combine(tempPath, name), createFilepath, "thumb", name, lineNo: 1188, callerName: "GenerateThumbnails")).ContinueWith(async s =>
+                    thumbTasks.Add(System.Threading.Tasks.Task.Run(() => ed.encryptImages(Path.Combine(tempPath, name), createFilepath, "thumb", name, lineNo: 1188, callerName: "GenerateThumbnails")).ContinueWith(async s =>
                     {
                         ifEncryptionSucceed = s.Result;
                         if (!ifEncryptionSucceed)
@@ -1091,7 +1089,7 @@ namespace SecureCalcAndroid.Fragments
                             OnEncryptTaskCompletedUpdateProgressText(-1, null, newName, false);
                             clsGeneralOperation.printErrorLog("==================thumbtest2 | " + item + " | " + newName, "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\GalleryFragment.cs", "GenerateThumbnails", 1199);
                         }
-                    });
+                    }));
                 }
                 else
                 {
