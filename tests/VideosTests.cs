@@ -169,7 +169,7 @@ namespace SecureCalcAndroid.Tests
                 var ed = new ClsEncryptionDecryption();
                 try
                 {
-                    foreach (byte[] video in new[] { Mp4(5000, 3000), Mp4(9000, 1500000) })
+                    foreach (byte[] video in new[] { Mp4(5000, 3000), Mp4(9000, 1500000), Mp4(7000, 1048418) })
                     {
                         string source = Path.Combine(dir, "source.mp4"), stored = Path.Combine(dir, "original", "v.mp4");
                         File.WriteAllBytes(source, video);

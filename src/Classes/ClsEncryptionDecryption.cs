@@ -355,7 +355,7 @@ namespace SecureCalcAndroid.Classes
                     long length = file.Length();
                     file.Dispose();
                     long s = length;
-                    if (s > 1048576)
+                    if (s - stringBytes.Length > 1048576)
                         buffer = new byte[1048576];
                     else
                         buffer = new byte[Convert.ToInt64((s - stringBytes.Length) / 2)];
@@ -511,7 +511,7 @@ namespace SecureCalcAndroid.Classes
                     byte[] firstBuffer = null;
                     using (FileStream fsInput = new FileStream(sourcePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
                     {
-                        if (fsInput.Length > 1048576)
+                        if (fsInput.Length - stringBytes.Length > 1048576)
                             firstBuffer = new byte[1048576];
                         else
                             firstBuffer = new byte[Convert.ToInt64((fsInput.Length - stringBytes.Length) / 2)];
