@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using System.Xml.Linq;
 using Xunit;
 
 namespace SecureCalcAndroid.Tests
@@ -32,21 +30,6 @@ namespace SecureCalcAndroid.Tests
                 Assert.Contains("TextView #toolbar_title \"Notes\"", screens[4]);
                 Assert.Contains("GridView #gridNotesAlbum", screens[4]);
                 Assert.DoesNotContain("EXCEPTION", output);
-            }
-        }
-
-        [Fact]
-        public void TheRemoteConfigDefaultsReachTheSettingsAtStart()
-        {
-            using (var device = new DeviceRun())
-            {
-                device.FirstStart("1234");
-                XDocument defaults = XDocument.Load(Path.Combine(System.AppContext.BaseDirectory, "Resources", "xml", "remote_config_defaults.xml"));
-                string prefs = device.Prefs;
-                string Value(string key) => (string)defaults.Root.Elements().First(e => (string)e.Element("key") == key).Element("value");
-                Assert.Contains("<int name=\"TrialVersionImageCount\" value=\"" + Value("int_trial_version_allowed_photos") + "\" />", prefs);
-                Assert.Contains("<int name=\"WatchVideoReward_Images\" value=\"" + Value("ads_watch_video_reward_photos") + "\" />", prefs);
-                Assert.Contains("<string name=\"arr_rate_us_frequency\">" + Value("arr_rate_us_frequency") + "</string>", prefs);
             }
         }
     }

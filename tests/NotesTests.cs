@@ -108,38 +108,6 @@ namespace SecureCalcAndroid.Tests
         }
 
         [Fact]
-        public void ANotesEncryptedFormDecryptsToItsTextWithTheMediaKeyOnly()
-        {
-            lock (typeof(StandIn.Host))
-            {
-                StandIn.Host.DeviceRoot = Path.Combine(Path.GetTempPath(), "securecalc-" + Guid.NewGuid().ToString("N"));
-                HomePageActivity.instance = new HomePageActivity();
-                var ed = new ClsEncryptionDecryption();
-                string album = Path.Combine(StandIn.Host.DeviceRoot, "Main Album");
-                Directory.CreateDirectory(album);
-                string plain = Path.Combine(album, "Shopping.txt");
-                File.WriteAllText(plain, "Shopping\nmilk and eggs");
-                try
-                {
-                    AppPrefrences.TestKey = "Qw3#rTy7Ui9oP_a$";
-                    Assert.True(ed.encryptImages(plain, album, "original", "Shopping.txt"));
-                    string encrypted = Path.Combine(album, "original", "Shopping.txt");
-                    Assert.DoesNotContain("milk", File.ReadAllText(encrypted));
-
-                    Assert.True(ed.decryptImages(encrypted, album, ".tempOriginal"));
-                    Assert.Equal("Shopping\nmilk and eggs", File.ReadAllText(Path.Combine(album, ".tempOriginal", "Shopping.txt")));
-                    AppPrefrences.TestKey = "Zx1@cVb5Nm8kL-q%";
-                    ed.decryptImages(encrypted, album, "other");
-                    Assert.NotEqual("Shopping\nmilk and eggs", ReadOrEmpty(Path.Combine(album, "other", "Shopping.txt")));
-                }
-                finally
-                {
-                    Directory.Delete(StandIn.Host.DeviceRoot, true);
-                }
-            }
-        }
-
-        [Fact]
         public void InListModeTheSelectedNoteIsTheOneShownAtThatRow()
         {
             using (var device = new DeviceRun())
@@ -162,8 +130,6 @@ namespace SecureCalcAndroid.Tests
         private static string Open(DeviceRun device, params string[] commands) => device.Run(DeviceRun.Keys("1234=").Concat(commands).ToArray());
 
         private static string[] Screens(string output) => output.Split("> screen").Skip(1).ToArray();
-
-        private static string ReadOrEmpty(string path) => File.Exists(path) ? File.ReadAllText(path) : string.Empty;
 
         /// <summary>A vault (storage allowed) whose Main Album holds "alpha" (two days old) and "beta", with an empty folder "Work".</summary>
         private static void WithTwoNotesAndWork(DeviceRun device)

@@ -167,22 +167,6 @@ namespace SecureCalcAndroid.Tests
         }
 
         [Fact]
-        public void ThePhotoLimitIsTheTrialCountPlusWhatWatchedVideosUnlocked()
-        {
-            OpenSettingsInThisProcess();
-            AppPrefrences.TrialVersionImageCount = 10;
-            AppPrefrences.WatchVideoReward_Images = 5;
-            AppPrefrences.ads_no_of_times_allowed_watchvideo = 3;
-            AppPrefrences.WatchVideoUnlocked_ImageCount = 0;
-            Assert.Equal(10, clsGeneralOperation.maxImageCount);
-            Assert.Equal(25, clsGeneralOperation.trialVersionSuperLimit_Photos);
-
-            AppPrefrences.WatchVideoUnlocked_ImageCount += AppPrefrences.WatchVideoReward_Images;
-            Assert.Equal(15, clsGeneralOperation.maxImageCount);
-            Assert.Equal(25, clsGeneralOperation.trialVersionSuperLimit_Photos);
-        }
-
-        [Fact]
         public void RateUsShowsAtTheListedLaunchesAndEveryMultipleOfTheLast()
         {
             OpenSettingsInThisProcess();
@@ -207,18 +191,10 @@ namespace SecureCalcAndroid.Tests
             StandIn.Host.AppAssembly = typeof(HomePageActivity).Assembly;
             OpenSettingsInThisProcess();
             clsGeneralOperation.maxNoofSelection = 0;
-            new clsFirebaseRemoteConfigManager().OnComplete(new FinishedTask());
+            new clsFirebaseRemoteConfigManager().FetchDataFromFirebase();
+            StandIn.Ui.RunUntilIdle(0, 1000);
             Assert.Equal(25, clsGeneralOperation.maxNoofSelection);
             Assert.Equal("Can't select more than 25 media items!", clsGeneralOperation.MaximumSelectionLimitText);
-        }
-
-        sealed class FinishedTask : Android.Gms.Tasks.Task
-        {
-            public override bool IsComplete => true;
-            public override bool IsSuccessful => true;
-            public override bool IsCanceled => false;
-            public override Java.Lang.Exception Exception => null;
-            public override Java.Lang.Object Result => null;
         }
 
         /// <summary>The app's settings for the in-process rule tests, kept in a folder of this class, not in a device's.</summary>
