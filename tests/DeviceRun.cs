@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using SecureCalcAndroid.Classes;
 using SQLite;
 
@@ -55,6 +56,69 @@ namespace SecureCalcAndroid.Tests
         /// <summary>First start: onboarding, new user, the passcode chosen and confirmed.</summary>
         public string FirstStart(string passcode) => Run(new[] { "tap btnOnBoardingGetStarted", "tap btnNewUser" }
             .Concat(Keys(passcode + "=")).Concat(Keys(passcode + "=")).Concat(new[] { "screen" }).ToArray());
+
+        /// <summary>A later start: the passcode 1234 opens the vault, then the commands.</summary>
+        public string Open(params string[] commands) => Run(Keys("1234=").Concat(commands).ToArray());
+
+        /// <summary>What each "screen" command printed, in order.</summary>
+        public static string[] Screens(string output) => Regex.Split(output, "> screen\r?\n").Skip(1).ToArray();
+
+        /// <summary>
+        /// Runs the app's own code in this process on a device folder (null: a new one, deleted after), under the one
+        /// lock the in-process tests share; the statics it sets (device folder, app, home, settings store, keys) are put back.
+        /// </summary>
+        public static T InProcess<T>(string root, Func<ClsEncryptionDecryption, T> body)
+        {
+            lock (typeof(StandIn.Host))
+            {
+                string oldRoot = StandIn.Host.DeviceRoot, oldPackage = StandIn.Host.PackageName, oldTestKey = AppPrefrences.TestKey;
+                string oldKey = clsGeneralOperation.encryptionKey, oldPassword = clsGeneralOperation.password;
+                HomePageActivity oldHome = HomePageActivity.instance;
+                var oldApp = StandIn.Host.AppAssembly;
+                StandIn.Host.AppAssembly = typeof(HomePageActivity).Assembly;
+                StandIn.Host.DeviceRoot = root ?? Path.Combine(Path.GetTempPath(), "securecalc-" + Guid.NewGuid().ToString("N"));
+                StandIn.Host.PackageName = Package;
+                HomePageActivity.instance = new HomePageActivity { RootPath = StandIn.Host.FilesDir };
+                try
+                {
+                    new AppPrefrences(null);
+                    return body(new ClsEncryptionDecryption());
+                }
+                finally
+                {
+                    if (root == null) Directory.Delete(StandIn.Host.DeviceRoot, true);
+                    StandIn.Host.DeviceRoot = oldRoot;
+                    StandIn.Host.AppAssembly = oldApp;
+                    StandIn.Host.PackageName = oldPackage;
+                    HomePageActivity.instance = oldHome;
+                    AppPrefrences.TestKey = oldTestKey;
+                    clsGeneralOperation.encryptionKey = oldKey;
+                    clsGeneralOperation.password = oldPassword;
+                    new AppPrefrences(null);
+                }
+            }
+        }
+
+        public static void InProcess(string root, Action<ClsEncryptionDecryption> body) => InProcess(root, ed => { body(ed); return 0; });
+
+        /// <summary>Opens this device's vault in this process as the lock does: the passcode unwraps the media key.</summary>
+        public static void Unlock(ClsEncryptionDecryption ed, string passcode)
+        {
+            ed.DecryptPassword(passcode);
+            AppPrefrences.TestKey = clsGeneralOperation.encryptionKey;
+            clsGeneralOperation.password = passcode;
+        }
+
+        /// <summary>A vault file as the app's own decryption gives it back, with the passcode 1234.</summary>
+        public byte[] Decrypt(string stored) => InProcess(Root, ed =>
+        {
+            Unlock(ed, "1234");
+            string plain = Path.Combine(Root, "plain");
+            ed.decryptImages(stored, plain, ".");
+            byte[] data = File.ReadAllBytes(Path.Combine(plain, Path.GetFileName(stored)));
+            Directory.Delete(plain, true);
+            return data;
+        });
 
         public IntruderLogTable[] IntruderLog()
         {

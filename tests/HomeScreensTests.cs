@@ -11,13 +11,13 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 device.FirstStart("1234");
-                string output = device.Run(DeviceRun.Keys("1234=").Concat(new[]
+                string output = device.Open(new[]
                 {
                     "screen", "tap tabVideos", "screen", "tap tabNotes", "screen",
                     "up", "tap drawerList 1", "screen", "back", "screen"
-                }).ToArray());
+                });
 
-                string[] screens = output.Split("> screen").Skip(1).ToArray();
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("GridView #imageAlbumgal", screens[0]);
                 Assert.Contains("TextView #txtTitleAlbum \"Main Album\"", screens[0]);
                 Assert.Contains("GridView #grid_VideoAlbum", screens[1]);

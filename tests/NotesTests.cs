@@ -15,7 +15,7 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 device.FirstStart("1234");
-                string output = Open(device, "tap tabNotes", "tap ImgAddFolder",
+                string output = device.Open("tap tabNotes", "tap ImgAddFolder",
                     "type edtFileName Wo#rk", "tap Button_Confirm", "type edtFileName main album", "tap Button_Confirm",
                     "type edtFileName Work", "tap Button_Confirm", "screen", "type txtEditNotes todo", "back",
                     "menu action_edit", "tap rvNotes 0", "tap deleteOpts", "tap btnOK", "screen", "back", "screen",
@@ -24,7 +24,7 @@ namespace SecureCalcAndroid.Tests
                     "tap noteStyle", "screen", "menu action_edit", "tap notesAlbumRecyclerView 0", "tap notesAlbumRecyclerView 1",
                     "tap rel_delete", "tap Button_Confirm", "screen");
 
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("TOAST: No special characters allowed.", output);
                 Assert.Contains("TOAST: This Name Already Exist", output);
                 Assert.Contains("ACTIVITY EditNotesActivity", screens[0]);
@@ -49,10 +49,10 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 device.FirstStart("1234");
-                string output = Open(device, "tap tabNotes", "tap gridNotesAlbum 0", "tap shareBack", "tap btngrantpermission", "grant",
+                string output = device.Open("tap tabNotes", "tap gridNotesAlbum 0", "tap shareBack", "tap btngrantpermission", "grant",
                     "tap shareBack", "screen", "type txtEditNotes first line\\nsecond line", "back", "screen",
                     "tap shareBack", "back", "back", "screen");
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("TextView #toolbar_title \"New Note\"", screens[0]);
                 Assert.Contains("TextView #txtQueueName \"first line.txt\"", screens[1]);
                 Assert.Contains("TextView #txtNotesAlbumTitle \"first line\"", screens[2]);
@@ -65,9 +65,9 @@ namespace SecureCalcAndroid.Tests
                 byte[] first = File.ReadAllBytes(note);
                 Assert.DoesNotContain("second line", Encoding.UTF8.GetString(first));
 
-                output += Open(device, "tap tabNotes", "tap gridNotesAlbum 0", "tap rvNotes 0", "screen",
+                output += device.Open("tap tabNotes", "tap gridNotesAlbum 0", "tap rvNotes 0", "screen",
                     "type txtEditNotes first line\\nnew words", "back", "tap rvNotes 0", "screen");
-                screens = Screens(output);
+                screens = DeviceRun.Screens(output);
                 Assert.Contains("EditText #txtEditNotes \"first line\\nsecond line\"", screens[3]);
                 Assert.Contains("EditText #txtEditNotes \"first line\\nnew words\"", screens[4]);
                 Assert.Equal(new[] { note }, Directory.GetFiles(original));
@@ -83,7 +83,7 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 WithTwoNotesAndWork(device);
-                string output = Open(device, "tap tabNotes", "tap gridNotesAlbum 0",
+                string output = device.Open("tap tabNotes", "tap gridNotesAlbum 0",
                     "menu action_edit", "tap rvNotes 0", "tap copyOpt", "tap listImagesAlbumForMoveForListView 0", "wait",
                     "tap exportOpt", "wait", "menu action_edit",
                     "menu action_search", "type txtSearch alp", "screen", "menu action_search",
@@ -93,7 +93,7 @@ namespace SecureCalcAndroid.Tests
                 Assert.Contains("TOAST: 1 Note Copied To Work", output);
                 Assert.Contains("TOAST: 1 Note Exported To Documents", output);
                 Assert.Contains("TOAST: 1 Note Moved To Work", output);
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("TextView #txtQueueName \"alpha.txt\"", screens[0]);
                 Assert.DoesNotContain("beta.txt", screens[0]);
                 Assert.Contains("TextView #txtNotesInitials \"beta.txt\"", screens[1]);
@@ -114,10 +114,10 @@ namespace SecureCalcAndroid.Tests
             {
                 WithTwoNotesAndWork(device);
                 // The list is newest first: beta, then alpha (two days older), unlike the folder's name order.
-                string output = Open(device, "tap tabNotes", "tap gridNotesAlbum 0", "tap notesStyle", "screen",
+                string output = device.Open("tap tabNotes", "tap gridNotesAlbum 0", "tap notesStyle", "screen",
                     "menu action_edit", "tap rvNotesWithList 1", "tap deleteOpts", "tap btnOK", "screen");
 
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.True(screens[0].IndexOf("\"beta.txt\"") < screens[0].IndexOf("\"alpha.txt\""));
                 Assert.Contains("TextView #txtNotesInitials \"beta.txt\"", screens[1]);
                 Assert.DoesNotContain("alpha.txt", screens[1]);
@@ -126,18 +126,13 @@ namespace SecureCalcAndroid.Tests
             }
         }
 
-        /// <summary>Opens the vault with its passcode, then types the commands.</summary>
-        private static string Open(DeviceRun device, params string[] commands) => device.Run(DeviceRun.Keys("1234=").Concat(commands).ToArray());
-
-        private static string[] Screens(string output) => output.Split("> screen").Skip(1).ToArray();
-
         /// <summary>A vault (storage allowed) whose Main Album holds "alpha" (two days old) and "beta", with an empty folder "Work".</summary>
         private static void WithTwoNotesAndWork(DeviceRun device)
         {
             device.FirstStart("1234");
             File.WriteAllLines(Path.Combine(device.Root, "data", DeviceRun.Package, "permissions"),
                 new[] { "android.permission.READ_EXTERNAL_STORAGE", "android.permission.WRITE_EXTERNAL_STORAGE" });
-            Open(device, "tap tabNotes", "tap gridNotesAlbum 0", "tap shareBack", "type txtEditNotes alpha\\nfirst note", "back",
+            device.Open("tap tabNotes", "tap gridNotesAlbum 0", "tap shareBack", "type txtEditNotes alpha\\nfirst note", "back",
                 "tap shareBack", "type txtEditNotes beta\\nsecond note", "back", "back",
                 "tap ImgAddFolder", "type edtFileName Work", "tap Button_Confirm", "back", "back");
             File.SetLastWriteTime(Path.Combine(device.Files, "notes", "Main Album", "original", "alpha.txt"), DateTime.Now.AddDays(-2));

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
 using SecureCalcAndroid.Classes;
 using SkiaSharp;
@@ -24,12 +23,12 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 device.FirstStart("1234");
-                string output = Open(device,
+                string output = device.Open(
                     "tap imageAdd", "type alert_edit_folder_name Trips", "tap alert_Done", "screen",
                     "menu action_edit", "tap imageAlbumgal 0", "tap rel_Rename", "tap rel_Delete", "screen",
                     "tap imageAlbumgal 1", "tap rel_Rename", "type alert_edit_folder_name Beach Days", "tap alert_Done", "menu action_edit",
                     "menu action_search", "type edit_search bea", "screen", "menu action_search", "tap imageAlbumStyle");
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("TextView #txtTitleAlbum \"Trips\"", screens[0]);
                 Assert.DoesNotContain("DIALOG", screens[1]);
                 Assert.Contains("EditText #edit_search \"bea\"", screens[2]);
@@ -37,8 +36,8 @@ namespace SecureCalcAndroid.Tests
                 Assert.DoesNotContain("Main Album", screens[2]);
                 Assert.True(Directory.Exists(Path.Combine(Images(device), "Beach Days")));
 
-                output = Open(device, "screen", "menu action_edit", "tap RVImageAlbums 1", "tap rel_Delete", "tap alert_Done", "screen");
-                screens = Screens(output);
+                output = device.Open("screen", "menu action_edit", "tap RVImageAlbums 1", "tap rel_Delete", "tap alert_Done", "screen");
+                screens = DeviceRun.Screens(output);
                 Assert.Contains("RecyclerView #RVImageAlbums", screens[0]);
                 Assert.Contains("TextView #txtTitleAlbum \"Beach Days\"", screens[0]);
                 Assert.DoesNotContain("Beach Days", screens[1]);
@@ -61,10 +60,10 @@ namespace SecureCalcAndroid.Tests
                 MakeImage(camera, SKEncodedImageFormat.Jpeg);
                 File.SetLastWriteTime(camera, DateTime.Now.AddDays(-3));
 
-                string output = Open(device, new[] { "up", "tap drawerList 1", "check switchDelAfterImport", "back" }
+                string output = device.Open(new[] { "up", "tap drawerList 1", "check switchDelAfterImport", "back" }
                     .Concat(OpenMainAlbumAndGallery)
                     .Concat(new[] { "screen", "tap gridGalleryAlbum 0", "tap gvGallery 1", "tap gvGallery 2", "menu action_done", "wait 1000", "screen" }).ToArray());
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("TextView #txtAlbum \"Holiday\"", screens[0]);
                 Assert.Equal(2, Regex.Matches(screens[1], @"ImageView #ImgThread \(file://.*/Main Album/\.temp/Photo_").Count);
                 Assert.Contains("TOAST: 2 Photos Deleted From Gallery", output);
@@ -73,10 +72,10 @@ namespace SecureCalcAndroid.Tests
                 string[] originals = Directory.GetFiles(Path.Combine(album, "original"));
                 Assert.Equal(2, originals.Length);
                 Assert.Equal(originals.Select(Path.GetFileName), Directory.GetFiles(Path.Combine(album, "thumb")).Select(Path.GetFileName));
-                byte[] stored = File.ReadAllBytes(originals.Single(f => f.EndsWith(".png")));
-                Assert.NotEqual(png, stored);
-                Assert.Equal(png, Decrypt(device, stored));
-                Assert.Equal(jpg, Decrypt(device, File.ReadAllBytes(originals.Single(f => f.EndsWith(".jpg")))));
+                string stored = originals.Single(f => f.EndsWith(".png"));
+                Assert.NotEqual(png, File.ReadAllBytes(stored));
+                Assert.Equal(png, device.Decrypt(stored));
+                Assert.Equal(jpg, device.Decrypt(originals.Single(f => f.EndsWith(".jpg"))));
                 Assert.Empty(Directory.GetFiles(holiday));
                 Assert.True(File.Exists(camera));
                 Assert.DoesNotContain("EXCEPTION", output);
@@ -93,17 +92,17 @@ namespace SecureCalcAndroid.Tests
                 byte[] jpg = MakeImage(shot, SKEncodedImageFormat.Jpeg);
 
                 // Back leaves the permission screen for the album; after it, the first capture is cancelled and the second kept.
-                string output = Open(device, "tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textTakeAPhoto", "back", "screen",
+                string output = device.Open("tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textTakeAPhoto", "back", "screen",
                     "tap image_add_photo", "tap textTakeAPhoto", "tap btngrantpermission", "grant", "result cancel",
                     "tap image_add_photo", "tap textTakeAPhoto", "result ok " + shot, "wait 1000", "screen");
                 Assert.Matches(@"INTENT: android.media.action.IMAGE_CAPTURE output=file://.*/sdcard/Pictures/Photo_\d+_\d+\.jpg", output);
-                Assert.StartsWith("ACTIVITY HomePageActivity", Screens(output)[0].Trim());
-                Assert.Single(Regex.Matches(Screens(output)[1], @"ImageView #ImgThread \(file://"));
+                Assert.StartsWith("ACTIVITY HomePageActivity", DeviceRun.Screens(output)[0].Trim());
+                Assert.Single(Regex.Matches(DeviceRun.Screens(output)[1], @"ImageView #ImgThread \(file://"));
 
                 string album = Path.Combine(Images(device), "Main Album");
                 string original = Directory.GetFiles(Path.Combine(album, "original")).Single();
                 Assert.Single(Directory.GetFiles(Path.Combine(album, "thumb")));
-                Assert.Equal(jpg, Decrypt(device, File.ReadAllBytes(original)));
+                Assert.Equal(jpg, device.Decrypt(original));
                 Assert.Empty(Directory.GetFiles(Path.Combine(device.Root, "sdcard", "Pictures"), "Photo_*"));
                 Assert.DoesNotContain("EXCEPTION", output);
             }
@@ -118,7 +117,7 @@ namespace SecureCalcAndroid.Tests
                 string holiday = Path.Combine(device.Root, "sdcard", "Pictures", "Holiday");
                 MakeImage(Path.Combine(holiday, "beach.png"), SKEncodedImageFormat.Png);
                 MakeImage(Path.Combine(holiday, "sea.jpg"), SKEncodedImageFormat.Jpeg);
-                Open(device, OpenMainAlbumAndGallery.Concat(new[] { "tap gridGalleryAlbum 0", "tap gvGallery 1", "tap gvGallery 2", "menu action_done", "wait 1000" }).ToArray());
+                device.Open(OpenMainAlbumAndGallery.Concat(new[] { "tap gridGalleryAlbum 0", "tap gvGallery 1", "tap gvGallery 2", "menu action_done", "wait 1000" }).ToArray());
                 string vault() => string.Join("\n", Directory.GetFiles(Images(device), "*", SearchOption.AllDirectories).OrderBy(f => f)
                     .Select(f => f + " " + Convert.ToHexString(SHA256.HashData(File.ReadAllBytes(f)))));
                 string before = vault();
@@ -126,7 +125,7 @@ namespace SecureCalcAndroid.Tests
                 Assert.Contains("ACTIVITY MainActivity", device.Run("wait 1000", "screen"));
                 Assert.Equal(before, vault());
                 // The rate-us prompt comes up after the import; the album list is under it.
-                string output = Open(device, "back", "screen");
+                string output = device.Open("back", "screen");
                 string cover = Regex.Match(output, @"ImageView #imgAlbum \((.*)\)").Groups[1].Value;
                 using (var bitmap = SKBitmap.Decode(cover)) Assert.NotNull(bitmap);
                 Assert.DoesNotContain("EXCEPTION", output);
@@ -139,13 +138,13 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 device.FirstStart("1234");
-                string output = Open(device,
+                string output = device.Open(
                     "tap imageAdd", "tap alert_Done", "screen", "type alert_edit_folder_name Trips!", "tap alert_Done",
                     "type alert_edit_folder_name Trips", "tap alert_Done",
                     "tap imageAdd", "type alert_edit_folder_name tRIPS", "tap alert_Done", "tap alert_Cancel",
                     "menu action_edit", "tap imageAlbumgal 1", "tap rel_Rename", "type alert_edit_folder_name main album", "tap alert_Done",
                     "type alert_edit_folder_name Trips 2!", "tap alert_Done", "screen");
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("DIALOG", screens[0]);
                 Assert.Contains("\"Create Album\"", screens[0]);
                 Assert.Equal(2, Regex.Matches(output, "TOAST: No special characters allowed.").Count);
@@ -174,12 +173,12 @@ namespace SecureCalcAndroid.Tests
                 MakeImage(Path.Combine(holiday, "beach.png"), SKEncodedImageFormat.Png);
                 MakeImage(Path.Combine(holiday, "sea.jpg"), SKEncodedImageFormat.Jpeg);
 
-                string output = Open(device, OpenMainAlbumAndGallery
+                string output = device.Open(OpenMainAlbumAndGallery
                     .Concat(new[] { "tap gridGalleryAlbum 0", "tap gvGallery 1", "tap gvGallery 2", "menu action_done", "wait 1000",
                         "tap image_add_photo", "tap textSelectFromLibrary", "screen" }).ToArray());
                 Assert.Single(Directory.GetFiles(Path.Combine(Images(device), "Main Album", "original")));
-                Assert.Contains("TextView \"Upgrade to Pro\"", Screens(output)[0]);
-                Assert.Contains("Button #buttonUpgradeNow", Screens(output)[0]);
+                Assert.Contains("TextView \"Upgrade to Pro\"", DeviceRun.Screens(output)[0]);
+                Assert.Contains("Button #buttonUpgradeNow", DeviceRun.Screens(output)[0]);
                 Assert.Equal(2, Directory.GetFiles(holiday).Length);
                 Assert.DoesNotContain("EXCEPTION", output);
             }
@@ -188,38 +187,23 @@ namespace SecureCalcAndroid.Tests
         [Fact]
         public void APhotoEncryptedWithTheMediaKeyDecryptsToItsBytesWithThatKeyOnly()
         {
-            lock (typeof(StandIn.Host))
+            DeviceRun.InProcess(null, ed =>
             {
-                StandIn.Host.DeviceRoot = Path.Combine(Path.GetTempPath(), "securecalc-" + Guid.NewGuid().ToString("N"));
-                HomePageActivity.instance = new HomePageActivity();
-                var ed = new ClsEncryptionDecryption();
                 string album = Path.Combine(StandIn.Host.DeviceRoot, "Main Album");
-                try
-                {
-                    byte[] png = MakeImage(Path.Combine(album, "source", "beach.png"), SKEncodedImageFormat.Png);
-                    AppPrefrences.TestKey = "Qw3#rTy7Ui9oP_a$";
-                    Assert.True(ed.encryptImages(Path.Combine(album, "source", "beach.png"), album, "original", "Photo_1.png"));
-                    string encrypted = Path.Combine(album, "original", "Photo_1.png");
-                    Assert.NotEqual(png, File.ReadAllBytes(encrypted));
+                byte[] png = MakeImage(Path.Combine(album, "source", "beach.png"), SKEncodedImageFormat.Png);
+                AppPrefrences.TestKey = "Qw3#rTy7Ui9oP_a$";
+                Assert.True(ed.encryptImages(Path.Combine(album, "source", "beach.png"), album, "original", "Photo_1.png"));
+                string encrypted = Path.Combine(album, "original", "Photo_1.png");
+                Assert.NotEqual(png, File.ReadAllBytes(encrypted));
 
-                    Assert.True(ed.decryptImages(encrypted, album, ".temp"));
-                    Assert.Equal(png, File.ReadAllBytes(Path.Combine(album, ".temp", "Photo_1.png")));
-                    AppPrefrences.TestKey = "Zx1@cVb5Nm8kL-q%";
-                    ed.decryptImages(encrypted, album, "other");
-                    string other = Path.Combine(album, "other", "Photo_1.png");
-                    Assert.NotEqual(png, File.Exists(other) ? File.ReadAllBytes(other) : new byte[0]);
-                }
-                finally
-                {
-                    Directory.Delete(StandIn.Host.DeviceRoot, true);
-                }
-            }
+                Assert.True(ed.decryptImages(encrypted, album, ".temp"));
+                Assert.Equal(png, File.ReadAllBytes(Path.Combine(album, ".temp", "Photo_1.png")));
+                AppPrefrences.TestKey = "Zx1@cVb5Nm8kL-q%";
+                ed.decryptImages(encrypted, album, "other");
+                string other = Path.Combine(album, "other", "Photo_1.png");
+                Assert.NotEqual(png, File.Exists(other) ? File.ReadAllBytes(other) : new byte[0]);
+            });
         }
-
-        /// <summary>A later start: the passcode opens the vault, then the commands.</summary>
-        static string Open(DeviceRun device, params string[] commands) => device.Run(DeviceRun.Keys("1234=").Concat(commands).ToArray());
-
-        static string[] Screens(string output) => output.Split("> screen").Skip(1).ToArray();
 
         static string Images(DeviceRun device) => Path.Combine(device.Files, "images");
 
@@ -236,25 +220,6 @@ namespace SecureCalcAndroid.Tests
                 using (var data = bitmap.Encode(format, 90)) File.WriteAllBytes(path, data.ToArray());
             }
             return File.ReadAllBytes(path);
-        }
-
-        /// <summary>
-        /// Decrypts a vault file as the app does: the media key is unwrapped from the preferences with
-        /// the passcode 1234 (AES/CBC, the app's IV), then the file is decrypted with it.
-        /// </summary>
-        static byte[] Decrypt(DeviceRun device, byte[] data)
-        {
-            byte[] iv = Encoding.UTF8.GetBytes((string)typeof(ClsEncryptionDecryption)
-                .GetField("ivParameter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .GetValue(new ClsEncryptionDecryption()));
-            string wrapped = Regex.Match(device.Prefs, "<string name=\"EncryptedPassword\">([^<]*)</string>").Groups[1].Value;
-            using (var aes = Aes.Create())
-            {
-                aes.Key = Encoding.UTF8.GetBytes("1234123412341234");
-                byte[] mediaKey = aes.DecryptCbc(Convert.FromBase64String(wrapped), iv);
-                aes.Key = mediaKey;
-                return aes.DecryptCbc(data, iv);
-            }
         }
     }
 }

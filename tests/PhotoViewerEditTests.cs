@@ -16,13 +16,13 @@ namespace SecureCalcAndroid.Tests
             {
                 byte[][] sources = FirstStartWithPhotos(device);
                 File.Copy(Path.Combine(device.Root, "sdcard", "DCIM", "Camera", "one.jpg"), Path.Combine(device.Root, "sdcard", "DCIM", "Camera", "three.jpg"));
-                string output = device.Run(Login.Concat(Import(3)).Concat(new[]
+                string output = device.Open(Import(3).Concat(new[]
                 {
                     "tap recyclerview_fragment_images 0", "screen", "swipe view_pager left", "screen",
                     "tap rel_export", "tap rel_delete", "tap btn_ok", "screen", "tap rel_delete", "tap btn_ok", "screen", "back", "screen"
                 }).ToArray());
 
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("TextView #toolbar_title \"1 of 3\"", screens[0]);
                 // The pager shows a plain copy of the page's photo; the vault keeps it encrypted.
                 string page = screens[0].Split("PhotoView (file://")[1].Split(')')[0];
@@ -53,18 +53,18 @@ namespace SecureCalcAndroid.Tests
                 string song = Path.Combine(device.Root, "sdcard", "Music", "song.wav");
                 Directory.CreateDirectory(Path.GetDirectoryName(song));
                 File.WriteAllBytes(song, new byte[] { 82, 73, 70, 70, 0, 0, 0, 0 });
-                string output = device.Run(Login.Concat(new[]
+                string output = device.Open(new[]
                 {
                     "up", "tap drawerList 1", "tap Rel_Slideshow", "check switchRepeat", "tap lnTimePicker", "tap lstseconds 1",
                     "back", "back", "tap tabPhotos"
-                }).Concat(Import(2)).Concat(new[]
+                }.Concat(Import(2)).Concat(new[]
                 {
                     "tap recyclerview_fragment_images 0",
                     "tap rel_setting", "screen", "tap lnMusic", "tap lnPickMusic", "result ok " + song, "tap lnPlay", "screen",
                     "wait 5600", "screen", "wait 5000", "screen", "back", "screen", "wait 5500", "screen"
                 }).ToArray());
 
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("TextView #txtNoOfSec \"5\"", screens[0]);
                 Assert.Contains("<boolean name=\"IfSSRepeat\" value=\"true\" />", device.Prefs);
                 Assert.DoesNotContain("IfSoundOn\" value=\"false", device.Prefs);
@@ -88,7 +88,7 @@ namespace SecureCalcAndroid.Tests
             {
                 byte[][] sources = FirstStartWithPhotos(device);
                 string images = "files data/" + DeviceRun.Package + "/files/images";
-                string output = device.Run(Login.Concat(CreateTrips).Concat(Import(2)).Concat(new[]
+                string output = device.Open(CreateTrips.Concat(Import(2)).Concat(new[]
                 {
                     "menu menu_edit", "tap recyclerview_fragment_images 0", "tap recyclerview_fragment_images 1",
                     "tap rel_move", "tap recyclerview_fragment_images_albumsList 0", "wait", images,
@@ -130,13 +130,13 @@ namespace SecureCalcAndroid.Tests
                 string song = Path.Combine(device.Root, "sdcard", "Music", "song.wav");
                 Directory.CreateDirectory(Path.GetDirectoryName(song));
                 File.WriteAllBytes(song, new byte[] { 82, 73, 70, 70, 0, 0, 0, 0 });
-                string output = device.Run(Login.Concat(Import(2)).Concat(new[]
+                string output = device.Open(Import(2).Concat(new[]
                 {
                     "tap recyclerview_fragment_images 0", "tap rel_setting", "tap lnMusic", "tap lnPickMusic", "result ok " + song,
                     "tap imgSound", "tap lnPlay", "screen", "wait 6000", "screen"
                 }).ToArray());
 
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("<boolean name=\"IfSoundOn\" value=\"false\" />", device.Prefs);
                 Assert.DoesNotContain("AUDIO:", output);
                 Assert.DoesNotContain("#rel_ss", screens[0]);
@@ -153,14 +153,14 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 FirstStartWithPhotos(device);
-                string output = device.Run(Login.Concat(CreateTrips).Concat(Import(1)).Concat(new[]
+                string output = device.Open(CreateTrips.Concat(Import(1)).Concat(new[]
                 {
                     "menu menu_edit", "tap recyclerview_fragment_images 0", "tap rel_copy", "tap recyclerview_fragment_images_albumsList 0", "wait", "back",
                     "menu menu_edit", "tap recyclerview_fragment_images 0", "tap rel_copy", "tap recyclerview_fragment_images_albumsList 0", "wait", "back",
                     "tap recyclerview_fragment_images 0", "screen", "tap rel_delete", "tap btn_ok", "wait", "screen"
                 }).ToArray());
 
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("TOAST: 1 Photo Copied To Trips", output);
                 Assert.Contains("TOAST: 1 File Already Exist", output);
                 Assert.Single(Names(device, "Trips", "original"));
@@ -173,7 +173,6 @@ namespace SecureCalcAndroid.Tests
             }
         }
 
-        static readonly string[] Login = DeviceRun.Keys("1234=");
         static readonly string[] CreateTrips = { "tap imageAdd", "type alert_edit_folder_name Trips", "tap alert_Done" };
 
         /// <summary>First start, then a JPEG and a PNG in the device's camera folder; returns their bytes.</summary>
@@ -200,7 +199,6 @@ namespace SecureCalcAndroid.Tests
             "tap gridGalleryAlbum 0"
         }.Concat(Enumerable.Range(1, n).Select(i => "tap gvGallery " + i)).Concat(new[] { "menu action_done", "wait" }).ToArray();
 
-        static string[] Screens(string output) => output.Split("> screen").Skip(1).ToArray();
 
         /// <summary>The vault name of the photo the pager shows.</summary>
         static string ShownPhoto(string screen) => Path.GetFileName(screen.Split("PhotoView (file://")[1].Split(')')[0]);

@@ -22,10 +22,10 @@ namespace SecureCalcAndroid.Tests
                 AddPhotos(device, 10);
                 File.WriteAllText(Path.Combine(device.Root, "data", DeviceRun.Package, "billing-owned"), Pro + "\n" + RemoveAds + "\n");
 
-                string output = Unlocked(device, "up", "tap drawerList 0", "screen", "tap btnok", "screen", "tap txtnoathftthanks", "screen",
+                string output = device.Open("up", "tap drawerList 0", "screen", "tap btnok", "screen", "tap txtnoathftthanks", "screen",
                     "tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textSelectFromLibrary", "screen", "tap buttonUpgradeNow", "back", "screen",
                     "back", "up", "tap drawerList 1", "tap Rel_RestoreInApp", "tap Rel_RemoveAds", "screen");
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("ACTIVITY InAppPurchaseActivity", screens[0]);
                 Assert.Contains("Button #btnok \"Upgrade Now\"", screens[0]);
                 Assert.Contains("BILLING: purchase " + Pro + " cancelled", screens[0]);
@@ -52,9 +52,9 @@ namespace SecureCalcAndroid.Tests
                 AllowCameraAndStorage(device);
 
                 // Adding the first photo (here: a cancelled camera) opens the gallery; the album screens then hold the banner.
-                string output = Unlocked(device, "tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textTakeAPhoto", "result cancel", "back",
+                string output = device.Open("tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textTakeAPhoto", "result cancel", "back",
                     "screen", "tap tabVideos", "screen", "tap tabNotes", "screen");
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("AD: banner loaded", output);
                 for (int i = 0; i < 3; i++) Assert.Contains("RelativeLayout #rlAdsView", screens[i]);
                 Assert.DoesNotContain("AD: interstitial", output);
@@ -73,12 +73,12 @@ namespace SecureCalcAndroid.Tests
                 Directory.CreateDirectory(Path.Combine(device.Root, "sdcard", "DCIM", "Camera"));
                 WritePng(Path.Combine(device.Root, "sdcard", "DCIM", "Camera", "beach.png"));
 
-                string output = Unlocked(device, "tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textSelectFromLibrary", "screen",
+                string output = device.Open("tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textSelectFromLibrary", "screen",
                     "tap textCancel", "back", "screen", "tap exhaustedLayout", "screen",
                     "tap rl_main_video1", "finish-video", "screen", "tap rl_main_video2", "finish-video", "tap rl_main_video3", "finish-video", "screen",
                     "tap button1", "tap imageAlbumgal 0", "tap image_add_photo", "tap textSelectFromLibrary", "wait", "tap gridGalleryAlbum 0", "wait",
                     "tap gvGallery 1", "menu action_done", "wait 3000");
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("TextView #textMessage \"You have reached the free limit.", screens[0]);
                 Assert.Contains("RelativeLayout #exhaustedLayout", screens[1]);
                 Assert.DoesNotContain("rlAdsView", screens[1]);
@@ -133,9 +133,9 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 device.FirstStart("1234");
-                string output = Unlocked(device, new[] { "up", "tap drawerList 0", "screen-off", "screen", "screen-on" }
+                string output = device.Open(new[] { "up", "tap drawerList 0", "screen-off", "screen", "screen-on" }
                     .Concat(DeviceRun.Keys("1234=")).Concat(new[] { "screen", "leave", "screen", "return", "screen" }).ToArray());
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("ACTIVITY MainActivity", screens[0]);
                 Assert.Contains("Button #btnEquals", screens[0]);
                 Assert.Contains("ACTIVITY InAppPurchaseActivity", screens[1]);
@@ -154,12 +154,12 @@ namespace SecureCalcAndroid.Tests
                 AllowCameraAndStorage(device);
                 string[] albums = { "tap imageAlbumgal 0", "back", "tap imageAlbumgal 0", "back", "tap tabVideos", "tap grid_VideoAlbum 0", "back" };
 
-                string first = Unlocked(device, new[] { "tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textTakeAPhoto", "result cancel", "back" }
+                string first = device.Open(new[] { "tap imageAlbumgal 0", "tap ok", "tap image_add_photo", "tap textTakeAPhoto", "result cancel", "back" }
                     .Concat(albums).ToArray());
                 Assert.Contains("<int name=\"AppLaunchCount\" value=\"1\" />", device.Prefs);
                 Assert.DoesNotContain("AD: interstitial", first);
 
-                string second = Unlocked(device, albums);
+                string second = device.Open(albums);
                 Assert.Single(Regex.Matches(second, "AD: interstitial opened"));
                 Assert.Contains("AD: interstitial closed", second);
                 Assert.DoesNotContain("EXCEPTION", first + second);
@@ -169,50 +169,34 @@ namespace SecureCalcAndroid.Tests
         [Fact]
         public void RateUsShowsAtTheListedLaunchesAndEveryMultipleOfTheLast()
         {
-            OpenSettingsInThisProcess();
-            AppPrefrences.arr_rate_us_frequency = "3,10,20";
-            AppPrefrences.IsRateusClicked = false;
-            SplashScreenActivity.IsRateUsDisplayWhenBackToAlbum = false;
-            SplashScreenActivity.IsRateUsDisplayedInCurrentLaunch = false;
-            bool At(int launch) { AppPrefrences.AppLaunchCount = launch; return clsGeneralOperation.IsDisplayRateUs_BySessionFrequency(); }
+            DeviceRun.InProcess(null, ed =>
+            {
+                AppPrefrences.arr_rate_us_frequency = "3,10,20";
+                SplashScreenActivity.IsRateUsDisplayWhenBackToAlbum = false;
+                SplashScreenActivity.IsRateUsDisplayedInCurrentLaunch = false;
+                bool At(int launch) { AppPrefrences.AppLaunchCount = launch; return clsGeneralOperation.IsDisplayRateUs_BySessionFrequency(); }
 
-            Assert.Equal(new[] { 3, 10, 20, 40, 60 }, Enumerable.Range(0, 61).Where(At).ToArray());
-            SplashScreenActivity.IsRateUsDisplayedInCurrentLaunch = true;
-            Assert.False(At(10));
-            SplashScreenActivity.IsRateUsDisplayedInCurrentLaunch = false;
-            AppPrefrences.IsRateusClicked = true;
-            Assert.False(At(20));
-            AppPrefrences.IsRateusClicked = false;
+                Assert.Equal(new[] { 3, 10, 20, 40, 60 }, Enumerable.Range(0, 61).Where(At).ToArray());
+                SplashScreenActivity.IsRateUsDisplayedInCurrentLaunch = true;
+                Assert.False(At(10));
+                SplashScreenActivity.IsRateUsDisplayedInCurrentLaunch = false;
+                AppPrefrences.IsRateusClicked = true;
+                Assert.False(At(20));
+            });
         }
 
         [Fact]
         public void TheFetchedImportMaximumBecomesTheSelectionLimit()
         {
-            StandIn.Host.AppAssembly = typeof(HomePageActivity).Assembly;
-            OpenSettingsInThisProcess();
-            clsGeneralOperation.maxNoofSelection = 0;
-            new clsFirebaseRemoteConfigManager().FetchDataFromFirebase();
-            StandIn.Ui.RunUntilIdle(0, 1000);
-            Assert.Equal(25, clsGeneralOperation.maxNoofSelection);
-            Assert.Equal("Can't select more than 25 media items!", clsGeneralOperation.MaximumSelectionLimitText);
-        }
-
-        /// <summary>The app's settings for the in-process rule tests, kept in a folder of this class, not in a device's.</summary>
-        static void OpenSettingsInThisProcess()
-        {
-            lock (typeof(StandIn.Host))
+            DeviceRun.InProcess(null, ed =>
             {
-                string root = StandIn.Host.DeviceRoot;
-                StandIn.Host.DeviceRoot = Path.Combine(Path.GetTempPath(), "securecalc-purchases-rules");
-                try { new AppPrefrences(null); }
-                finally { StandIn.Host.DeviceRoot = root; }
-            }
+                clsGeneralOperation.maxNoofSelection = 0;
+                new clsFirebaseRemoteConfigManager().FetchDataFromFirebase();
+                StandIn.Ui.RunUntilIdle(0, 1000);
+                Assert.Equal(25, clsGeneralOperation.maxNoofSelection);
+                Assert.Equal("Can't select more than 25 media items!", clsGeneralOperation.MaximumSelectionLimitText);
+            });
         }
-
-        /// <summary>A second start: the passcode, then the commands.</summary>
-        static string Unlocked(DeviceRun device, params string[] commands) => device.Run(DeviceRun.Keys("1234=").Concat(commands).ToArray());
-
-        static string[] Screens(string output) => Regex.Split(output, "> screen\r?\n").Skip(1).ToArray();
 
         /// <summary>Photos in the Main Album as the vault keeps them: an original and a thumb of the same name (contents are not read for the count).</summary>
         static void AddPhotos(DeviceRun device, int count)

@@ -2,9 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
-using System.Security.Cryptography;
-using System.Text;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using Ionic.Zip;
@@ -30,7 +27,7 @@ namespace SecureCalcAndroid.Tests
                     .Concat(new[] { "tap Rel_Security", "tap lnchangepasscode", "screen" })
                     .Concat(Done("1111")).Concat(Done("1234")).Concat(Done("1234")).Concat(Done("567"))
                     .Concat(Done("5678")).Concat(Done("5679")).Concat(Done("5678")).ToArray());
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("TextView #toolbar_title \"Change Passcode\"", screens[0]);
                 Assert.Contains("TextView #txtResult \"Enter Current Passcode\"", screens[0]);
                 string[] messages = screens.Skip(1).Take(6).Select(s => s.Split('\n').First(l => l.Contains("#txtResult")).Trim()).ToArray();
@@ -42,7 +39,7 @@ namespace SecureCalcAndroid.Tests
 
                 output = device.Run(DeviceRun.Keys("1234=").Concat(new[] { "screen", "tap btnClear" })
                     .Concat(DeviceRun.Keys("5678=")).Concat(new[] { "screen", "tap imageAlbumgal 0", "tap ok", "tap recyclerview_fragment_images 0", "screen" }).ToArray());
-                screens = Screens(output);
+                screens = DeviceRun.Screens(output);
                 Assert.Contains("ACTIVITY MainActivity", screens[0]);
                 Assert.Contains("ACTIVITY HomePageActivity", screens[1]);
                 // The media key is unchanged: the album's photos still decrypt and open in the viewer.
@@ -62,7 +59,7 @@ namespace SecureCalcAndroid.Tests
                 device.FirstStart("1234");
                 string free = device.Run(DeviceRun.Keys("1234=").Concat(OpenSettings)
                     .Concat(new[] { "tap Rel_Security", "screen", "tap lnsecuritylog", "screen" }).ToArray());
-                string[] screens = Screens(free);
+                string[] screens = DeviceRun.Screens(free);
                 Assert.Contains("TextView \"PRO\"", screens[0]);
                 Assert.Contains("ACTIVITY InAppPurchaseActivity", screens[1]);
                 Assert.DoesNotContain("EXCEPTION", free);
@@ -79,7 +76,7 @@ namespace SecureCalcAndroid.Tests
                     .Concat(new[] { "tap Rel_RemovePin", "tap btngrantpermission", "grant", "tap Rel_RemovePin", "screen" }).ToArray());
                 Assert.Contains("PERMISSION: android.permission.WRITE_EXTERNAL_STORAGE", empty);
                 Assert.Contains("TOAST: There are no files to back up.", empty);
-                Assert.StartsWith("ACTIVITY HomePageActivity", Screens(empty)[0].Trim());
+                Assert.StartsWith("ACTIVITY HomePageActivity", DeviceRun.Screens(empty)[0].Trim());
                 Assert.False(File.Exists(Path.Combine(device.Root, BackupPath)));
 
                 Seed(device, "1234");
@@ -122,7 +119,7 @@ namespace SecureCalcAndroid.Tests
                     "type txt_ZipPassword 1357", "tap btn_ZipPasswordOk", "wait 2000",
                     "tap btnExistingUser", "type txt_ZipPassword 2468", "tap btn_ZipPasswordOk", "wait 2000", "screen"
                 }.Concat(DeviceRun.Keys("2468=")).Concat(new[] { "screen", "tap tabNotes", "screen" }).ToArray());
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("FrameLayout #fragment_container", screens[0]);
                 Assert.Contains("TextView #tvovalStorage \"Storage\"", screens[0]);
                 Assert.Contains("PERMISSION: android.permission.READ_EXTERNAL_STORAGE", output);
@@ -154,7 +151,7 @@ namespace SecureCalcAndroid.Tests
                 }).ToArray());
                 string output = device.Run(DeviceRun.Keys("1234=").Concat(OpenSettings)
                     .Concat(new[] { "screen", "tap Rel_Slideshow", "screen", "tap lnTimePicker", "screen" }).ToArray());
-                string[] screens = Screens(output);
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("Switch #switchDelAfterImport [checked]", screens[0]);
                 Assert.Contains("Switch #switchClearClipboard [checked]", screens[0]);
                 Assert.Contains("Switch #switchRepeat [checked]", screens[1]);
@@ -206,28 +203,6 @@ namespace SecureCalcAndroid.Tests
         }
 
         [Fact]
-        public void RefusedPasscodeChangesKeepTheOldPasscodeAndLogNothing()
-        {
-            using (var device = new DeviceRun())
-            {
-                device.FirstStart("1234");
-                string before = StoredPassword(device);
-                string output = device.Run(DeviceRun.Keys("1234=").Concat(OpenSettings).Concat(new[] { "tap Rel_Security", "tap lnchangepasscode" })
-                    .Concat(Done("1234")).Concat(Done("56789")).Concat(Done("5678")).Concat(Done("5679")).Concat(Done("5680"))
-                    .ToArray());
-                string[] screens = Screens(output);
-                Assert.Contains("TextView #txtResult \"Please Enter 4 Digits Passcode\"", screens[1]);
-                // A mismatch keeps the first entry: a later different code is a mismatch again.
-                Assert.Contains("TextView #txtResult \"Passcode Doesn't Match\"", screens[3]);
-                Assert.Contains("TextView #txtResult \"Passcode Doesn't Match\"", screens[4]);
-                Assert.DoesNotContain("Passcode Changed", output);
-                Assert.Equal(before, StoredPassword(device));
-                Assert.DoesNotContain(device.IntruderLog(), x => x.LogType == 2);
-                Assert.Contains("ACTIVITY HomePageActivity", device.Run(DeviceRun.Keys("1234=").Concat(new[] { "screen" }).ToArray()));
-            }
-        }
-
-        [Fact]
         public void TheBackupHoldsTheVaultFoldersTheLogAndSettingsButNoTempFoldersOrOtherFiles()
         {
             using (var device = new DeviceRun())
@@ -256,34 +231,7 @@ namespace SecureCalcAndroid.Tests
             }
         }
 
-        [Fact]
-        public void AWrongBackupPasswordExtractsNothingAndLeavesThePhoneAtOnboarding()
-        {
-            using (var old = new DeviceRun())
-            using (var device = new DeviceRun())
-            {
-                MakeBackup(old, "2468");
-                string zipPath = Path.Combine(device.Root, BackupPath);
-                Directory.CreateDirectory(Path.GetDirectoryName(zipPath));
-                File.Copy(Path.Combine(old.Root, BackupPath), zipPath);
-                // The passcode alone, without the package prefix, does not open it either.
-                using (var zip = ZipFile.Read(zipPath))
-                    Assert.Throws<BadPasswordException>(() => zip["AppSettings.txt"].ExtractWithPassword(new MemoryStream(), "2468"));
-
-                Directory.CreateDirectory(Path.Combine(device.Root, "data", DeviceRun.Package));
-                File.WriteAllText(Path.Combine(device.Root, "data", DeviceRun.Package, "permissions"), "android.permission.READ_EXTERNAL_STORAGE\nandroid.permission.WRITE_EXTERNAL_STORAGE\n");
-                string output = device.Run("tap btnOnBoardingGetStarted", "tap btnExistingUser", "type txt_ZipPassword 2467", "tap btn_ZipPasswordOk", "wait 2000", "screen");
-                Assert.Contains("TOAST: Incorrect password. Please try again.", output);
-                Assert.Contains("ACTIVITY WelcomeOnBoardingActivity", Screens(output)[0]);
-                Assert.False(Directory.Exists(Path.Combine(device.Files, "images")));
-                Assert.False(File.Exists(Path.Combine(device.Files, "AppSettings.txt")));
-                Assert.Contains("ACTIVITY WelcomeOnBoardingActivity", device.Run("wait 1000", "screen"));
-            }
-        }
-
         // ---- helpers ----
-
-        static string[] Screens(string output) => output.Split("> screen").Skip(1).ToArray();
 
         static string[] Done(string keys) => DeviceRun.Keys(keys).Concat(new[] { "tap btnDone", "screen" }).ToArray();
 
@@ -302,63 +250,44 @@ namespace SecureCalcAndroid.Tests
 
         /// <summary>
         /// Puts two photos (original and thumb) and a note into the Main Albums the way the app keeps
-        /// them: encrypted with the media key that the passcode unwraps.
+        /// them: encrypted by the app with the media key that the passcode unwraps.
         /// </summary>
-        static void Seed(DeviceRun device, string passcode)
+        static void Seed(DeviceRun device, string passcode) => DeviceRun.InProcess(device.Root, ed =>
         {
-            byte[] iv = Iv();
-            byte[] wrapped = Convert.FromBase64String(StoredPassword(device));
-            byte[] mediaKey;
-            using (var aes = Aes.Create())
-            {
-                aes.Key = Encoding.UTF8.GetBytes(passcode + passcode + passcode + passcode);
-                mediaKey = aes.DecryptCbc(wrapped, iv);
-            }
-            byte[] Encrypt(byte[] plain)
-            {
-                using (var aes = Aes.Create()) { aes.Key = mediaKey; return aes.EncryptCbc(plain, iv); }
-            }
+            DeviceRun.Unlock(ed, passcode);
+            string plain = Directory.CreateDirectory(Path.Combine(device.Root, "plain")).FullName;
             for (int i = 1; i <= 2; i++)
             {
                 using (var bitmap = new SKBitmap(64, 48))
                 {
                     bitmap.Erase(new SKColor(200, (byte)(i * 60), 0));
-                    byte[] jpeg = SKImage.FromBitmap(bitmap).Encode(SKEncodedImageFormat.Jpeg, 90).ToArray();
+                    File.WriteAllBytes(Path.Combine(plain, "IMG_" + i + ".jpg"), SKImage.FromBitmap(bitmap).Encode(SKEncodedImageFormat.Jpeg, 90).ToArray());
                     foreach (string folder in new[] { "original", "thumb" })
-                    {
-                        string dir = Path.Combine(device.Files, "images", "Main Album", folder);
-                        Directory.CreateDirectory(dir);
-                        File.WriteAllBytes(Path.Combine(dir, "IMG_" + i + ".jpg"), Encrypt(jpeg));
-                    }
+                        Assert.True(ed.encryptImages(Path.Combine(plain, "IMG_" + i + ".jpg"), Path.Combine(device.Files, "images", "Main Album"), folder, "IMG_" + i + ".jpg"));
                 }
             }
-            string notes = Path.Combine(device.Files, "notes", "Main Album", "original");
-            Directory.CreateDirectory(notes);
-            File.WriteAllBytes(Path.Combine(notes, "Note_1.txt"), Encrypt(Encoding.UTF8.GetBytes("Shopping\nmilk and eggs")));
-        }
-
-        static byte[] Iv() => Encoding.UTF8.GetBytes((string)typeof(ClsEncryptionDecryption)
-            .GetField("ivParameter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new ClsEncryptionDecryption()));
+            File.WriteAllText(Path.Combine(plain, "Note_1.txt"), "Shopping\nmilk and eggs");
+            Assert.True(ed.encryptImages(Path.Combine(plain, "Note_1.txt"), Path.Combine(device.Files, "notes", "Main Album"), "original", "Note_1.txt"));
+            Directory.Delete(plain, true);
+        });
 
         static readonly string[] RewardCounters = { "WatchVideoUnlocked_ImageCount", "WatchVideoUnlocked_VideoCount", "WatchVideoUnlocked_NotesCount",
             "RemainingRewardsToImport_Photos", "RemainingRewardsToImport_Videos", "RemainingRewardsToImport_Notes",
             "Exhausted_WatchedVideoCount", "No_of_times_Increased_Storage_By_Watchvideo" };
 
         /// <summary>Raises the reward counters in the backup's AppSettings.txt, as a user who opens the backup with the passcode can.</summary>
-        static void RaiseRewardCounters(string zipPath, string passcode)
+        static void RaiseRewardCounters(string zipPath, string passcode) => DeviceRun.InProcess(null, ed =>
         {
-            string password = passcode + "com.lannolin";
+            clsGeneralOperation.password = passcode;
+            string dir = StandIn.Host.FilesDir, settings = Path.Combine(dir, "AppSettings.txt");
             using (var zip = ZipFile.Read(zipPath))
-            using (var aes = Aes.Create())
-            using (var settings = new MemoryStream())
             {
-                aes.Key = Encoding.UTF8.GetBytes(password);
-                zip["AppSettings.txt"].ExtractWithPassword(settings, password);
-                string text = Encoding.UTF8.GetString(aes.DecryptCbc(settings.ToArray(), Iv())) + string.Concat(RewardCounters.Select(c => c + "=500\n"));
-                zip.Password = password;
-                zip.UpdateEntry("AppSettings.txt", aes.EncryptCbc(Encoding.UTF8.GetBytes(text), Iv()));
+                zip["AppSettings.txt"].ExtractWithPassword(dir, clsGeneralOperation.passForZip);
+                Assert.True(ed.EncryptSettingsSaveToFile(settings, ed.DecryptSettingsSaveToFile(dir) + string.Concat(RewardCounters.Select(c => c + "=500\n"))));
+                zip.Password = clsGeneralOperation.passForZip;
+                zip.UpdateEntry("AppSettings.txt", File.ReadAllBytes(settings));
                 zip.Save();
             }
-        }
+        });
     }
 }

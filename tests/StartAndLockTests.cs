@@ -40,7 +40,7 @@ namespace SecureCalcAndroid.Tests
                     .Concat(DeviceRun.Keys("9876=")).Concat(new[] { "wait 1000", "screen", "tap btnClear" })
                     .Concat(DeviceRun.Keys("1234=")).Concat(new[] { "screen" }).ToArray());
 
-                string[] screens = output.Split("> screen").Skip(1).ToArray();
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("ACTIVITY MainActivity", screens[0]);
                 Assert.Contains("TextView #txtResult \"8\"", screens[0]);
                 Assert.Contains("ACTIVITY MainActivity", screens[1]);
@@ -77,7 +77,7 @@ namespace SecureCalcAndroid.Tests
                     .Concat(DeviceRun.Keys("9999=")).Concat(new[] { "screen", "tap btnClear" }).Concat(DeviceRun.Keys("1234="))
                     .Concat(new[] { "screen", "leave", "return", "screen" }).ToArray());
 
-                string[] screens = output.Split("> screen\n").Skip(1).ToArray();
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("ACTIVITY MainActivity", screens[0]);
                 Assert.Contains("ACTIVITY MainActivity", screens[1]);
                 Assert.Contains("ACTIVITY HomePageActivity", screens[2]);

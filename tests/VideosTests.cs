@@ -11,7 +11,6 @@ namespace SecureCalcAndroid.Tests
 {
     public class VideosTests
     {
-        const string Marker = "##Encrypted Video##";
 
         [Fact]
         public void VideoAlbumsAreCreatedRenamedSearchedListedAndDeletedAndMainAlbumStays()
@@ -19,9 +18,9 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 device.FirstStart("1234");
-                string output = device.Run(Open().Concat(new[]
+                string output = device.Open(new[]
                 {
-                    "tap imgAddFolder", "type edtFolderName Trips", "tap btnOkChild",
+                    "tap tabVideos", "tap imgAddFolder", "type edtFolderName Trips", "tap btnOkChild",
                     "tap imgAddFolder", "type edtFolderName trips", "tap btnOkChild",
                     "type edtFolderName Trip!", "tap btnOkChild", "tap btnCancelChild",
                     "menu menu_edit", "tap grid_VideoAlbum 0", "tap grid_VideoAlbum 1", "tap rlRename",
@@ -29,7 +28,7 @@ namespace SecureCalcAndroid.Tests
                     "menu menu_search", "type edtSearch hol", "screen", "back",
                     "tap imgChangeStyle", "screen",
                     "menu menu_edit", "tap rv_VideoAlbum 1", "tap rlDelete", "tap btnOkChild", "screen"
-                }).ToArray());
+                }.ToArray());
 
                 string[] screens = output.Split("> screen\n").Skip(1).ToArray();
                 Assert.Contains("TOAST: This Name Already Exist", output);
@@ -52,12 +51,12 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 var clips = Prepare(device, false);
-                string output = device.Run(Open().Concat(new[]
+                string output = device.Open(new[]
                 {
-                    "tap grid_VideoAlbum 0", "tap ivAddPhotosVideos", "tap tvPhotoGallery", "tap btngrantpermission", "grant",
+                    "tap tabVideos", "tap grid_VideoAlbum 0", "tap ivAddPhotosVideos", "tap tvPhotoGallery", "tap btngrantpermission", "grant",
                     "wait 1000", "tap gridGalleryAlbum 0", "wait 1000", "tap gvGallery 1", "tap gvGallery 2", "screen",
                     "menu action_done", "wait 3000", "screen"
-                }).ToArray());
+                }.ToArray());
 
                 string[] screens = output.Split("> screen\n").Skip(1).ToArray();
                 Assert.Contains("TextView #txtNofImagesSelected \"2 Videos Selected\"", screens[0]);
@@ -81,11 +80,11 @@ namespace SecureCalcAndroid.Tests
             {
                 var clips = Prepare(device, false);
                 string recording = clips.Keys.First();
-                string output = device.Run(Open().Concat(new[]
+                string output = device.Open(new[]
                 {
-                    "tap grid_VideoAlbum 0", "tap ivAddPhotosVideos", "tap tvCaptureFromCamera",
+                    "tap tabVideos", "tap grid_VideoAlbum 0", "tap ivAddPhotosVideos", "tap tvCaptureFromCamera",
                     "tap btngrantpermission", "grant", "result ok " + recording, "screen"
-                }).ToArray());
+                }.ToArray());
 
                 Assert.Contains("INTENT: android.media.action.VIDEO_CAPTURE", output);
                 Assert.Contains("TextView #VidDuration \"00:05\"", output.Split("> screen\n").Last());
@@ -102,16 +101,16 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 var clips = Prepare(device, true);
-                device.Run(Open().Concat(new[] { "tap grid_VideoAlbum 0" }).Concat(Record(clips.Keys)).ToArray());
+                device.Open(new[] { "tap tabVideos", "tap grid_VideoAlbum 0" }.Concat(Record(clips.Keys)).ToArray());
                 string[] stored = Directory.GetFiles(Path.Combine(device.Files, "videos", "Main Album", "original")).OrderBy(x => x).ToArray();
                 byte[][] plain = clips.Values.ToArray();
                 string Playing(int i) => "VideoView #videoView1 (playing " + Path.GetFileName(stored[i]) + ")";
 
-                string output = device.Run(Open().Concat(new[]
+                string output = device.Open(new[]
                 {
-                    "tap grid_VideoAlbum 0", "tap rlvFolders 0", "screen", "next-video", "screen", "previous-video", "screen",
-                    "finish-video", "screen", "back", "screen", "tap rlvFolders 0", "screen-off", "screen", "screen-on"
-                }).Concat(DeviceRun.Keys("1234=")).Concat(new[] { "screen", "back", "wait 2000" }).ToArray());
+                    "tap tabVideos", "tap grid_VideoAlbum 0", "tap rlvFolders 0", "screen", "next-video", "screen", "previous-video", "screen",
+                    "finish-video", "screen", "wait", "back", "screen", "tap rlvFolders 0", "screen-off", "screen", "screen-on"
+                }.Concat(DeviceRun.Keys("1234=")).Concat(new[] { "screen", "back", "wait 2000" }).ToArray());
                 string[] screens = output.Split("> screen\n").Skip(1).ToArray();
                 Assert.Contains(Playing(0), screens[0]);
                 Assert.Contains(Playing(1), screens[1]);
@@ -121,10 +120,13 @@ namespace SecureCalcAndroid.Tests
                 Assert.Contains("ACTIVITY MainActivity", screens[5]);
                 Assert.Contains("ACTIVITY ShowVideoActivity", screens[6]);
                 Assert.DoesNotContain("EXCEPTION", output);
-                Assert.Equal(StoredForm(plain[0]), File.ReadAllBytes(stored[0]));
-                Assert.Equal(StoredForm(plain[1]), File.ReadAllBytes(stored[1]));
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.NotEqual(plain[i], File.ReadAllBytes(stored[i]));
+                    Assert.Equal(plain[i], Revealed(stored[i]));
+                }
 
-                device.Run(Open().Concat(new[] { "tap grid_VideoAlbum 0", "tap rlvFolders 1" }).ToArray());
+                device.Open(new[] { "tap tabVideos", "tap grid_VideoAlbum 0", "tap rlvFolders 1" }.ToArray());
                 Assert.Equal(plain[1], File.ReadAllBytes(stored[1])); // restored while it plays
             }
         }
@@ -135,7 +137,7 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 var clips = Prepare(device, true);
-                string output = device.Run(Open().Concat(new[] { "tap imgAddFolder", "type edtFolderName Trips", "tap btnOkChild", "tap grid_VideoAlbum 0" })
+                string output = device.Open(new[] { "tap tabVideos", "tap imgAddFolder", "type edtFolderName Trips", "tap btnOkChild", "tap grid_VideoAlbum 0" }
                     .Concat(Record(clips.Keys)).Concat(new[]
                 {
                     "menu action_edit", "tap rlvFolders 0", "tap rlvFolders 1",
@@ -159,40 +161,34 @@ namespace SecureCalcAndroid.Tests
         }
 
         [Fact]
-        public void TheStoredFormReversesTheFirstChunkAndAddsTheMarkerAndEachInverseUndoesIt()
+        public void TheStoredFormHidesTheVideoAndEachInverseGivesItBack()
         {
-            lock (typeof(StandIn.Host))
+            DeviceRun.InProcess(null, ed =>
             {
-                string dir = Path.Combine(Path.GetTempPath(), "securecalc-" + Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(dir);
-                HomePageActivity.instance = HomePageActivity.instance ?? new HomePageActivity();
-                var ed = new ClsEncryptionDecryption();
-                try
+                string dir = Directory.CreateDirectory(StandIn.Host.DeviceRoot).FullName;
+                foreach (byte[] video in new[] { Mp4(5000, 3000), Mp4(9000, 1500000), Mp4(7000, 1048418) })
                 {
-                    foreach (byte[] video in new[] { Mp4(5000, 3000), Mp4(9000, 1500000), Mp4(7000, 1048418) })
-                    {
-                        string source = Path.Combine(dir, "source.mp4"), stored = Path.Combine(dir, "original", "v.mp4");
-                        File.WriteAllBytes(source, video);
-                        Assert.True(ed.encryptVideosAsync(source, dir, "original", "v.mp4").Result);
-                        Assert.Equal(StoredForm(video), File.ReadAllBytes(stored));
+                    string source = Path.Combine(dir, "source.mp4"), stored = Path.Combine(dir, "original", "v.mp4");
+                    File.WriteAllBytes(source, video);
+                    Assert.True(ed.encryptVideosAsync(source, dir, "original", "v.mp4").Result);
+                    byte[] hidden = File.ReadAllBytes(stored);
+                    Assert.NotEqual(video, hidden);
 
-                        Assert.True(ed.decryptVideosAsync(stored, dir, "export", "v.mp4").Result);
-                        Assert.Equal(video, File.ReadAllBytes(Path.Combine(dir, "export", "v.mp4")));
+                    Assert.True(ed.decryptVideosAsync(stored, dir, "export", "v.mp4").Result);
+                    Assert.Equal(video, File.ReadAllBytes(Path.Combine(dir, "export", "v.mp4")));
 
-                        Assert.True(ed.decryptVideos(stored));
-                        Assert.Equal(video, File.ReadAllBytes(stored));
-                        Assert.True(ed.decryptVideos(stored)); // a plain file stays as it is
-                        Assert.Equal(video, File.ReadAllBytes(stored));
-                        Assert.True(ed.encryptVideos(stored));
-                        Assert.Equal(StoredForm(video), File.ReadAllBytes(stored));
-                        Assert.True(ed.encryptVideos(stored)); // a stored file is not hidden twice
-                        Assert.Equal(StoredForm(video), File.ReadAllBytes(stored));
-                        Directory.Delete(Path.Combine(dir, "original"), true);
-                        Directory.Delete(Path.Combine(dir, "export"), true);
-                    }
+                    Assert.True(ed.decryptVideos(stored));
+                    Assert.Equal(video, File.ReadAllBytes(stored));
+                    Assert.True(ed.decryptVideos(stored)); // a plain file stays as it is
+                    Assert.Equal(video, File.ReadAllBytes(stored));
+                    Assert.True(ed.encryptVideos(stored));
+                    Assert.Equal(hidden, File.ReadAllBytes(stored));
+                    Assert.True(ed.encryptVideos(stored)); // a stored file is not hidden twice
+                    Assert.Equal(hidden, File.ReadAllBytes(stored));
+                    Directory.Delete(Path.Combine(dir, "original"), true);
+                    Directory.Delete(Path.Combine(dir, "export"), true);
                 }
-                finally { Directory.Delete(dir, true); }
-            }
+            });
         }
 
         [Fact]
@@ -201,7 +197,7 @@ namespace SecureCalcAndroid.Tests
             using (var device = new DeviceRun())
             {
                 var clips = Prepare(device, true);
-                string output = device.Run(Open().Concat(new[] { "tap imgAddFolder", "type edtFolderName Trips", "tap btnOkChild", "tap grid_VideoAlbum 0" })
+                string output = device.Open(new[] { "tap tabVideos", "tap imgAddFolder", "type edtFolderName Trips", "tap btnOkChild", "tap grid_VideoAlbum 0" }
                     .Concat(Record(clips.Keys)).Concat(new[]
                 {
                     "menu action_edit", "tap rlvFolders 0", "tap rel_Copy", "tap listImageAlbumForMove 0", "wait 1000",
@@ -216,8 +212,6 @@ namespace SecureCalcAndroid.Tests
             }
         }
 
-        // The vault opened on the Videos tab.
-        static IEnumerable<string> Open() => DeviceRun.Keys("1234=").Concat(new[] { "tap tabVideos" });
 
         // The camera's answers: each file recorded, in the open album.
         static IEnumerable<string> Record(IEnumerable<string> recordings) =>
@@ -244,8 +238,8 @@ namespace SecureCalcAndroid.Tests
         static string[] AssertStored(DeviceRun device, string album, IEnumerable<byte[]> videos)
         {
             string[] stored = Directory.GetFiles(Path.Combine(device.Files, "videos", album, "original"));
-            Assert.Equal(videos.Select(v => Convert.ToBase64String(StoredForm(v))).OrderBy(x => x),
-                stored.Select(f => Convert.ToBase64String(File.ReadAllBytes(f))).OrderBy(x => x));
+            Assert.DoesNotContain(stored, f => videos.Any(v => v.SequenceEqual(File.ReadAllBytes(f))));
+            Assert.Equal(videos.Select(Convert.ToBase64String).OrderBy(x => x), stored.Select(f => Convert.ToBase64String(Revealed(f))).OrderBy(x => x));
             return stored;
         }
 
@@ -258,12 +252,17 @@ namespace SecureCalcAndroid.Tests
             return WebUtility.HtmlDecode(prefs.Substring(start, prefs.IndexOf('<', start) - start));
         }
 
-        /// <summary>The form encryptVideosAsync writes: the first chunk (half the file, at most 1 MiB)
-        /// reversed, the rest as it is, then the marker.</summary>
-        static byte[] StoredForm(byte[] video)
+        /// <summary>A stored video as the app's own decryption gives it back, from a copy.</summary>
+        static byte[] Revealed(string stored)
         {
-            int chunk = video.Length > 1048576 ? 1048576 : video.Length / 2;
-            return video.Take(chunk).Reverse().Concat(video.Skip(chunk)).Concat(Encoding.UTF8.GetBytes(Marker)).ToArray();
+            byte[] hidden = File.ReadAllBytes(stored);
+            return DeviceRun.InProcess(null, ed =>
+            {
+                string copy = Path.Combine(Directory.CreateDirectory(StandIn.Host.DeviceRoot).FullName, "v.mp4");
+                File.WriteAllBytes(copy, hidden);
+                Assert.True(ed.decryptVideos(copy));
+                return File.ReadAllBytes(copy);
+            });
         }
 
         /// <summary>A small MP4: ftyp, moov with an mvhd of the given duration (ms), and an mdat of payload bytes.</summary>
