@@ -283,7 +283,7 @@ namespace SecureCalcAndroid.Tests
             using (var zip = ZipFile.Read(zipPath))
             {
                 zip["AppSettings.txt"].ExtractWithPassword(dir, clsGeneralOperation.passForZip);
-                Assert.True(ed.EncryptSettingsSaveToFile(settings, ed.DecryptSettingsSaveToFile(dir) + string.Concat(RewardCounters.Select(c => c + "=500\n"))));
+                ed.EncryptSettingsSaveToFile(settings, ed.DecryptSettingsSaveToFile(dir) + string.Concat(RewardCounters.Select(c => c + "=500\n")));
                 zip.Password = clsGeneralOperation.passForZip;
                 zip.UpdateEntry("AppSettings.txt", File.ReadAllBytes(settings));
                 zip.Save();

@@ -225,7 +225,8 @@ namespace StandIn
         {
             lock (open)
             {
-                if (!open.TryGetValue(name, out var p)) open[name] = p = new SharedPreferences(Path.Combine(Host.Dir(Path.Combine(Host.DataDir, "shared_prefs")), name + ".xml"));
+                string file = Path.Combine(Host.Dir(Path.Combine(Host.DataDir, "shared_prefs")), name + ".xml");
+                if (!open.TryGetValue(file, out var p)) open[file] = p = new SharedPreferences(file);
                 return p;
             }
         }
