@@ -189,7 +189,7 @@ namespace SecureCalcAndroid.Tests
                     "tap Rel_RateUs", "tap btnFeedback", "tap btnSubmitFeedback", "type txtFeedbackContent Nice app", "tap btnSubmitFeedback", "wait 2000"
                 }).ToArray());
                 // Each trip to another app comes back to the vault, not to the lock.
-                Assert.StartsWith("ACTIVITY HomePageActivity", output.Split("> screen")[1].Trim());
+                Assert.StartsWith("ACTIVITY HomePageActivity", DeviceRun.Screens(output)[0].Trim());
                 Assert.Same(served, await Task.WhenAny(served, Task.Delay(5000)));
                 Assert.Contains("INTENT: android.intent.action.CHOOSER android.intent.extra.TITLE=Share via [android.intent.action.SEND text/plain android.intent.extra.SUBJECT=Secret Photo Vault android.intent.extra.TEXT=Keep your photos, videos and notes private with Secret Photo Vault: " + clsGeneralOperation.photoVaultUri + "]", output);
                 Assert.Contains("INTENT: android.intent.action.VIEW " + clsGeneralOperation.moreRVAppsUrl, output);

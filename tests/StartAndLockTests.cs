@@ -18,7 +18,7 @@ namespace SecureCalcAndroid.Tests
                 Assert.Contains("ACTIVITY WelcomeOnBoardingActivity", output);
                 Assert.Contains("TextView #txtCalcMessage \"Passcode Doesn't Match\"", output);
                 Assert.Contains("TOAST: Passcode Set Successfully!", output);
-                Assert.EndsWith("ACTIVITY HomePageActivity", output.Split("> screen").Last().Split('\n')[1].Trim());
+                Assert.EndsWith("ACTIVITY HomePageActivity", DeviceRun.Screens(output).Last().Split('\n')[0].Trim());
                 Assert.DoesNotContain("EXCEPTION", output);
                 foreach (string kind in new[] { "images", "videos", "notes" })
                     Assert.True(Directory.Exists(Path.Combine(device.Files, kind, "Main Album")), kind);

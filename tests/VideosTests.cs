@@ -30,7 +30,7 @@ namespace SecureCalcAndroid.Tests
                     "menu menu_edit", "tap rv_VideoAlbum 1", "tap rlDelete", "tap btnOkChild", "screen"
                 }.ToArray());
 
-                string[] screens = output.Split("> screen\n").Skip(1).ToArray();
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("TOAST: This Name Already Exist", output);
                 Assert.Contains("TOAST: No special characters allowed.", output);
                 Assert.Contains("TextView #txtTitle \"Holiday\"", screens[0]);
@@ -58,7 +58,7 @@ namespace SecureCalcAndroid.Tests
                     "menu action_done", "wait 3000", "screen"
                 }.ToArray());
 
-                string[] screens = output.Split("> screen\n").Skip(1).ToArray();
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("TextView #txtNofImagesSelected \"2 Videos Selected\"", screens[0]);
                 Assert.Contains("TextView #VidDuration \"00:05\"", screens[1]);
                 Assert.Contains("TextView #VidDuration \"00:12\"", screens[1]);
@@ -87,7 +87,7 @@ namespace SecureCalcAndroid.Tests
                 }.ToArray());
 
                 Assert.Contains("INTENT: android.media.action.VIDEO_CAPTURE", output);
-                Assert.Contains("TextView #VidDuration \"00:05\"", output.Split("> screen\n").Last());
+                Assert.Contains("TextView #VidDuration \"00:05\"", DeviceRun.Screens(output).Last());
                 Assert.DoesNotContain("EXCEPTION", output);
                 AssertStored(device, "Main Album", new[] { clips[recording] });
                 Assert.Single(Directory.GetFiles(Path.Combine(device.Files, "videos", "Main Album", "thumb")));
@@ -111,7 +111,7 @@ namespace SecureCalcAndroid.Tests
                     "tap tabVideos", "tap grid_VideoAlbum 0", "tap rlvFolders 0", "screen", "next-video", "screen", "previous-video", "screen",
                     "finish-video", "screen", "wait", "back", "screen", "tap rlvFolders 0", "screen-off", "screen", "screen-on"
                 }.Concat(DeviceRun.Keys("1234=")).Concat(new[] { "screen", "back", "wait 2000" }).ToArray());
-                string[] screens = output.Split("> screen\n").Skip(1).ToArray();
+                string[] screens = DeviceRun.Screens(output);
                 Assert.Contains(Playing(0), screens[0]);
                 Assert.Contains(Playing(1), screens[1]);
                 Assert.Contains(Playing(0), screens[2]);
@@ -149,7 +149,7 @@ namespace SecureCalcAndroid.Tests
 
                 Assert.Contains("TOAST: 2 Videos Exported To Gallery", output);
                 Assert.Contains("TOAST: 2 Videos Copied To Trips", output);
-                Assert.Contains("TextView #tvNoImgesHere", output.Split("> screen\n").Last());
+                Assert.Contains("TextView #tvNoImgesHere", DeviceRun.Screens(output).Last());
                 Assert.Contains("TOAST: 2 Videos Moved To Main Album", output);
                 Assert.DoesNotContain("EXCEPTION", output);
                 string exported = Path.Combine(device.Root, "sdcard", "Movies", "Secret Photo Vault");
