@@ -186,6 +186,7 @@ namespace SecureCalcAndroid.Adapters
                                 StreamReader reader = new StreamReader(stream, System.Text.Encoding.UTF8);
                                 fileContent = reader.ReadToEnd();
                             }
+                            System.IO.File.Delete(destinationPath);
                         }
                     }
                     catch (Exception ex)
