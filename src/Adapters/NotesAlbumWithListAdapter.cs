@@ -114,6 +114,7 @@ namespace SecureCalcAndroid.Adapters
                                 StreamReader reader = new StreamReader(stream, Encoding.UTF8);
                                 highLightContent = reader.ReadToEnd();
                             }
+                            File.Delete(notesFileDecryptedDirPath);
                         }
                     }
                     catch (System.Exception ex)
