@@ -45,6 +45,7 @@ namespace SecureCalcAndroid.Adapters
                 ImgSelected = view.FindViewById(Resource.Id.ImgSelected) as ImageView;
                 this.callback = callback;
                 ImgBackground.SetOnClickListener(this);
+                ImgBackground.SetOnLongClickListener(this);
             }
 
             /// <summary>
