@@ -117,6 +117,7 @@ namespace SecureCalcAndroid.Adapters
             {
                 // To show the date header
                 lastHeaderItemPosition = position;
+                holder.txtCreationDate.Visibility = ViewStates.Visible;
                 holder.txtCreationDate.Text = _data[position].HeaderDate;
             }
 
