@@ -55,12 +55,12 @@ namespace SecureCalcAndroid.Classes
         {
             try
             {              
-                // The reference is cleared only when the dialog was showing, so a cancelled dialog
-                // is kept and shown again next time.
-                if (mProgressDialog != null && mProgressDialog.IsShowing)
+                // The reference is always cleared; the dialog is dismissed only when it is showing.
+                var dialog = mProgressDialog;
+                mProgressDialog = null;
+                if (dialog != null && dialog.IsShowing)
                 {
-                    mProgressDialog.Dismiss();
-                    mProgressDialog = null;
+                    dialog.Dismiss();
                 }
             }
             catch (Java.Lang.IllegalArgumentException ex)
