@@ -153,7 +153,8 @@ namespace SecureCalcAndroid.Classes
                {
                     // A video cover is requested at 250x250 with the video placeholder. Photo
                     // covers use 350x350.
-                    Glide.With(context).Load("file://" + _data[position].lstImagesOfBucket[0].SdCardPath).Apply(new RequestOptions().Override(250, 250).CenterCrop().Placeholder(Resource.Drawable.VideoLoader).InvokeDiskCacheStrategy(DiskCacheStrategy.Automatic)).Into(holder.ImgAlbum);
+                    if (_data[position].lstImagesOfBucket.Count > 0)
+                        Glide.With(context).Load("file://" + _data[position].lstImagesOfBucket[0].SdCardPath).Apply(new RequestOptions().Override(250, 250).CenterCrop().Placeholder(Resource.Drawable.VideoLoader).InvokeDiskCacheStrategy(DiskCacheStrategy.Automatic)).Into(holder.ImgAlbum);
                     int height = holder.ImgAlbum.MeasuredHeight;
                }
 
