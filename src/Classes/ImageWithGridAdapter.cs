@@ -473,6 +473,7 @@ namespace SecureCalcAndroid.Classes
                 ImgSelected = (ImageView)view.FindViewById(Resource.Id.imgSelected);
                 this.callback = callback;
                 ImgQueue.SetOnClickListener(this);
+                ImgQueue.SetOnLongClickListener(this);
             }
 
             /// <summary>
