@@ -411,7 +411,7 @@ namespace SecureCalcAndroid.Classes
                 return document;
             }
 
-            string[] parts = relativePath.Split(new string[] { "\\/" }, System.StringSplitOptions.None);
+            string[] parts = relativePath.Split(new string[] { "/" }, System.StringSplitOptions.None);
 
             for (int i = 0; i < parts.Length; i++)
             {
