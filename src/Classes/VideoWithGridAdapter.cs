@@ -101,6 +101,8 @@ namespace SecureCalcAndroid.Classes
                     noOfColumns = 4;
                     headerValue = 3;
                 }
+                int rowStart = position - position % noOfColumns;
+                lastHeaderItemPosition = string.IsNullOrEmpty(_data[rowStart].HeaderDate) ? -noOfColumns : rowStart;
                 // With 4 columns, positions 0, 3, 4, 7, 8 and so on qualify. Column 0 is
                 // left-aligned and the last column right-aligned.
                 if (position % noOfColumns == 0 || position % noOfColumns == headerValue) // for header
@@ -143,8 +145,7 @@ namespace SecureCalcAndroid.Classes
                         if (position % noOfColumns == 0)
                         {
                             // Only a dated first-column cell moves lastHeaderItemPosition. The
-                            // field changes during binding, so results depend on the order cells
-                            // are bound.
+                            // field is taken from the row start of each bound cell.
                             lastHeaderItemPosition = position;
                         }
                         holder.txtCreationDate.Visibility = ViewStates.Visible;
@@ -381,6 +382,7 @@ namespace SecureCalcAndroid.Classes
                 VideoDuration.Visibility = ViewStates.Visible;
 
                 ImgQueue.SetOnClickListener(this);
+                ImgQueue.SetOnLongClickListener(this);
             }
 
             /// <summary>
