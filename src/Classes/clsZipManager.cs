@@ -194,14 +194,14 @@ namespace SecureCalcAndroid.Classes
         }
 
         /// <summary>
-        /// Reports true when the archive's overall Encryption is set to anything other than None.
+        /// Reports true when any entry in the archive uses encryption.
         /// Throws if the file cannot be read as a zip.
         /// </summary>
         public bool CheckZipFilePasswordProtected(string zipFilePath)
         {
             using (var zip = ZipFile.Read(zipFilePath))
             {
-                if (zip.Encryption == EncryptionAlgorithm.None) { return false; }
+                if (!zip.Entries.Any(entry => entry.UsesEncryption)) { return false; }
                 return true;
             }
         }
@@ -362,12 +362,15 @@ namespace SecureCalcAndroid.Classes
                     builder_progress.Show();
                 }
 
-                // btnCancelPopUp is set only on the first build. On a later call it is null here.
-                btnCancelPopUp.Click += (a, b) =>
+                // btnCancelPopUp is set only on the first build, so the handler is added only once.
+                if (btnCancelPopUp != null)
                 {
-                    ZipOperationCanceled = true;
-                    builder_progress.Dismiss();
-                };
+                    btnCancelPopUp.Click += (a, b) =>
+                    {
+                        ZipOperationCanceled = true;
+                        builder_progress.Dismiss();
+                    };
+                }
             }
         }
         #endregion
