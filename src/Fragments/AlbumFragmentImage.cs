@@ -446,9 +446,6 @@ namespace SecureCalcAndroid.Fragments
             {
 
             }
-            // This call invalidates the menu from inside the prepare step, which makes the
-            // framework prepare the menu again.
-            mActivity.InvalidateOptionsMenu();
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)
@@ -478,7 +475,7 @@ namespace SecureCalcAndroid.Fragments
                         }
                         // Rename and delete start greyed out because nothing is selected yet.
                         ChangeIconColor("#c7c9cb", 0);
-
+                        mActivity.InvalidateOptionsMenu();
                     }
                     else
                     {
@@ -1028,7 +1025,7 @@ namespace SecureCalcAndroid.Fragments
                 _AdapterImageAlbumWithGrid.AddAll(tempList);
                 _AdapterImageAlbumWithGrid.NotifyDataSetChanged();
             }
-
+            mActivity.InvalidateOptionsMenu();
         }
 
         private void HideKeyboard()
@@ -1082,6 +1079,7 @@ namespace SecureCalcAndroid.Fragments
                 // This resets the "No items found" toast flag so the next search can show it
                 // again.
                 isFilteredDataEmpty = false;
+                filteredData = null;
                 if (IfImageAlbumsInList)
                 {
                     _AdapterImageAlbumWithList.AddAll(tempList);
@@ -1138,7 +1136,7 @@ namespace SecureCalcAndroid.Fragments
                 isSearchOpened = true;
                 HomePageActivity.instance.isSearchOpened = true;
             }
-
+            mActivity.InvalidateOptionsMenu();
         }
 
         /// <summary>
@@ -1408,6 +1406,7 @@ namespace SecureCalcAndroid.Fragments
             }
             catch (Exception ex)
             {
+                CustomProgressDialog.RemoveProgressDialog();
             }
         }
 
