@@ -873,7 +873,8 @@ namespace SecureCalcAndroid.Fragments
                     // Every album except the main one is ordered by the folder's last write time,
                     // newest first.
                     lstNotesAlbums = lstNotesAlbums.OrderByDescending(e => e.LastAccessDate).ToList();
-                    lstNotesAlbums.Insert(0, mainAlbum);
+                    if (mainAlbum != null)
+                        lstNotesAlbums.Insert(0, mainAlbum);
 
                 }
                 catch (Exception)
