@@ -357,6 +357,7 @@ namespace SecureCalcAndroid.Fragments
                 edtSeach.SetHintTextColor(Android.Graphics.Color.ParseColor("#6894ec"));
 
                 LstNotesContentForSearch = new List<string>();
+                sampleData.Clear();
                 // Reads each existing note as UTF-8 before the search field is wired up.
                 for(int i = 0; i < LstSelectedNotes.Count; i++) {
                     if(!string.IsNullOrEmpty(LstSelectedNotes[i].SelectedFile) && File.Exists(LstSelectedNotes[i].SelectedFile)) {
@@ -1226,7 +1227,7 @@ namespace SecureCalcAndroid.Fragments
             LstNotesPaths.Clear();
             LstOriginalNotesPaths.Clear();
             if(IfNotesInList) {
-                foreach(var item in List) {
+                foreach(var item in List.OrderByDescending(a => a.ImageDate.Date)) {
                     item.HeaderDate = item.ImageDate.ToString("dd MMM, yyyy") + ", " + item.FileSize;
                     LstNotesPaths.Add(item.SelectedFile);
                     string name = Path.GetFileName(item.SelectedFile);
