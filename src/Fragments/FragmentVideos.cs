@@ -316,10 +316,6 @@ namespace SecureCalcAndroid.Fragments
             catch (Exception)
             {
             }
-
-            // Asking for the menu again from inside OnPrepareOptionsMenu makes the menu get
-            // prepared again repeatedly.
-            mActivity.InvalidateOptionsMenu();
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)
@@ -447,6 +443,7 @@ namespace SecureCalcAndroid.Fragments
                             }
                         }
                     }
+                    mActivity.InvalidateOptionsMenu();
 
                     return true;
                 }
@@ -732,7 +729,9 @@ namespace SecureCalcAndroid.Fragments
 
                 _RVVideosListView.SetLayoutManager(_mLayoutManagerList);
 
-                listData = SelectedAlbumPhotos(list);
+                // While a rescan is pending, the adapter is filled later by CheckForVideos
+                // instead.
+                listData = HomePageActivity.instance.IfVideoListUpdated ? new List<ImagesFromMemory>() : SelectedAlbumPhotos(list);
 
                 var listnerVideo = new VideoRecyclerActivityListner();
 
@@ -846,6 +845,7 @@ namespace SecureCalcAndroid.Fragments
                     relNoAlbumFound.Visibility = ViewStates.Gone;
 
                     HomePageActivity.instance.SetActionBarTitle(folderName);
+                    mActivity.InvalidateOptionsMenu();
 
                     isCopyClicked = false;
                     isMoveClicked = false;
@@ -885,6 +885,7 @@ namespace SecureCalcAndroid.Fragments
 
                     _adapterVideosWithGrid.NotifyDataSetChanged();
                 }
+                mActivity.InvalidateOptionsMenu();
 
                 return true;
             }
@@ -1025,6 +1026,7 @@ namespace SecureCalcAndroid.Fragments
 
                 isSearchOpened = true;
             }
+            mActivity.InvalidateOptionsMenu();
         }
         
         private void EdtSeach_TextChanged(object sender, TextChangedEventArgs e)
@@ -1725,6 +1727,7 @@ namespace SecureCalcAndroid.Fragments
                         _listAlbumForMoveAdapter.AddAll(listCopySource);
                     }
                 }
+                mActivity.InvalidateOptionsMenu();
             }
         }
 
@@ -1823,6 +1826,7 @@ namespace SecureCalcAndroid.Fragments
                 {
                     Toast.MakeText(mActivity, mActivity.GetString(Resource.String.txt_not_enough_storage), ToastLength.Short).Show();
                 }
+                mActivity.InvalidateOptionsMenu();
             }
         }
 
@@ -2048,6 +2052,7 @@ namespace SecureCalcAndroid.Fragments
                 thumb_list.ToList().ForEach(a => a.Dispose());
 
                 GetTotalVideoCount(1529);
+                mActivity.InvalidateOptionsMenu();
 
                 // If no duration list was stored, string.Join throws here. The catch then swallows
                 // the error, and the selection was already updated above.
@@ -2077,6 +2082,7 @@ namespace SecureCalcAndroid.Fragments
                     mActivity.RunOnUiThread(() =>
                     {
                         CustomProgressDialog.RemoveProgressDialog();
+                        mActivity.InvalidateOptionsMenu();
                     });
                 });
 
@@ -2869,6 +2875,7 @@ namespace SecureCalcAndroid.Fragments
                                 bottom_barAddFolder.Visibility = ViewStates.Gone;
 
                                 HomePageActivity.instance.SetActionBarTitle(folderName);
+                                mActivity.InvalidateOptionsMenu();
                             });
                         }
                         else if (filesTocopyTotalSize > sdStorageFreeSpace)
@@ -2910,6 +2917,7 @@ namespace SecureCalcAndroid.Fragments
                                 bottom_barAddFolder.Visibility = ViewStates.Gone;
 
                                 HomePageActivity.instance.SetActionBarTitle(folderName);
+                                mActivity.InvalidateOptionsMenu();
 
                                 ShowStorageFullPopup();
                             });
@@ -3108,6 +3116,7 @@ namespace SecureCalcAndroid.Fragments
                                 bottom_barAddFolder.Visibility = ViewStates.Gone;
 
                                 HomePageActivity.instance.SetActionBarTitle(folderName);
+                                mActivity.InvalidateOptionsMenu();
                             });
                         }
 
@@ -3803,11 +3812,11 @@ namespace SecureCalcAndroid.Fragments
                     clsGeneralOperation.printErrorLog("=====Captured uncomplete File Deleted" + newName, "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentVideos.cs", "PerformOperation", 2981);
                 }
 
-                // The camera's copy is deleted whether or not encryption succeeded, and the media
+                // The camera's copy is deleted only when encryption succeeded, and the media
                 // scanner is told so the gallery drops it.
                 var imgDir = new File(persPath);
 
-                if (imgDir.Exists())
+                if (isCapturedImageThumbEncrypted && isCapturedImageEncrypted && imgDir.Exists())
                 {
                     if (imgDir.Delete())
                     {
