@@ -53,9 +53,9 @@ namespace SecureCalcAndroid.Fragments
         private void Init()
         {
             // Only the software renderer supports clipping on older versions, so we force it there.
-            if (Build.VERSION.SdkInt < BuildVersionCodes.JellyBean)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.JellyBeanMr2)
             {
-                // On API levels below JellyBean, DispatchDraw's ClipPath call needs a software
+                // On API levels below JellyBeanMr2, DispatchDraw's ClipPath call needs a software
                 // layer.
                 SetLayerType(LayerType.Software, null);
             }
