@@ -665,22 +665,21 @@ namespace SecureCalcAndroid.Fragments.Settings
                 List<string> list_items = new List<string>(items);
 
                 #region Operation Order
-                // Each operator is reduced over the whole list in this order: ÷, ×, +, −.
-                // Subtraction runs after addition, so 10 − 2 + 3 gives 10 − 5 = 5 rather than 11.
+                // Each operator is reduced over the whole list in this order: ÷, ×, −, +.
+                // Subtraction runs before addition, so 10 − 2 + 3 gives 8 + 3 = 11.
                 list_items = CalculateResult(list_items, "÷");
 
                 list_items = CalculateResult(list_items, "×");
 
-                list_items = CalculateResult(list_items, "+");
-
                 list_items = CalculateResult(list_items, "-");
+
+                list_items = CalculateResult(list_items, "+");
                 #endregion Operation Order
 
                 if (list_items.Count == 1)
                 {
-                    // Shows "0" when the last typed operand was all zeros, even if the expression
-                    // had another result.
-                    txtResult.Text = !string.IsNullOrEmpty(list_items.FirstOrDefault()) && !Result.All(x => x.Equals('0')) ? list_items.FirstOrDefault() : "0";
+                    // Shows "0" when the expression produced no value.
+                    txtResult.Text = !string.IsNullOrEmpty(list_items.FirstOrDefault()) ? list_items.FirstOrDefault() : "0";
                 }
 
             
@@ -707,12 +706,12 @@ namespace SecureCalcAndroid.Fragments.Settings
                     double first = 0, second = 0, result = 0;
                     if (index == 0 && op == "-")
                     {
-                        second = -1 * Convert.ToDouble(list[index + 1]);
+                        second = -1 * Convert.ToDouble(list[index + 1], CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        first = Convert.ToDouble(list[index - 1]);
-                        second = Convert.ToDouble(list[index + 1]);
+                        first = Convert.ToDouble(list[index - 1], CultureInfo.InvariantCulture);
+                        second = Convert.ToDouble(list[index + 1], CultureInfo.InvariantCulture);
                     }
                     switch (op)
                     {
@@ -738,12 +737,12 @@ namespace SecureCalcAndroid.Fragments.Settings
                     if (index > 0)
                     {
                         list.RemoveRange(index - 1, 3);
-                        list.Insert(index - 1, result.ToString());
+                        list.Insert(index - 1, result.ToString(CultureInfo.InvariantCulture));
                     }
                     else
                     {
                         list.RemoveRange(0, 2);
-                        list.Insert(0, result.ToString());
+                        list.Insert(0, result.ToString(CultureInfo.InvariantCulture));
                     }
                     // sample ends up holding the last intermediate value. OnCalculateAsync then
                     // clears it, since passcode prompts skip evaluation.
