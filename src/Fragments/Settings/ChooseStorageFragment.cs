@@ -134,6 +134,8 @@ namespace SecureCalcAndroid.Fragments.Settings
                             confirmHandler = async (ss, ee) =>
                             {
                                 builder1.Dismiss();
+                                try
+                                {
                                 AlbumFragmentImage.instance.isUIChanged = false;
                                 long allExternalFiles1 = clsGeneralOperation.CheckAvailableStorageForGivenPath(files[1].AbsolutePath, 112, "OnCreateView");
                                 string strallExternalFiles1 = string.Empty;
@@ -218,6 +220,10 @@ namespace SecureCalcAndroid.Fragments.Settings
                                 // This navigates back whether the export succeeded, failed, or was
                                 // refused for lack of space.
                                 HomePageActivity.instance.OnBackPressed();
+                                }
+                                catch (Exception ex)
+                                {
+                                }
                             };
                             btnConfirm.Click += confirmHandler;
                             builder1.Show();
