@@ -51,10 +51,12 @@ namespace SecureCalcAndroid.Fragments.Settings
             lstseconds = view.FindViewById<ListView>(Resource.Id.lstseconds);
             lnSSsettings = view.FindViewById<LinearLayout>(Resource.Id.lnSSsettings);
             txtback = view.FindViewById<TextView>(Resource.Id.txtback);
-            // Returns to the main panel but leaves isDurationScreenOpen set, so the next back
-            // press still hides the list again and consumes the press.
+            // Returns to the main panel and clears isDurationScreenOpen, so the next back
+            // press is handled normally by the host.
             txtback.Click += (a, b) =>
             {
+                HomePageActivity.instance.SetActionBarTitle("Slideshow Settings");
+                isDurationScreenOpen = false;
                 lnlstseconds.Visibility = ViewStates.Gone;
                 lnSSsettings.Visibility = ViewStates.Visible;
             };
