@@ -117,6 +117,7 @@ namespace SecureCalcAndroid.Fragments
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
+			_inflater = inflater;
 			View view = inflater.Inflate(Resource.Layout.Settings, container, false);
 
 			Android.Graphics.Drawables.Drawable unwrappedDrawable = Android.Support.V4.Content.ContextCompat.GetDrawable(activity, Resource.Drawable.progress);
@@ -686,9 +687,9 @@ namespace SecureCalcAndroid.Fragments
 		{
 			base.OnDestroy();
 
-			bgShape.SetColor(Android.Graphics.Color.White);
-			bgShape.SetStroke(1, Android.Graphics.Color.ParseColor("#c7c9cb"));
-			bgShape.Dispose();
+			bgShape?.SetColor(Android.Graphics.Color.White);
+			bgShape?.SetStroke(1, Android.Graphics.Color.ParseColor("#c7c9cb"));
+			bgShape?.Dispose();
 		}
 
 		private void Relsecurity_Click(object sender, EventArgs e)
