@@ -144,6 +144,7 @@ namespace SecureCalcAndroid.Fragments
                         viewPager.CurrentItem = imageValue;
                         // Each tick schedules the next one, so the show runs as a chain of delayed
                         // posts on the UI thread. It stops as soon as a tick finds Continue false.
+                        handler.RemoveCallbacksAndMessages(null);
                         handler.PostDelayed(() => { runnable.Run(); }, SSDelay * 1000);
                     }
                 }
@@ -175,7 +176,7 @@ namespace SecureCalcAndroid.Fragments
 
                 // Copied into a new list because deletes remove entries from it. The adapter is
                 // built on this same list, so both stay in step.
-                source = new List<string>(tempsource);
+                source = source ?? new List<string>(tempsource);
 
                 pos = Arguments.GetInt("position");
 
@@ -336,6 +337,7 @@ namespace SecureCalcAndroid.Fragments
 			mActivity.Window.ClearFlags(WindowManagerFlags.Fullscreen);
 
 			Continue = false;
+			handler.RemoveCallbacksAndMessages(null);
 			if (player != null && player.IsPlaying)
 			{
 				player.Stop();
