@@ -140,6 +140,7 @@ namespace SecureCalcAndroid
                 base.OnResume();
                 AppPrefrences.TestKey = clsGeneralOperation.encryptionKey;
                 HomePageActivity.instance.isMusicLibraryOpen = true;
+                isScreenOn = true;
             }
             catch (System.Exception ex)
             {
@@ -449,6 +450,7 @@ namespace SecureCalcAndroid
                 VideoProgressDialog.RemoveProgressDialog();
                 if (!isErrorShown)
                 {
+                    DecryptVideoExtraFunction();
                     isErrorShown = true;
                     isOnBackPressed = true;
                     isShowVideoOpen = true;
@@ -584,7 +586,7 @@ namespace SecureCalcAndroid
             {
                 // Back presses go straight to the activity, because the controller would otherwise
                 // take the key while it is showing. The event is still passed to the base class.
-                if (ShowVideoActivity.instance != null && e.KeyCode == Keycode.Back)
+                if (ShowVideoActivity.instance != null && e.KeyCode == Keycode.Back && e.Action == KeyEventActions.Up)
                 {
                     ((Activity)ShowVideoActivity.instance).OnBackPressed();
 
@@ -612,23 +614,24 @@ namespace SecureCalcAndroid
                         mProgressDialog.SetCanceledOnTouchOutside(false);
                         mProgressDialog.Indeterminate = true;
                         mProgressDialog.Show();
+
+                        // The Cancel handler is added once, when the dialog is created;
+                        // cancelling closes the player.
+                        mProgressDialog.CancelEvent += delegate
+                        {
+                            mProgressDialog.Dismiss();
+                            mProgressDialog = null;
+                            ShowVideoActivity.instance.DecryptVideoExtraFunction();
+                            ShowVideoActivity.instance.isOnBackPressed = true;
+                            ShowVideoActivity.instance.isShowVideoOpen = true;
+                            ShowVideoActivity.instance.Finish();
+                        };
                     }
 
                     if (!mProgressDialog.IsShowing)
                     {
                         mProgressDialog.Show();
                     }
-
-                    // A new Cancel handler is added on every call, so a reused dialog runs several
-                    // handlers; cancelling closes the player.
-                    mProgressDialog.CancelEvent += delegate
-                    {
-                        mProgressDialog.Dismiss();
-                        mProgressDialog = null;
-                        ShowVideoActivity.instance.isOnBackPressed = true;
-                        ShowVideoActivity.instance.isShowVideoOpen = true;
-                        ShowVideoActivity.instance.Finish();
-                    };
                 }
                 catch (Java.Lang.IllegalArgumentException e)
                 {
