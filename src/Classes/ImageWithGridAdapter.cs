@@ -162,7 +162,8 @@ namespace SecureCalcAndroid.Classes
                     divideValue = 4;
                     decrimentor = 3;
                 }
-
+                int rowStart = position - position % divideValue;
+                lastHeaderItemPosition = string.IsNullOrEmpty(_data[rowStart].HeaderDate) ? -divideValue : rowStart;
 
                 // Only first- and last-column cells can carry a visible date header.
                 if (position % divideValue == 0 || position % divideValue == decrimentor)
@@ -206,7 +207,7 @@ namespace SecureCalcAndroid.Classes
                         if (position % divideValue == 0)
                         {
                             // Only first-column headers move lastHeaderItemPosition. This value
-                            // holds whichever such header was bound most recently.
+                            // is taken from the row start of each bound cell.
                             lastHeaderItemPosition = position;
                         }
                         holder.TxtCreationDate.Visibility = ViewStates.Visible;
