@@ -113,6 +113,7 @@ namespace SecureCalcAndroid.Adapters
                     // This value depends on bind order, since it is only updated when a header row
                     // is bound; scrolling back up can leave it pointing at a later header.
                     lastHeaderItemPosition = position;
+                    holder.txtCreationDate.Visibility = ViewStates.Visible;
                     holder.txtCreationDate.Text = _data[position].HeaderDate;
                 }
 
