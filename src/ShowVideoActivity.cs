@@ -648,12 +648,12 @@ namespace SecureCalcAndroid
             {
                 try
                 {
-                    if (mProgressDialog != null && mProgressDialog.IsShowing)
+                    // The reference is always cleared; the dialog is dismissed only when it is showing.
+                    var dialog = mProgressDialog;
+                    mProgressDialog = null;
+                    if (dialog != null && dialog.IsShowing)
                     {
-                        mProgressDialog.Dismiss();
-                        // The dialog is set to null only if it was showing, so a hidden dialog is
-                        // kept and reused.
-                        mProgressDialog = null;
+                        dialog.Dismiss();
                     }
                 }
                 catch (Java.Lang.IllegalArgumentException e)
