@@ -64,6 +64,8 @@ namespace SecureCalcAndroid.Tests
                 Assert.Equal(new[] { note }, Directory.GetFiles(original));
                 byte[] first = File.ReadAllBytes(note);
                 Assert.DoesNotContain("second line", Encoding.UTF8.GetString(first));
+                // The album list's preview reads a decrypted copy and leaves none behind.
+                Assert.Empty(Directory.GetFiles(Path.Combine(device.Files, "notes", "Main Album", ".tempOriginal")));
 
                 output += device.Open("tap tabNotes", "tap gridNotesAlbum 0", "tap rvNotes 0", "screen",
                     "type txtEditNotes first line\\nnew words", "back", "tap rvNotes 0", "screen");

@@ -27,7 +27,8 @@ namespace SecureCalcAndroid.Tests
                     "tap imageAdd", "type alert_edit_folder_name Trips", "tap alert_Done", "screen",
                     "menu action_edit", "tap imageAlbumgal 0", "tap rel_Rename", "tap rel_Delete", "screen",
                     "tap imageAlbumgal 1", "tap rel_Rename", "type alert_edit_folder_name Beach Days", "tap alert_Done", "menu action_edit",
-                    "menu action_search", "type edit_search bea", "screen", "menu action_search", "tap imageAlbumStyle");
+                    "menu action_search", "type edit_search bea", "screen", "menu action_search",
+                    "menu action_search", "tap imageAlbumgal 1", "tap ok", "screen", "back", "tap imageAlbumStyle");
                 string[] screens = DeviceRun.Screens(output);
                 Assert.Contains("TextView #txtTitleAlbum \"Trips\"", screens[0]);
                 Assert.DoesNotContain("DIALOG", screens[1]);
@@ -35,6 +36,9 @@ namespace SecureCalcAndroid.Tests
                 Assert.Contains("TextView #txtTitleAlbum \"Beach Days\"", screens[2]);
                 Assert.DoesNotContain("Main Album", screens[2]);
                 Assert.True(Directory.Exists(Path.Combine(Images(device), "Beach Days")));
+                // A search opened again shows the whole list, and a tap opens the album at that place in it.
+                Assert.Contains("TextView #toolbar_title \"Gallery\"", screens[3]);
+                Assert.DoesNotContain("DIALOG", screens[3]);
 
                 output = device.Open("screen", "menu action_edit", "tap RVImageAlbums 1", "tap rel_Delete", "tap alert_Done", "screen");
                 screens = DeviceRun.Screens(output);

@@ -52,6 +52,21 @@ namespace SecureCalcAndroid.Tests
         }
 
         [Fact]
+        public void TheChangePasscodeCalculatorSubtractsBeforeAddingAndKeepsAZeroLastOperand()
+        {
+            using (var device = new DeviceRun())
+            {
+                device.FirstStart("1234");
+                string output = device.Run(DeviceRun.Keys("1234=").Concat(OpenSettings)
+                    .Concat(new[] { "tap Rel_Security", "tap lnchangepasscode" }).Concat(DeviceRun.Keys("10-2+3="))
+                    .Concat(new[] { "screen", "tap btnClear" }).Concat(DeviceRun.Keys("5+0=")).Concat(new[] { "screen" }).ToArray());
+                string[] screens = DeviceRun.Screens(output);
+                Assert.Contains("TextView #txtResult \"11\"", screens[0]);
+                Assert.Contains("TextView #txtResult \"5\"", screens[1]);
+            }
+        }
+
+        [Fact]
         public void SecurityLogSendsAFreeUserToUpgrade()
         {
             using (var device = new DeviceRun())
