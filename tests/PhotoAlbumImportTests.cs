@@ -9,7 +9,7 @@ using Xunit;
 
 namespace SecureCalcAndroid.Tests
 {
-    /// <summary>Photos: albums, the import from the device gallery and the camera (issue 4, jobs 1-3).</summary>
+    /// <summary>Photos: albums, the import from the device gallery and the camera.</summary>
     public class PhotoAlbumImportTests
     {
         static readonly string[] OpenMainAlbumAndGallery =
