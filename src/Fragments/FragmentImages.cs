@@ -218,10 +218,6 @@ namespace SecureCalcAndroid.Fragments
             catch (System.Exception ex)
             {
             }
-            finally
-            {
-                mActivity.InvalidateOptionsMenu();
-            }
         }
 
         /// <summary>
@@ -321,6 +317,7 @@ namespace SecureCalcAndroid.Fragments
                             }
                         }
                     }
+                    mActivity.InvalidateOptionsMenu();
                     return true;
                 }
                 if (item.ItemId == Resource.Id.action_search)
@@ -715,6 +712,7 @@ namespace SecureCalcAndroid.Fragments
                         {
                             _AdapterImageWithGrid.NotifyDataSetChanged();
                         }
+                        mActivity.InvalidateOptionsMenu();
                         return true;
 
                     }
@@ -731,6 +729,7 @@ namespace SecureCalcAndroid.Fragments
                         _AdapterImageWithGrid.RemoveSelectedIndices();
                         _AdapterImageWithGrid.NotifyDataSetChanged();
                     }
+                    mActivity.InvalidateOptionsMenu();
                     return true;
                 }
                 if (isSearchOpened)
@@ -850,6 +849,7 @@ namespace SecureCalcAndroid.Fragments
                 mSearchAction.SetIcon(ContextCompat.GetDrawable(activity, Resource.Drawable.ic_action_search));
                 isSearchOpened = true;
             }
+            mActivity.InvalidateOptionsMenu();
         }
 
         /// <summary>
@@ -1266,6 +1266,7 @@ namespace SecureCalcAndroid.Fragments
                         _listAlbumForMoveAdapter.AddAll(listCopySource);
                     }
                 }
+                mActivity.InvalidateOptionsMenu();
             }
         }
 
@@ -1339,6 +1340,7 @@ namespace SecureCalcAndroid.Fragments
                             _listAlbumForMoveAdapter.AddAll(listCopySource);
                         }
                     }
+                    mActivity.InvalidateOptionsMenu();
                 }
                 else
                 {
@@ -1493,7 +1495,7 @@ namespace SecureCalcAndroid.Fragments
             {
                 mActivity.RunOnUiThread(() =>
                 {
-
+                    mActivity.InvalidateOptionsMenu();
                 });
             });
 
