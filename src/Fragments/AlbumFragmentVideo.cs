@@ -283,12 +283,6 @@ namespace SecureCalcAndroid.Fragments
             catch (Exception ex)
             {
             }
-            finally
-            {
-                // The menu is invalidated on every pass, including after an exception in the block
-                // above.
-                Activity.InvalidateOptionsMenu();
-            }
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)
@@ -331,6 +325,7 @@ namespace SecureCalcAndroid.Fragments
                         else
                             _AdapterVideoAlbumWithGrid.NotifyDataSetChanged();
                     }
+                    Activity.InvalidateOptionsMenu();
                     return true;
                 }
 
@@ -432,6 +427,7 @@ namespace SecureCalcAndroid.Fragments
                         _AdapterVideoAlbumWithList.NotifyDataSetChanged();
                     else
                         _AdapterVideoAlbumWithGrid.NotifyDataSetChanged();
+                    Activity.InvalidateOptionsMenu();
                     return true;
                 }
 
@@ -821,6 +817,7 @@ namespace SecureCalcAndroid.Fragments
                 isSearchOpened = true;
                 HomePageActivity.instance.isSearchOpened = true;
             }
+            Activity.InvalidateOptionsMenu();
         }
 
         private void EdtSeach_TextChanged(object sender, TextChangedEventArgs e)
@@ -1030,6 +1027,7 @@ namespace SecureCalcAndroid.Fragments
                 _AdapterVideoAlbumWithGrid.AddAll(tempList);
                 _AdapterVideoAlbumWithGrid.NotifyDataSetChanged();
             }
+            Activity.InvalidateOptionsMenu();
         }
 
         private void InitAlbum()
