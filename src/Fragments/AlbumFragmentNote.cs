@@ -315,6 +315,7 @@ namespace SecureCalcAndroid.Fragments
 				_AdapterNoteAlbumWithGrid.AddAll(tempList);
 				_AdapterNoteAlbumWithGrid.NotifyDataSetChanged();
 			}
+			Activity.InvalidateOptionsMenu();
 		}
 
 		/// <summary>
@@ -981,12 +982,6 @@ namespace SecureCalcAndroid.Fragments
             {
 
             }
-            finally
-            {
-                // Invalidates the menu after every prepare, in the finally block, so an exception
-                // still leads to a redraw.
-                Activity.InvalidateOptionsMenu();
-            }
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)
@@ -1031,6 +1026,7 @@ namespace SecureCalcAndroid.Fragments
                             _AdapterNoteAlbumWithGrid.NotifyDataSetChanged();
                         }
                     }
+                    Activity.InvalidateOptionsMenu();
                     return true;
                 }
                 else if (item.ItemId == Resource.Id.action_search)
@@ -1152,6 +1148,7 @@ namespace SecureCalcAndroid.Fragments
                 isSearchOpened = true;
                 HomePageActivity.instance.isSearchOpened = true;
             }
+            Activity.InvalidateOptionsMenu();
 
 
         }
@@ -1267,6 +1264,7 @@ namespace SecureCalcAndroid.Fragments
 					{
 						_AdapterNoteAlbumWithGrid.NotifyDataSetChanged();
 					}
+					Activity.InvalidateOptionsMenu();
 					return true;
 				}
 				else if (isSearchOpened)
