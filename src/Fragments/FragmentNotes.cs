@@ -184,7 +184,6 @@ namespace SecureCalcAndroid.Fragments
                     }
                 }
             } catch(Exception) { }
-            mActivity.InvalidateOptionsMenu();
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)
@@ -259,6 +258,7 @@ namespace SecureCalcAndroid.Fragments
                             }
                         }
                     }
+                    mActivity.InvalidateOptionsMenu();
                     return true;
                 } else if(item.ItemId == Resource.Id.action_search) {
                     HandleMenuSearch();
@@ -377,6 +377,7 @@ namespace SecureCalcAndroid.Fragments
                 mSearchAction.SetIcon(ContextCompat.GetDrawable(activity, Resource.Drawable.ic_search));
                 isSearchOpened = true;
             }
+            mActivity.InvalidateOptionsMenu();
         }
 
         private void EdtSeach_TextChanged(object sender, Android.Text.TextChangedEventArgs e)
@@ -752,6 +753,7 @@ namespace SecureCalcAndroid.Fragments
                         _listAlbumForMoveAdapter.AddAll(listCopySource);
                     }
                 }
+                mActivity.InvalidateOptionsMenu();
             }
         }
 
@@ -807,6 +809,7 @@ namespace SecureCalcAndroid.Fragments
                             _listAlbumForMoveAdapter.AddAll(listCopySource);
                         }
                     }
+                    mActivity.InvalidateOptionsMenu();
                 } else {
                     Toast.MakeText(mActivity, GetString(Resource.String.noSpaceToPerform), ToastLength.Short).Show();
                 }
@@ -999,6 +1002,7 @@ namespace SecureCalcAndroid.Fragments
             if(isFromEditNotes) {
                 // Returning from the editor reloads the folder, so new or edited notes appear.
                 CheckForNotes();
+                mActivity.InvalidateOptionsMenu();
             }
         }
 
@@ -1046,6 +1050,7 @@ namespace SecureCalcAndroid.Fragments
             }).ContinueWith((Task Result) => {
                 Activity.RunOnUiThread(() => {
                     CustomProgressDialog.RemoveProgressDialog();
+                    mActivity.InvalidateOptionsMenu();
                 });
             });
         }
@@ -1568,6 +1573,7 @@ namespace SecureCalcAndroid.Fragments
                                 bottom_barAddFolder.Visibility = ViewStates.Gone;
                                 HomePageActivity.instance.SetActionBarTitle(folderName);
                                 clsGeneralOperation.printErrorLog($"1809 =====>>{bottom_bar.Visibility}", "SecretPhotoVault", @"C:\Work\test\PhotoVaultAndroid\PhotoVaultAndroid\Fragments\FragmentNotes.cs", nameof(_gridAlbums_ItemClick), 1955);
+                                mActivity.InvalidateOptionsMenu();
                             });
                         }
 
@@ -1822,6 +1828,7 @@ namespace SecureCalcAndroid.Fragments
                         } else {
                             _adapterNotesWithGrid.NotifyDataSetChanged();
                         }
+                        mActivity.InvalidateOptionsMenu();
                         return true;
                     } else {
                         LstSelectedNotes.ForEach(a => a.IsImageSelected = false);
@@ -1837,6 +1844,7 @@ namespace SecureCalcAndroid.Fragments
                             _adapterNotesWithGrid.RemoveSelectedIndices();
                             _adapterNotesWithGrid.NotifyDataSetChanged();
                         }
+                        mActivity.InvalidateOptionsMenu();
                         return true;
                     }
                 } else if(isSearchOpened) {
