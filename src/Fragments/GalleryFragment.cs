@@ -339,7 +339,6 @@ namespace SecureCalcAndroid.Fragments
             {
                 menu.FindItem(Resource.Id.action_done).SetEnabled(false);
             }
-            Activity.InvalidateOptionsMenu();
         }
         void Init()
         {
