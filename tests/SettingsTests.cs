@@ -52,6 +52,22 @@ namespace SecureCalcAndroid.Tests
         }
 
         [Fact]
+        public void AChangedPasscodeKeepsItsLeadingZeroBothAsTheCurrentAndAsTheNewCode()
+        {
+            using (var device = new DeviceRun())
+            {
+                device.FirstStart("0123");
+                string output = device.Run(DeviceRun.Keys("0123=").Concat(OpenSettings)
+                    .Concat(new[] { "tap Rel_Security", "tap lnchangepasscode" })
+                    .Concat(Done("0123")).Concat(Done("0456")).Concat(Done("0456")).ToArray());
+                Assert.Contains("TextView #txtResult \"Enter New Passcode\"", DeviceRun.Screens(output)[0]);
+                Assert.Contains("TOAST: Passcode Changed Successfully!", output);
+                output = device.Run(DeviceRun.Keys("0456=").Concat(new[] { "screen" }).ToArray());
+                Assert.Contains("ACTIVITY HomePageActivity", DeviceRun.Screens(output)[0]);
+            }
+        }
+
+        [Fact]
         public void TheChangePasscodeCalculatorSubtractsBeforeAddingAndKeepsAZeroLastOperand()
         {
             using (var device = new DeviceRun())

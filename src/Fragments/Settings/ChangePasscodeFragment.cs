@@ -148,8 +148,6 @@ namespace SecureCalcAndroid.Fragments.Settings
                 ResetAllButtonsColorToDefault();
                 #endregion Animations
 
-                Result = Result.TrimStart('0');
-
                 if (Convert.ToDouble(oldPassword) == Convert.ToDouble(Result) && tempPassword == "0")
                 {
                     Result = string.Empty;
@@ -166,8 +164,7 @@ namespace SecureCalcAndroid.Fragments.Settings
                 }
                 else if (HomePageActivity.instance.ed.DecryptPassword(Result) && tempPassword == "0")
                 {
-                    // Stored trimmed of leading zeros, so the different-code test above compares
-                    // against the same form.
+                    // Stored as typed, leading zeros kept, as the lock and DecryptPassword take it.
                     oldPassword = Result;
                     Result = string.Empty;
                     txtResult.Text = "Enter New Passcode";
