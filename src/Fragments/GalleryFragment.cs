@@ -895,59 +895,62 @@ namespace SecureCalcAndroid.Fragments
         /// </summary>
         private void OnEncryptTaskCompletedUpdateProgressText(int indexOfView, string devicePath, string newItemName, bool isFromEncrypt)
         {
-            // lstImportCompletedItems is a plain List touched from concurrent continuations
-            // without a lock.
-            clsSelectedItemInfo lstImportCompletedItem = lstImportCompletedItems.Where(x => x.newItemPath.Contains(Path.GetFileNameWithoutExtension(newItemName)))
-                  .FirstOrDefault();
-            if (lstImportCompletedItem == null)
+            // The original's and the thumbnail's continuations run on pool threads, so the
+            // look-up, add and update of an item are made under one lock.
+            lock (lstImportCompletedItems)
             {
-                clsSelectedItemInfo selectedItemInfo = new clsSelectedItemInfo();
-                // A thumbnail result arrives with index -1 and a null device path. Those fields
-                // are filled in later when the original's result arrives.
-                if (isFromEncrypt)
+                clsSelectedItemInfo lstImportCompletedItem = lstImportCompletedItems.Where(x => x.newItemPath.Contains(Path.GetFileNameWithoutExtension(newItemName)))
+                      .FirstOrDefault();
+                if (lstImportCompletedItem == null)
                 {
-                    selectedItemInfo.indexOfItemInView = indexOfView;
-                    selectedItemInfo.deviceItemPath = devicePath;
-                    selectedItemInfo.newItemPath = newItemName;
-                    selectedItemInfo.IsEncryptSuccess = true;
-                    selectedItemInfo.IsThumbSuccess = false;
+                    clsSelectedItemInfo selectedItemInfo = new clsSelectedItemInfo();
+                    // A thumbnail result arrives with index -1 and a null device path. Those fields
+                    // are filled in later when the original's result arrives.
+                    if (isFromEncrypt)
+                    {
+                        selectedItemInfo.indexOfItemInView = indexOfView;
+                        selectedItemInfo.deviceItemPath = devicePath;
+                        selectedItemInfo.newItemPath = newItemName;
+                        selectedItemInfo.IsEncryptSuccess = true;
+                        selectedItemInfo.IsThumbSuccess = false;
+                    }
+                    else
+                    {
+                        selectedItemInfo.indexOfItemInView = indexOfView;
+                        selectedItemInfo.deviceItemPath = devicePath;
+                        selectedItemInfo.newItemPath = newItemName;
+                        selectedItemInfo.IsEncryptSuccess = false;
+                        selectedItemInfo.IsThumbSuccess = true;
+                    }
+
+
+                    lstImportCompletedItems.Add(selectedItemInfo);
                 }
                 else
                 {
-                    selectedItemInfo.indexOfItemInView = indexOfView;
-                    selectedItemInfo.deviceItemPath = devicePath;
-                    selectedItemInfo.newItemPath = newItemName;
-                    selectedItemInfo.IsEncryptSuccess = false;
-                    selectedItemInfo.IsThumbSuccess = true;
+                    if (isFromEncrypt)
+                    {
+                        lstImportCompletedItem.indexOfItemInView = indexOfView;
+                        lstImportCompletedItem.deviceItemPath = devicePath;
+                        lstImportCompletedItem.IsEncryptSuccess = true;
+                    }
+                    else
+                    {
+                        lstImportCompletedItem.IsThumbSuccess = true;
+                    }
+
+                    // Only the update path adds to actualImportedList, so the second of the two
+                    // callbacks is the one that marks an item as deletable.
+                    if (lstImportCompletedItem.IsEncryptSuccess & lstImportCompletedItem.IsThumbSuccess == true)
+                    {
+                        actualImportedList.Add(lstImportCompletedItem.deviceItemPath);
+                    }
                 }
 
-
-                lstImportCompletedItems.Add(selectedItemInfo);
+                // Counted after every callback so the dialog shows "done / total". For example, "3 / 5
+                // Photos", or "1 / 1 Photo" for a single item.
+                fullyCompletedItemCount = lstImportCompletedItems.Where(x => x.IsThumbSuccess == true && x.IsEncryptSuccess == true).ToList().Count;
             }
-            else
-            {
-                if (isFromEncrypt)
-                {
-                    lstImportCompletedItem.indexOfItemInView = indexOfView;
-                    lstImportCompletedItem.deviceItemPath = devicePath;
-                    lstImportCompletedItem.IsEncryptSuccess = true;
-                }
-                else
-                {
-                    lstImportCompletedItem.IsThumbSuccess = true;
-                }
-
-                // Only the update path adds to actualImportedList, so the second of the two
-                // callbacks is the one that marks an item as deletable.
-                if (lstImportCompletedItem.IsEncryptSuccess & lstImportCompletedItem.IsThumbSuccess == true)
-                {
-                    actualImportedList.Add(lstImportCompletedItem.deviceItemPath);
-                }
-            }
-
-            // Counted after every callback so the dialog shows "done / total". For example, "3 / 5
-            // Photos", or "1 / 1 Photo" for a single item.
-            fullyCompletedItemCount = lstImportCompletedItems.Where(x => x.IsThumbSuccess == true && x.IsEncryptSuccess == true).ToList().Count;
 
             if (HomePageActivity.instance.currentFragment == 0)
             {
