@@ -653,7 +653,7 @@ namespace SecureCalcAndroid.Classes
                     }
                     catch (Exception ex)
                     {
-
+                        return false;
                     }
                 }
                 return true;
@@ -1225,6 +1225,8 @@ namespace SecureCalcAndroid.Classes
             catch (Exception ex)
             {
                 CustomProgressDialog.RemoveProgressDialog();
+                // A copy that stops partway fails the export, so its source is not deleted.
+                throw;
             }
         }
         private bool DeleteNoEmptyData(File dir)
