@@ -396,6 +396,7 @@ namespace SecureCalcAndroid.Classes
                 if (files.Length() < clsGeneralOperation.CheckAvailableStorageForGivenPath(files.Parent))
                 {
                     ZipOperationCanceled = false;
+                    List<string> extractedFiles = new List<string>();
                     using (var zip = ZipFile.Read(fileZipPath))
                     {
                         ICollection<ZipEntry> zipEntryList = null;
@@ -440,7 +441,12 @@ namespace SecureCalcAndroid.Classes
                                     {
                                         // Throw is passed so that an existing file is not silently
                                         // overwritten. The resulting exception goes through the
-                                        // retry path.
+                                        // retry path. Only files new to the vault are noted for a cancel.
+                                        string entryPath = System.IO.Path.Combine(dirExtractLocation, entry.FileName);
+                                        if (!System.IO.File.Exists(entryPath))
+                                        {
+                                            extractedFiles.Add(entryPath);
+                                        }
                                         entry.ExtractWithPassword(dirExtractLocation, ExtractExistingFileAction.Throw, extractPassword);
                                         taskResult = ZipUnzipTaskResult.Success;
                                     }
@@ -488,11 +494,17 @@ namespace SecureCalcAndroid.Classes
                         System.IO.File.Delete(Convert.ToString(fileZipPath));
                     }
                     #endregion
-                    // A cancelled restore removes whatever data folders and files were partly
-                    // extracted.
+                    // A cancelled restore removes the files it extracted, whole or in part; what the
+                    // vault held before stays.
                     if (ZipOperationCanceled)
                     {
-                        deleteExistingData(dirExtractLocation);
+                        foreach (string extractedFile in extractedFiles)
+                        {
+                            if (System.IO.File.Exists(extractedFile))
+                            {
+                                System.IO.File.Delete(extractedFile);
+                            }
+                        }
                     }
                 }
                 else
