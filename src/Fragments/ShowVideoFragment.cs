@@ -180,7 +180,7 @@ namespace SecureCalcAndroid.Fragments
 
         /// <summary>
         /// async void: callers don't wait for it, so a quick Next or Previous can start a second
-        /// load while the first is still decrypting.
+        /// load while the first is still decrypting; the older load then stops after its decrypt.
         /// </summary>
         private async void InitiateVideoPlayer(int currentPlaying)
         {
@@ -241,7 +241,10 @@ namespace SecureCalcAndroid.Fragments
                         // Decryption runs off the UI thread; its result is not checked, and the
                         // target.Exists test below decides whether to play.
                         var isDecryted = await Task.Run<Boolean>(() => { return DecryptImage(source[currentPlaying]); });
-
+                        if (currentPlaying != this.currentPlaying)
+                        {
+                            return;
+                        }
 
 
                         clsGeneralOperation.printErrorLog("====================" + DateTime.Now.ToString("MM/dd/yyyy hh:mm:ss.fff tt"));
@@ -268,15 +271,20 @@ namespace SecureCalcAndroid.Fragments
 
 
                 Java.IO.File target = new Java.IO.File(path);
-                // SetVideoPath is called only for a file that exists, and a failed decrypt leaves
-                // the loading dialog up with nothing playing.
+                // SetVideoPath is called only for a file that exists; otherwise nothing will play,
+                // so the loading dialog is removed.
                 if (target.Exists())
                 {
                     video.SetVideoPath(path);
                 }
+                else
+                {
+                    CustomProgressDialog.RemoveProgressDialog();
+                }
             }
             catch (Exception ex)
             {
+                CustomProgressDialog.RemoveProgressDialog();
             }
         }
 
